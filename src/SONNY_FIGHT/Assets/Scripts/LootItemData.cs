@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LootItemData
+{
+	public float procChance;
+
+	public string UIDItem = string.Empty;
+	
+}

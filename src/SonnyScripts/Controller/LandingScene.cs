@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class LandingScene : MonoBehaviour
+{
+	void Start()
+	{
+		KJPopUp.Singleton.Initialize();
+        KJCanary.Singleton.Initialize();
+        Profile.Singleton.Initialize();
+	}	
+
+	public void OnPressStart()
+	{
+		KJCore.Singleton.FadeToScene("Map");
+	}
+}

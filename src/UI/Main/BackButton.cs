@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class BackButton : MonoBehaviour 
+{
+	private KJButtonCore button;
+
+	void Awake()
+	{
+		button = GetComponent<KJButtonCore>();
+		button.SetActionDelegate(BackToMap);
+	}
+
+	private void BackToMap()
+	{
+		KJSingleton<KJCore>.Singleton.Transitioner.FadeToScene("Map");
+	}
+}

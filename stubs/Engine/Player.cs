@@ -1,0 +1,165 @@
+// Stand-in for Unity's player and a finger on the screen (UnityEngine), for running Sonny's scripts without the engine: text commands in, what is on screen out.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+	public static class Player
+	{
+		class Entry { internal Component c; internal MethodInfo m; internal string label; }
+
+		static readonly StringWriter o = new StringWriter();
+		static readonly HashSet<string> said = new HashSet<string>();
+		static readonly string[] messages = { "Awake", "Start", "Update", "OnDestroy", "OnGUI", "OnEnable", "OnDisable", "LateUpdate", "FixedUpdate" };
+		static List<Entry> last;
+
+		public static bool HasQuit { get; internal set; }
+
+		internal static void Say(string line) { o.WriteLine(line); }
+		internal static void Error(string s) { if (said.Add(s)) Say("[error] " + s); }
+
+		public static void Boot(string resourcesDir = null, string firstScene = null)
+		{
+			o.GetStringBuilder().Clear();
+			said.Clear();
+			Engine.Reset(resourcesDir ?? Path.Combine(AppContext.BaseDirectory, "Resources"));
+			HasQuit = false;
+			last = null;
+			Engine.LoadNow(firstScene ?? Resources.first);
+			Settle(10);
+		}
+
+		public static void RunConsole(TextReader input, TextWriter output)
+		{
+			output.Write(Execute(""));
+			string line;
+			while (!HasQuit && (line = input.ReadLine()) != null)
+			{
+				if (line.Trim().Length == 0) continue;
+				output.WriteLine("> " + line);
+				output.Write(Execute(line));
+				output.Flush();
+			}
+			if (!HasQuit) Application.Quit();
+		}
+
+		public static string Execute(string command)
+		{
+			said.Clear();
+			var w = command.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			try { if (w.Length > 0 && w[0][0] != '#') Do(w); }
+			catch (Exception e) { Say("[error] " + e.Message); }
+			var s = o.ToString();
+			o.GetStringBuilder().Clear();
+			return s;
+		}
+
+		static void Do(string[] w)
+		{
+			if (w[0] == "look") { Look(); return; }
+			if (w[0] == "quit") { Say("quit"); Application.Quit(); return; }
+			var before = Shown();
+			if (w[0] == "press") Press(w);
+			else if (w[0] == "key") { Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Say("key " + w[1]); Settle(30); }
+			else if (w[0] == "wait") { Say("waited " + w[1] + " s"); Settle((int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) * 60)); }
+			else throw new Exception("unknown command " + w[0] + " (look, press N, press Type.Method [int], key escape, wait S, quit)");
+			var after = Shown();
+			if (after[0] != before[0]) Say(after[0]);
+			foreach (var l in after.Skip(1)) if (!before.Contains(l)) Say(l);
+		}
+
+		// Runs n frames, then on while a scene load is pending, and 30 frames past the last load.
+		static void Settle(int n)
+		{
+			for (int i = 0, cap = 600; i < n || Engine.pend != null && cap-- > 0; i++)
+			{
+				int loads = Engine.loads;
+				Engine.Frame();
+				if (Engine.loads != loads) n = Math.Max(n, i + 30);
+			}
+		}
+
+		static string Path_(GameObject g) { var t = g.transform; return t.parent == null ? g.name : Path_(t.parent.gameObject) + "/" + g.name; }
+		static string Line(string s) { return s.Replace("\n", "\\n"); }
+
+		// "scene: X", then "path: text" for every text on screen, then "music: ...".
+		static List<string> Shown()
+		{
+			var l = new List<string> { "scene: " + Engine.scene };
+			var music = new List<string>();
+			foreach (var g in Engine.Live())
+				foreach (var c in g.cs)
+				{
+					if (c is Text t && t.enabled && t.text != "") l.Add(Path_(g) + ": " + Line(t.text));
+					if (c is AudioSource a && a.enabled && a.loop && a.isPlaying && a.clip) music.Add(a.clip.name);
+				}
+			l.Add("music: " + (music.Count > 0 ? string.Join(", ", music) : "none"));
+			return l;
+		}
+
+		static void Look()
+		{
+			foreach (var l in Shown()) Say(l);
+			last = Entries();
+			for (int i = 0; i < last.Count; i++) Say(i + 1 + ". " + last[i].label);
+		}
+
+		// Buttons (enabled IPointerClickHandlers) with their label, then the public handlers that each game script declares itself, on active objects.
+		static List<Entry> Entries()
+		{
+			var l = new List<Entry>();
+			var live = Engine.Live();
+			foreach (var g in live)
+				foreach (var c in g.cs)
+					if (c is IPointerClickHandler && c is Behaviour b && b.enabled)
+					{
+						var t = g.GetComponentsInChildren<Text>().FirstOrDefault(x => x.enabled && x.text != "");
+						l.Add(new Entry { c = c, label = (t != null ? Line(t.text) : g.name) + " [" + Path_(g) + "]" });
+					}
+			foreach (var g in live)
+				foreach (var c in g.cs)
+					if (c is MonoBehaviour && c.GetType().Assembly != typeof(Object).Assembly)
+						foreach (var m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
+						{
+							var p = m.GetParameters();
+							if (m.ReturnType == typeof(void) && !m.IsSpecialName && !m.IsGenericMethodDefinition && m.DeclaringType == c.GetType() && m.GetBaseDefinition() == m && !messages.Contains(m.Name) && (p.Length == 0 || p.Length == 1 && p[0].ParameterType == typeof(int)))
+								l.Add(new Entry { c = c, m = m, label = c.GetType().Name + "." + m.Name + (p.Length > 0 ? "(int)" : "") + " [" + Path_(g) + "]" });
+						}
+			return l;
+		}
+
+		static bool Is(Type t, string name) { return t != null && (t.Name == name || Is(t.BaseType, name)); }
+
+		static void Press(string[] w)
+		{
+			Entry e;
+			if (int.TryParse(w[1], out int n))
+			{
+				var l = last ?? Entries();
+				if (n < 1 || n > l.Count) throw new Exception("no entry " + n + " in the last look");
+				e = l[n - 1];
+			}
+			else
+			{
+				var p = w[1].Split('.');
+				e = Entries().FirstOrDefault(x => x.m != null && x.m.Name == p[p.Length - 1] && Is(x.c.GetType(), p[0]) && x.m.GetParameters().Length == (w.Length > 2 ? 1 : 0))
+					?? throw new Exception("no handler " + w[1] + " on screen");
+			}
+			if (!e.c || !e.c.gameObject.activeInHierarchy) throw new Exception(w[1] + " is no longer on screen (look again)");
+			Say("pressed " + e.label);
+			try
+			{
+				if (e.m == null) ((IPointerClickHandler)e.c).OnPointerClick(new PointerEventData());
+				else e.m.Invoke(e.c, e.m.GetParameters().Length > 0 ? new object[] { w.Length > 2 ? int.Parse(w[2]) : 0 } : null);
+			}
+			catch (Exception x) { Engine.Err(x); }
+			Settle(30);
+		}
+	}
+}

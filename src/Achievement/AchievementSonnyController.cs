@@ -152,7 +152,7 @@ public class SonnyAchievementController : AchievementController
     {
         UnitData unitData = KJSingleton<UnitPool>.Singleton.unitDic[value];
         Debug.Log("MEET SALAMANDER");
-        if (unitData.unitType == UNITYPE.player)
+        if (unitData.unitType == UnitData.UnitType.Ally)
         {
             return true;
         }

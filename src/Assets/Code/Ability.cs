@@ -74,7 +74,7 @@ public class Ability : AbilityData
       mechanic.Calibrate( unit, target );
       mechanic.ExecutePreCast();
 
-      if( mechanic.condition.type != BuffCondition.Type.Null &&
+      if( mechanic.condition.type != AbilityCondition.Type.None &&
           mechanic.isProc )
         isHighlighted = true;
     }

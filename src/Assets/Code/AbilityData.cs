@@ -401,7 +401,7 @@ public class AbilityData : CoreData
       int procChance = baseProcChance + procChancePerLv * level;
       if( procChance > 100 ) procChance = 100;
 
-      if( mechanic.condition.type == BuffCondition.Type.Null )
+      if( mechanic.condition.type == AbilityCondition.Type.None )
         mechanic.condition.SetProcChance( procChance );
 
       if( critDamagePerLv != 0 )

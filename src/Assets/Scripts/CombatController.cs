@@ -394,7 +394,7 @@ public class CombatController
         Vector3 unitPosition = target.vUnit.Position * 0.5f;
         KJCamera.MoveCameraTo(unitPosition, 15f);
 
-        if (ability.animationType == AnimationType.Melee)
+        if (ability.animationType == Ability.AnimationType.Melee)
         {
             c = new AbilityCommand(ability, target, currentUnit.vUnit.AnimateMoveIn);
             c.delay = 0;
@@ -414,7 +414,7 @@ public class CombatController
             sequencer.Add(c);
         }
 
-        if (ability.animationType == AnimationType.Melee)
+        if (ability.animationType == Ability.AnimationType.Melee)
         {
             c = new AbilityCommand(ability, target, currentUnit.vUnit.AnimateMoveOut);
             c.delay = 0;

@@ -21,7 +21,7 @@ public class StoryCharacter
 	{
 		get
 		{
-			if(tempAlign == StoryScript.Align.None)
+			if(tempAlign == StoryScript.Align.Auto)
 				return align;
 			return tempAlign;
 		}

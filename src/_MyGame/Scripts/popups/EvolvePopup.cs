@@ -62,7 +62,7 @@ public class EvolvePopup : KJPopUpContent
                 }
             }
 
-            if (evolution.element != AbilityData.Element.Normal)
+            if (evolution.element != Sonny.Element.None)
             {
                 if (evolution.element != ability.element)
                 {

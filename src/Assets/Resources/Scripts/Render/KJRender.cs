@@ -88,7 +88,7 @@ public class KJRender : KJSingleton <KJRender> {
 		RenderTexture rt = new RenderTexture (textureSize, textureSize, 24);
 		Texture2D tex = new Texture2D (textureSize, textureSize, TextureFormat.ARGB32, false);
 		
-		renderCamera = ((GameObject) Instantiate (Resources.Load ("KJRenderCamera"))).GetComponent <Camera>();
+		renderCamera = ((GameObject) Object.Instantiate (Resources.Load ("KJRenderCamera"))).GetComponent <Camera>();
 		renderCamera.orthographicSize = camSize;
 		renderCamera.aspect = 1f;
 		
@@ -175,7 +175,7 @@ public class KJRender : KJSingleton <KJRender> {
 		
 		if (!renderDict.ContainsKey (addString)) {
 			
-			GameObject newObject = ((GameObject) Instantiate (Resources.Load ("KJSpriteInfo")));
+			GameObject newObject = ((GameObject) Object.Instantiate (Resources.Load ("KJSpriteInfo")));
 			KJSpriteInfo spriteInfo = newObject.GetComponent <KJSpriteInfo>();
 			spriteInfo.Deploy (name, directory);
 			spriteInfoList.Add (spriteInfo);
@@ -213,12 +213,12 @@ public class KJRender : KJSingleton <KJRender> {
 		for (int i = spriteInfoList.Count - 1; i > -1; i --) {
 			
 			KJSpriteInfo spriteInfo = spriteInfoList [i];
-			DestroyImmediate (spriteInfo.gameObject);
+			Object.DestroyImmediate (spriteInfo.gameObject);
 		}
 		
 		if (renderCamera != null) {
 			
-			DestroyImmediate (renderCamera.gameObject);
+			Object.DestroyImmediate (renderCamera.gameObject);
 			renderCamera = null;
 		}
 		

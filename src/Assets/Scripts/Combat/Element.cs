@@ -1,0 +1,4 @@
+namespace Sonny
+{
+	public enum Element { None, Physical, Fire, Frost, Nature, Lightning, Shadow }
+}

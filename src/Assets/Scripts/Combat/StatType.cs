@@ -1,0 +1,4 @@
+namespace Sonny
+{
+	public enum StatType { Power, Defense }
+}

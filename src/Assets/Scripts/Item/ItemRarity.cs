@@ -1,0 +1,4 @@
+namespace Sonny
+{
+	public enum ItemRarity { None, Common, Uncommon, Rare, Secret }
+}

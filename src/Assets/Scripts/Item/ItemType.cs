@@ -1,0 +1,4 @@
+namespace Sonny
+{
+	public enum ItemType { None, Weapon, Head, Body, Accessory }
+}

@@ -1,0 +1,4 @@
+namespace KJAchieve
+{
+	public enum AchievementType { Counter, Hit, Condition, List }
+}

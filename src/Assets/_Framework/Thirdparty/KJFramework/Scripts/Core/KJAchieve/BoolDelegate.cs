@@ -1,0 +1,4 @@
+namespace KJAchieve
+{
+	public delegate bool BoolDelegate(string trigger);
+}

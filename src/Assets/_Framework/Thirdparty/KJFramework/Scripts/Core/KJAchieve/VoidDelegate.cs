@@ -1,0 +1,4 @@
+namespace KJAchieve
+{
+	public delegate void VoidDelegate(AchievementData data);
+}

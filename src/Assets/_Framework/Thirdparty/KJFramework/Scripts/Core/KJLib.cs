@@ -1,0 +1,4 @@
+// Imported by HoverTooltips; nothing in it is used.
+namespace KJLib
+{
+}

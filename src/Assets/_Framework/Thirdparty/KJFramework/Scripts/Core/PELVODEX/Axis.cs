@@ -1,0 +1,4 @@
+namespace PELVODEX
+{
+	public enum Axis { X, Y, Z, Scale }
+}

@@ -1,0 +1,4 @@
+namespace PELVODEX
+{
+	public enum EaseType { Linear, In, Out, InOut, BackIn, BackOut }
+}

@@ -1,0 +1,4 @@
+namespace PELVODEX
+{
+	public delegate void FloatDelegate(float progress);
+}

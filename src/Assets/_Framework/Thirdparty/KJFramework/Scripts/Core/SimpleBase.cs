@@ -1,0 +1,4 @@
+// Imported by VUnit; nothing in it is used.
+namespace SimpleBase
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class KJInteractable : MonoBehaviour
+{
+	public bool isPopUp;
+
+	public bool CanInteract { get { return enabled && KJInput.CanInteract(isPopUp); } }
+}

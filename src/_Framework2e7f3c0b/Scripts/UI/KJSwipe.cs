@@ -1,0 +1,4 @@
+public static class KJSwipe
+{
+	public enum SwipeType { Horizontal, Vertical }
+}

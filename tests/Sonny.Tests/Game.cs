@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+// Drives the console player in-process, from a fresh save folder and fresh singletons, as a new run of the program would start.
+static class Game
+{
+	public static string SaveDir;
+
+	public static string Boot(string scene = null, bool keepSave = false)
+	{
+		if (!keepSave || SaveDir == null)
+		{
+			SaveDir = Path.Combine(Path.GetTempPath(), "sonny-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(SaveDir);
+		}
+		Environment.SetEnvironmentVariable("SONNY_DATA", SaveDir);
+		ClearStatics();
+		Player.Boot(null, scene);
+		return Player.Execute("look");
+	}
+
+	public static string Do(params string[] commands)
+	{
+		return string.Concat(commands.Select(c => Player.Execute(c)));
+	}
+
+	static void ClearStatics()
+	{
+		KJTime.RemoveAll();
+		foreach (KJTime.TimeSpaceType s in Enum.GetValues(typeof(KJTime.TimeSpaceType)))
+			KJTime.Resume(s);
+		var types = typeof(Profile).Assembly.GetTypes();
+		foreach (var t in types.Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && t.GetConstructor(Type.EmptyTypes) != null))
+		{
+			Type s;
+			try { s = typeof(KJSingleton<>).MakeGenericType(t); } catch (ArgumentException) { continue; }
+			s.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		}
+		foreach (var t in types.Where(t => !t.ContainsGenericParameters))
+			foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsInitOnly && !f.IsLiteral && !f.FieldType.IsValueType && (f.FieldType == t || f.Name.ToLower().Contains("singleton")))
+					f.SetValue(null, null);
+	}
+}

@@ -111,7 +111,7 @@ namespace UnityEngine
 		}
 
 		// Buttons (enabled IPointerClickHandlers) with their label, then the public handlers that each game script declares itself, on active objects.
-		static List<Entry> Entries()
+		static List<Entry> Entries(bool all = false)
 		{
 			var l = new List<Entry>();
 			var live = Engine.Live();
@@ -128,10 +128,29 @@ namespace UnityEngine
 						foreach (var m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
 						{
 							var p = m.GetParameters();
-							if (m.ReturnType == typeof(void) && !m.IsSpecialName && !m.IsGenericMethodDefinition && m.DeclaringType == c.GetType() && m.GetBaseDefinition() == m && !messages.Contains(m.Name) && (p.Length == 0 || p.Length == 1 && p[0].ParameterType == typeof(int)))
+							if (m.ReturnType == typeof(void) && !m.IsSpecialName && !m.IsGenericMethodDefinition && m.DeclaringType == c.GetType() && m.GetBaseDefinition() == m && (all || m.Name.StartsWith("On") || !Called(m)) && !messages.Contains(m.Name) && (p.Length == 0 || p.Length == 1 && p[0].ParameterType == typeof(int)))
 								l.Add(new Entry { c = c, m = m, label = c.GetType().Name + "." + m.Name + (p.Length > 0 ? "(int)" : "") + " [" + Path_(g) + "]" });
 						}
 			return l;
+		}
+
+		// A button's handler (wired in the scene in Unity) is named On..., or is a public method that the game's code never calls: scan the IL for call/callvirt.
+		static HashSet<MethodBase> called;
+		static bool Called(MethodInfo m)
+		{
+			if (called == null)
+			{
+				called = new HashSet<MethodBase>();
+				foreach (var t in m.DeclaringType.Assembly.GetTypes())
+					foreach (var b in t.GetMethods(Engine.All | BindingFlags.Static).Cast<MethodBase>().Concat(t.GetConstructors(Engine.All | BindingFlags.Static)))
+					{
+						var il = b.GetMethodBody()?.GetILAsByteArray();
+						for (int i = 0; il != null && i + 4 < il.Length; i++)
+							if ((il[i] == 0x28 || il[i] == 0x6F) && (il[i + 4] == 0x06 || il[i + 4] == 0x0A || il[i + 4] == 0x2B))
+								try { called.Add(t.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1), t.IsGenericType ? t.GetGenericArguments() : null, b.IsGenericMethod ? b.GetGenericArguments() : null)); } catch (Exception) { }
+					}
+			}
+			return called.Contains(m);
 		}
 
 		static bool Is(Type t, string name) { return t != null && (t.Name == name || Is(t.BaseType, name)); }
@@ -148,7 +167,7 @@ namespace UnityEngine
 			else
 			{
 				var p = w[1].Split('.');
-				e = Entries().FirstOrDefault(x => x.m != null && x.m.Name == p[p.Length - 1] && Is(x.c.GetType(), p[0]) && x.m.GetParameters().Length == (w.Length > 2 ? 1 : 0))
+				e = Entries(true).FirstOrDefault(x => x.m != null && x.m.Name == p[p.Length - 1] && Is(x.c.GetType(), p[0]) && x.m.GetParameters().Length == (w.Length > 2 ? 1 : 0))
 					?? throw new Exception("no handler " + w[1] + " on screen");
 			}
 			if (!e.c || !e.c.gameObject.activeInHierarchy) throw new Exception(w[1] + " is no longer on screen (look again)");

@@ -22,6 +22,17 @@ static class Game
 		return Player.Execute("look");
 	}
 
+	// A profile that the game's own code saved in slot 1, then a new run of the program, continued from the title to that slot.
+	public static string Continue(Action<Profile> setup)
+	{
+		Boot();
+		setup(Profile.Singleton);
+		Profile.Singleton.Save();
+		PlayerPrefs.Save();
+		Boot(null, true);
+		return Do("press SplashScene.OnPress", "wait 1", "press SaveLoadPlate.OnPress", "wait 1", "look");
+	}
+
 	public static string Do(params string[] commands)
 	{
 		return string.Concat(commands.Select(c => Player.Execute(c)));

@@ -1,0 +1,47 @@
+using UnityEngine;
+using Xunit;
+
+// The timer, tween and scene rules that every screen rests on, run by the player's frames.
+public class FrameworkTests
+{
+	[Fact]
+	public void TimersFireOnceAfterTheirDelayOrEveryFrameUntilRemoved()
+	{
+		Game.Boot();
+		int once = 0, every = 0;
+		PELVODEX.VoidDelegate tick = () => every++;
+		KJTime.Add(() => once++, 0.5f, 1);
+		KJTime.Add(tick, 0, 0);
+		Game.Do("wait 0.25");
+		Assert.Equal(0, once);
+		Game.Do("wait 1");
+		Assert.Equal(1, once);
+		KJTime.Remove(tick);
+		int seen = every;
+		Game.Do("wait 1");
+		Assert.True(seen > 60);
+		Assert.Equal(seen, every);
+	}
+
+	[Fact]
+	public void ATweenMovesItsValueOverItsTimeAndCallsBackOnce()
+	{
+		Game.Boot();
+		var target = new GameObject("target");
+		int done = 0;
+		KJTween.ScaleTo(target, 2f, 1f, () => done++);
+		Game.Do("wait 0.5");
+		Assert.InRange(target.transform.localScale.x, 1.3f, 1.7f);
+		Game.Do("wait 1");
+		Assert.Equal(2f, target.transform.localScale.x, 3);
+		Assert.Equal(1, done);
+	}
+
+	[Fact]
+	public void FadeToSceneEndsInTheNamedScene()
+	{
+		Game.Boot();
+		KJCore.Singleton.FadeToScene("Credit");
+		Assert.Contains("scene: Credit", Game.Do("wait 1"));
+	}
+}

@@ -97,6 +97,7 @@ namespace UnityEngine
 				foreach (var c in g.cs)
 				{
 					if (c is Text t && t.enabled && t.text != "") l.Add(Path_(g) + ": " + Line(t.text));
+					if (c is tk2dTextMesh m && m.enabled && m.text != "") l.Add(Path_(g) + ": " + Line(m.text));
 					if (c is AudioSource a && a.enabled && a.loop && a.isPlaying && a.clip) music.Add(a.clip.name);
 				}
 			l.Add("music: " + (music.Count > 0 ? string.Join(", ", music) : "none"));

@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal static string first;
 		static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+		static readonly HashSet<(object, string)> none = new HashSet<(object, string)>(); // fields set to null in the table stay None
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
@@ -130,7 +131,7 @@ namespace UnityEngine
 
 		static void Set(object o, List<string> steps, int i, string v, GameObject g)
 		{
-			if (i == steps.Count - 1) { Put(o, steps[i], Value(Kind(o, steps[i]), v, g, steps[i])); return; }
+			if (i == steps.Count - 1) { if (v == "null") none.Add((o, steps[i])); Put(o, steps[i], v == "null" ? null : Value(Kind(o, steps[i]), v, g, steps[i])); return; }
 			var x = Get(o, steps[i], ref g);
 			Set(x, steps, i + 1, v, g);
 			if (x.GetType().IsValueType) Put(o, steps[i], x);
@@ -231,7 +232,7 @@ namespace UnityEngine
 					foreach (var f in t.GetFields(Engine.All))
 					{
 						var ft = f.FieldType;
-						if (!Engine.Serialized(f) || f.GetValue(c) is object v && !(v is Object o && !o)) continue;
+						if (!Engine.Serialized(f) || none.Contains((c, f.Name)) || f.GetValue(c) is object v && !(v is Object o && !o)) continue;
 						if (ft.IsArray || ft.IsGenericType) f.SetValue(c, Blank(ft, f.Name, g));
 						else if (typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract)
 							f.SetValue(c, here.Exists(ft.IsAssignableFrom) ? Up(g, ft) : Blank(ft, f.Name, g));

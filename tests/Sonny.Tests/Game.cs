@@ -40,6 +40,7 @@ static class Game
 
 	static void ClearStatics()
 	{
+		KJInput.Unlock();
 		KJTime.RemoveAll();
 		foreach (KJTime.TimeSpaceType s in Enum.GetValues(typeof(KJTime.TimeSpaceType)))
 			KJTime.Resume(s);

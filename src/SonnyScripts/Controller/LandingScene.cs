@@ -7,6 +7,7 @@ public class LandingScene : MonoBehaviour
 		KJPopUp.Singleton.Initialize();
         KJCanary.Singleton.Initialize();
         Profile.Singleton.Initialize();
+        AbilityTreePool.Singleton.Reset();
 	}	
 
 	public void OnPressStart()

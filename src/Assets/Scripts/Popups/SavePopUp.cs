@@ -79,6 +79,7 @@ public class SavePopUp : KJPopUpContent
 			}			
 		}
 		
+		plate.Deploy(profiles[saveLoadIndex], acton, delegate { Deploy(mode); });
 		plate.gameObject.SetActive(true);
 	}
 	
@@ -111,6 +112,8 @@ public class SavePopUp : KJPopUpContent
 	void Load(int index)
 	{
 		KJPopUp.Close();
+		Profile.Singleton = null;
+		AbilityTreePool.Singleton.Reset();
 		Profile.Singleton.UDID = "SN"+(index+1)+"_";
 		Profile.Singleton.Load();
 		KJSingleton<KJCore>.Singleton.Transitioner.FadeToScene("Map");

@@ -69,6 +69,7 @@ public class Zone1Script : CoreScript {
 						script.JoinParty(storyCharacter.IDS);
 						break;
 				case ("LeaveParty"):
+						storyCharacter = GetCharacterData(data2.character_id);
 						script.LeaveParty(storyCharacter.IDS);
 						break;
 				case ("EndCombat"):

@@ -68,7 +68,7 @@ public class ComicScene : MonoBehaviour {
         KJTime.RemoveAll();
         KJSingleton<KJCore>.Singleton.FadeToScene(currentComicPanel.endScene);
 		 
-		if(Profile.Singleton.Fight.startScript != null && currentComicPanel.checkForFightStart == true)
+		if(Profile.Singleton.Fight.startScript != null && currentComicPanel.checkForFightStart == true && !Profile.Singleton.globalManager.replayCinematic)
 		{
 			Profile.Singleton.globalManager.GoToStoryScene(Profile.Singleton.Fight.startScript, delegate { GoToNextScene(); });
 		}

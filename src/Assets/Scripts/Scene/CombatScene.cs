@@ -75,6 +75,7 @@ public class CombatScene : MonoBehaviour
 	{
 		VUnit vUnit = KJPool.GetNew<VUnit>();
         unit.vUnit = vUnit;
+        vUnit.name = unit.name;
         vUnit.Initialilze(); 
         vUnit.Deploy(unit);
         vUnit.transform.parent = unitParent;

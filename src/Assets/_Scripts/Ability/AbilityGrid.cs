@@ -35,7 +35,7 @@ public class AbilityGrid
 			Ability a = new Ability();
 			if( unit.UDID == "S1" )
 			{
-				a.CopyFrom( Profile.Singleton.abilityManager.ActiveAbilityCollection[i] );
+				a.CopyFrom( Profile.Singleton.abilityManager.ActiveAbilityCollection[abilityIdList[i]] );
 			}
 			else
 			{

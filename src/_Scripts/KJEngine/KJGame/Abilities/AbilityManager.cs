@@ -92,7 +92,7 @@ public class AbilityManager {
 		//Grid
 		string[] gridArray = activeCollection.idList;
 		for (int i=0; i<gridArray.Length; i++){
-			s +=  gridArray[i].ToString()+ "#LV#" + activeCollection[i].Level; 
+			s +=  gridArray[i].ToString()+ "#LV#" + activeCollection[gridArray[i]].Level; 
 			if (i != gridArray.Length-1)
 				s += "#ABG#";
 		}

@@ -148,7 +148,7 @@ public class VItemPanel : KJUIObject, IPointerEnterHandler, IPointerExitHandler
 
     public void OnHold()
     {
-        this.UnequipItem();
+        ItemPanel.UnequipItem(item, index);
         this.ItemStore.Refresh(index);
     }
 	

@@ -139,13 +139,14 @@ public class Item : ItemData {
         string encodeString = string.Empty;
         string[] encodeArray;
         if (item.isRandom) {
-            encodeArray = new string[6];
+            encodeArray = new string[7];
             encodeArray[0] = "True";
             encodeArray[1] = item.seed.ToString();
             encodeArray[2] = item.level.ToString();
             encodeArray[3] = item.itemType.ToString();
             encodeArray[4] = item.rarity.ToString();
             encodeArray[5] = item.isNew.ToString();
+            encodeArray[6] = item.upgradeLevel.ToString();
         } else {
             encodeArray = new string[6];
             encodeArray[0] = "False";
@@ -173,6 +174,8 @@ public class Item : ItemData {
             ItemRarity loadRarity = (ItemRarity)System.Enum.Parse(typeof(ItemRarity), itemString[4]);
             ItemType itemType = (ItemType)System.Enum.Parse(typeof(ItemType), itemString[3]);
             newItem = new Item(seed, level, itemType, loadRarity);
+            newItem.upgradeLevel = int.Parse(itemString[6]);
+            newItem.CreateItemFromUpgrade();
         } else {
             if(itemString[1] == string.Empty) {
                 newItem = NullItem;
@@ -184,7 +187,7 @@ public class Item : ItemData {
                 newItem.CreateItemFromUpgrade();
             }
         }
-        if (itemString.Length == 6) {
+        if (itemString.Length >= 6) {
             newItem.isNew = (itemString[5] == "True" ? true : false);
         }
         return newItem;
@@ -311,6 +314,7 @@ public class Item : ItemData {
             int rando = 0;
             if (itemType == ItemType.Weapon && randomIndices.Contains(0)) {
                 rando = 0;
+                randomIndices.Remove(0);
             } else {
                 rando = KJDice.SeededRandomMemberOf(randomIndices, true);
             }

@@ -11,7 +11,7 @@ public class GlobalManager
 		
 	public bool replayCinematic = false;
 	
-	public int inventoryIndex = -1;
+	public int inventoryIndex = 0;
 	
 	public Zone zoneStory, zoneComic;
 	public int playAllComicIndex;

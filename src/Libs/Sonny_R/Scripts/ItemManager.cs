@@ -99,7 +99,7 @@ public class ItemManager
 		resultArray[2] = item.Speed - unitProfile.equipment.itemList[slot].Speed;
 		resultArray[3] = item.Vitality - unitProfile.equipment.itemList[slot].Vitality;
 		resultArray[4] = item.HitFlat - unitProfile.equipment.itemList[slot].HitFlat;
-		resultArray[5] = item.CritFlat - unitProfile.equipment.itemList[slot].critFlat;
+		resultArray[5] = item.CritFlat - unitProfile.equipment.itemList[slot].CritFlat;
 		resultArray[6] = Mathf.Round( 100 * item.elementDict[Sonny.Element.Physical].power - 100 * unitProfile.equipment.itemList[slot].elementDict[Sonny.Element.Physical].power );
 		resultArray[7] = Mathf.Round( 100 * item.elementDict[Sonny.Element.Fire].power - 100 * unitProfile.equipment.itemList[slot].elementDict[Sonny.Element.Fire].power );
 		resultArray[8] = Mathf.Round( 100 * item.elementDict[Sonny.Element.Nature].power - 100 * unitProfile.equipment.itemList[slot].elementDict[Sonny.Element.Nature].power );

@@ -6,10 +6,9 @@ using Xunit;
 
 public class ItemTests
 {
-	// Zone 1, fight 4, with Veradux (starter gear S20-S23) in the party; then the map. Input starts free as in a new run (KJInput's mode is a static the harness keeps).
+	// Zone 1, fight 4, with Veradux (starter gear S20-S23) in the party; then the map.
 	static string Map(Action<Profile> more)
 	{
-		KJInput.Unlock();
 		return Game.Continue(p => { p.zoneId = p.zoneMaxId = 1; p.fightId = p.fightMaxId = 3; p.unitManager.UnlockUnit("S2"); more(p); });
 	}
 

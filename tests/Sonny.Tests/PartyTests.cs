@@ -5,9 +5,6 @@ using Xunit;
 
 public class PartyTests
 {
-	// A new run starts with free input; Game.Boot does not reset KJInput's static lock, which an earlier test may leave under a popup.
-	public PartyTests() { KJInput.Unlock(); }
-
 	// Presses the nth entry of the current screen with this label, e.g. "Learn" or "PartyPlate.OnPartyPress".
 	static string Tap(string entry, int nth = 0)
 	{

@@ -63,6 +63,9 @@ public class MapStoryTests
 
 		Map(2, 1, 1);
 		Assert.Contains("headerField: TRAINING", Game.Do("press MenuScene.OnPressPlay", "wait 1", "look"));
+		Map(1, 1, 0);
+		Game.Do("press MenuScene.OnPressPlay", "wait 1");
+		Assert.Contains("headerField: LOCKED", Game.Do("press " + Entry("TRAIN"), "wait 1", "look"));
 	}
 
 	[Fact]
@@ -104,6 +107,15 @@ public class MapStoryTests
 		StoryPopup.Deploy("Z1_D");
 		Assert.Contains("scene: TreeSelect", Game.Do("press StoryPopup.OnSkip", "wait 1", "look"));
 		Assert.True(Profile.Singleton.storyManager.Check("Z1_D"));
+	}
+
+	[Fact]
+	public void ATutorialHintLeavesWithTheSceneOfItsButton()
+	{
+		Map(0, 1);
+		Assert.Contains("Tutorial: Tap an enemy", Game.Do("press MenuScene.OnPressPlay", "wait 4", "press StoryPopup.OnSkip", "wait 2", "look"));
+		Game.Do("press CombatScene.OnTapManu", "wait 1");
+		Assert.DoesNotContain("Tutorial:", Game.Do("press " + Entry("EXIT"), "wait 2", "look"));
 	}
 
 	[Fact]

@@ -56,7 +56,7 @@ public class MenuScene : MonoBehaviour
         Profile.Singleton.hasLearntTraining = true;
         Resources.UnloadUnusedAssets();
         KJCanary.Singleton.StopBGMusic();
-        if (Profile.Singleton.zoneMaxId > 0)
+        if (Profile.Singleton.zoneId > 0)
         {
             Profile.Singleton.SetFightToTraining();
             KJCore.Singleton.Transitioner.FadeToScene("Combat");

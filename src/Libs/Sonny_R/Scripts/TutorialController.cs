@@ -99,9 +99,11 @@ public class TutorialController
 		}
 	}
 
-	// KJPopUp leaves input locked when it closes during a tutorial: release it once no popup is up.
+	// The hint hides while its step's button is gone with its scene. KJPopUp leaves input locked when it closes during a tutorial: release it once no popup is up.
 	void Watch()
 	{
+		if (chain != null)
+			hint.gameObject.SetActive(ReferenceEquals(Step.button, null) || Step.button);
 		if (!KJPopUp.Singleton.IsShowing)
 		{
 			KJInput.Unlock();

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float timeScale { get; set; } = 1;
 		public static float deltaTime { get { return timeScale / 60f; } }
-		public static float unscaledDeltaTime { get { return 1 / 60f; } }
 		public static float realtimeSinceStartup { get { return frames / 60f; } }
 	}
 
@@ -54,7 +53,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { if (Environment.GetEnvironmentVariable("SONNY_LOG") != null) Player.Say("[log] " + message); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
 	}
 

@@ -100,7 +100,7 @@ public class CombatTests
 		var victory = Game.Do("press AdsRewardedScene.Skip", "wait 1", "look");
 		Assert.Contains("Victory/goldText: + $24", victory);
 		Assert.Contains("ItemPopup(Clone)/headerField: ZPCI Rifle", victory);
-		Assert.Contains("AchievementPlate(Clone)/title: Patient Zero Unlocked", victory);
+		Assert.Contains("Victory/holderTransform/AchievementPlate(Clone)/title: Patient Zero Unlocked", victory);
 		var p = Profile.Singleton;
 		var loot = p.itemManager.Inventory.itemList.Single();
 		Assert.True(loot.UDID == "B1" && loot.isNew);

@@ -92,6 +92,7 @@ public class VAbilityTree : KJUIObject {
 	// Outside the AbilityTree scene (class preview) and on locked slots the popup only describes the ability.
 	private void OnTap() {
 		tree = FindObjectOfType<AbilityTree>();
+		ability.power.ExternalValue = Profile.Singleton._unitData.Power.Final;
 		if (tree == null || !canActive && !canLearn) {
 			AbilityPopup.Deploy(ability);
 		} else if (canActive) {

@@ -203,9 +203,11 @@ public class CombatTests
 		var p = Profile.Singleton;
 		Assert.True(p.globalManager.isTraining && p.hasLearntTraining && p.Star == 0);
 		Assert.Contains(p.Fight, p.Zone.trainList);
+		p.Fight.lootTable.procChance = 1;
 
 		Assert.EndsWith("scene: AdsRewarded", Fight());
 		Assert.Contains("VICTORY", Game.Do("press AdsRewardedScene.Skip", "wait 1", "press VictoryScene.OnTap", "wait 1", "press VictoryScene.OnTap", "wait 1"));
+		Assert.Equal(p.Fight.Level, Profile.Inventory.itemList.Single().level);
 		Assert.Equal(new[] { 1, 0 }, new[] { Saved("tZoneMax"), Saved("tFightMax") });
 		Assert.True(Saved("tGold") > 100);
 

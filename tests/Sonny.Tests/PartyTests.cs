@@ -80,7 +80,7 @@ public class PartyTests
 	public void LearningAnAbilitySpendsAPointAndIsSaved()
 	{
 		Tree("T1");
-		Tap("Cripple");
+		Assert.Matches("Deal <b><color=#FFB561>[1-9][0-9]* damage", Tap("Cripple"));
 		Assert.Contains("SKILL POINTS: 2", Tap("Learn"));
 		Assert.Contains("SP_CRIPPLE", Profile.Singleton.abilityManager.haveLearnedCollection);
 		Assert.Contains("scene: Map", Tap("Back"));
@@ -227,7 +227,10 @@ public class PartyTests
 		Tap("Upgrade");
 		Assert.Contains("scene: Map", Game.Do("key escape", "wait 1"));
 		Assert.Equal("Sonny6", KJSingleton<UnitPool>.Singleton.unitList[0].icon);
-		Assert.Contains("scene: Map", Game.Do("press MenuScene.OnPressAbility", "wait 1") + Tap("Back"));
+		Game.Do("press MenuScene.OnPressAbility", "wait 1");
+		KJSingleton<UnitPool>.Singleton.unitList[0].icon = "UnitSonny2";
+		Assert.Contains("scene: Map", Tap("Back"));
+		Assert.Equal("Sonny6", KJSingleton<UnitPool>.Singleton.unitList[0].icon);
 	}
 
 	[Fact]

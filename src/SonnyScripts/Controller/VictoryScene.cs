@@ -48,6 +48,8 @@ public class VictoryScene : MonoBehaviour
 		Item item = LootTable.GetItem();
 		if (item != null)
 		{
+			if (item.level == 0)
+				item.level = fight.Level;
 			profile.itemManager.AddToInventory(item);
 			ItemPopup.DeployVictorySceneMode(item);
 		}

@@ -12,6 +12,7 @@ public class BackButton : MonoBehaviour
 
 	private void BackToMap()
 	{
+		Profile.Singleton.SetSonnyIcon();
 		KJSingleton<KJCore>.Singleton.Transitioner.FadeToScene("Map");
 	}
 }

@@ -7,13 +7,6 @@ using Xunit;
 
 public class CombatTests
 {
-	// Presses the nth entry of the current screen whose label starts so, e.g. "Strike" or "VUnit.OnTap".
-	static string Tap(string entry, int nth = 0)
-	{
-		var line = Game.Do("look").Split('\n').Where(l => Regex.IsMatch(l, @"^\d+\. " + Regex.Escape(entry) + " \\[")).ElementAt(nth);
-		return Game.Do("press " + line.Substring(0, line.IndexOf('.')), "wait 1");
-	}
-
 	// Plays on until the fight is over: skips its story, and on Sonny's turn taps the first enemy and the given ability (else the first),
 	// or himself and Regenerate when his HP is below half.
 	static string Fight(string ability = null, int turns = 150)
@@ -118,7 +111,7 @@ public class CombatTests
 	{
 		Play(p => { p.zoneId = p.zoneMaxId = 3; p.losingStreak = 2; });
 		Assert.Contains("REVIVE", SkipUntil("REVIVE"));
-		var defeat = Tap("NO") + Game.Do("wait 1", "look");
+		var defeat = Game.Tap("NO") + Game.Do("wait 1", "look");
 		Assert.Contains("Victory/titleText: DEFEAT", defeat);
 		Assert.DoesNotContain("goldText", defeat);
 		Assert.Contains("scene: Map", Game.Do("press VictoryScene.OnTap", "wait 1"));
@@ -130,7 +123,7 @@ public class CombatTests
 	{
 		Play(p => p.zoneId = p.zoneMaxId = 3);
 		SkipUntil("REVIVE");
-		Tap("YES");
+		Game.Tap("YES");
 		Assert.True(Combat.playerUnit.isAlive && Combat.playerUnit.HP.Percent == 1 && !Profile.Singleton.globalManager.reviveAvailable);
 		var log = SkipUntil("scene: Victory");
 		Assert.DoesNotContain("REVIVE", log);
@@ -147,10 +140,10 @@ public class CombatTests
 		Assert.Matches(@"textField: [^\n]+ uses [^\n]+ on Sonny\.", skip);
 
 		Assert.Contains("RESUME", Game.Do("key escape"));
-		Tap("RESUME");
+		Game.Tap("RESUME");
 		Assert.DoesNotContain("MenuPopup", Game.Do("look"));
 		Game.Do("press CombatScene.OnTapManu", "wait 1");
-		Assert.Contains("Victory/titleText: DEFEAT", Tap("EXIT"));
+		Assert.Contains("Victory/titleText: DEFEAT", Game.Tap("EXIT"));
 		Assert.Equal(new[] { 1, 0, 1 }, new[] { Profile.Singleton.zoneMaxId, Profile.Singleton.fightMaxId, Profile.Singleton.losingStreak });
 	}
 
@@ -160,18 +153,18 @@ public class CombatTests
 		Play(p => { p.fightId = p.fightMaxId = 1; p.tutorialManager.CompleteTutorial("Combat"); });
 		SkipUntil("You are poisoned! Tap Sonny");
 		for (int k = 0; k < 20 && !Combat.IsPlayerTurn; k++) Game.Do("wait 1");
-		var panel = Tap("Sonny");
+		var panel = Game.Tap("Sonny");
 		Assert.Contains("unitPanel/headText: SONNY", panel);
 		Assert.Contains("unitPanel/hpPanel/valueText: " + Mathf.RoundToInt(Combat.playerUnit.HP.Value), panel);
 		Assert.DoesNotContain("You are poisoned!", Game.Do("look"));
 
-		var buff = Tap("PanelBuff.OnTap");
+		var buff = Game.Tap("PanelBuff.OnTap");
 		Assert.Contains("BuffPopUp(Clone)/headerField: VENOM", buff);
 		Assert.Contains("BuffPopUp(Clone)/bodyField: Take ", buff);
-		Tap("OK");
+		Game.Tap("OK");
 		Assert.Contains("UnitAbilityPopup(Clone)/abilityBoxes1/abilityName: Regenerate", Game.Do("press UnitPanel.ShowInfo", "wait 1"));
 		Game.Do("key escape");
-		Assert.Contains("elementPanel/panelLabel: POWER BONUS", Tap("Power"));
+		Assert.Contains("elementPanel/panelLabel: POWER BONUS", Game.Tap("Power"));
 	}
 
 	[Fact]
@@ -181,14 +174,14 @@ public class CombatTests
 		var log = "";
 		for (int k = 0; k < 100 && !(Combat.IsPlayerTurn && Combat.playerUnit.EvolvePoints.Value >= 100); k++) log += Fight(null, 1);
 		Assert.Contains("Sonny's turn. Ready to evolve!", log + Game.Do("look"));
-		Tap(Combat.enemyTeam.ActiveUnits[0].name);
-		var popup = Tap("Strike");
+		Game.Tap(Combat.enemyTeam.ActiveUnits[0].name);
+		var popup = Game.Tap("Strike");
 		Assert.Contains("AbilityPopup(Clone)/buttonProxy1/linkedButton/bodyText: Evolve", popup);
-		var plates = Tap("Evolve");
+		var plates = Game.Tap("Evolve");
 		Assert.Equal(3, Regex.Matches(plates, "EvolvePopup\\(Clone\\)/plate\\d/nameLabel").Count);
 		string evolution = Regex.Match(plates, "plate1/nameLabel: ([^\n]+)").Groups[1].Value;
 
-		Assert.Contains("textField: Evolve complete! Strike is evolved with " + evolution + ".", Tap("Evolve"));
+		Assert.Contains("textField: Evolve complete! Strike is evolved with " + evolution + ".", Game.Tap("Evolve"));
 		var strike = Combat.playerUnit.abilityGrid.abilityList.First(a => a.UDID == "SP_STRIKE");
 		Assert.Equal(evolution, strike.evolution.name);
 		Assert.Equal(0, Combat.playerUnit.EvolvePoints.Value);
@@ -199,7 +192,7 @@ public class CombatTests
 	{
 		Game.Continue(p => { p.zoneId = p.zoneMaxId = 1; Profile.PlayerUnitProfile.level = 8; Tutored(p); });
 		Game.Do("press MenuScene.OnPressFarm", "wait 1");
-		Assert.Contains("scene: Combat", Tap("TRAIN"));
+		Assert.Contains("scene: Combat", Game.Tap("TRAIN"));
 		var p = Profile.Singleton;
 		Assert.True(p.globalManager.isTraining && p.hasLearntTraining && p.Star == 0);
 		Assert.Contains(p.Fight, p.Zone.trainList);
@@ -213,7 +206,7 @@ public class CombatTests
 
 		Game.Continue(q => q.fightId = q.fightMaxId = 1);
 		Game.Do("press MenuScene.OnPressFarm", "wait 1");
-		Assert.Contains("headerField: LOCKED", Tap("TRAIN"));
+		Assert.Contains("headerField: LOCKED", Game.Tap("TRAIN"));
 	}
 
 	[Fact]
@@ -261,7 +254,7 @@ public class CombatTests
 		Game.Do("press SplashScene.OnPress", "wait 1", "press ComicScene.OnSkip", "wait 2", "press StoryPopup.OnSkip", "wait 2");
 		Assert.Equal(2, Combat.playerUnit.abilityGrid.abilityList.Single(a => a.UDID == "SP_REGENERATE").Level);
 		Game.Do("press CombatScene.OnTapManu", "wait 1");
-		Tap("EXIT");
+		Game.Tap("EXIT");
 		Game.Do("press VictoryScene.OnTap", "wait 1");
 		Assert.Equal("SP_STRIKE#LV#1#ABG#SP_REGENERATE#LV#2", PlayerPrefs.GetString("SN1_tAbilityGrid"));
 	}

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 // Drives the console player in-process, from a fresh save folder and fresh singletons, as a new run of the program would start.
@@ -31,6 +32,13 @@ static class Game
 		PlayerPrefs.Save();
 		Boot(null, true);
 		return Do("press SplashScene.OnPress", "wait 1", "press SaveLoadPlate.OnPress", "wait 1", "look");
+	}
+
+	// Presses the nth entry of the screen with this label (e.g. "Learn" or "PartyPlate.OnPartyPress"), then lets a second pass.
+	public static string Tap(string entry, int nth = 0)
+	{
+		var line = Do("look").Split('\n').Where(l => Regex.IsMatch(l, @"^\d+\. " + Regex.Escape(entry) + " \\[")).ElementAt(nth);
+		return Do("press " + line.Substring(0, line.IndexOf('.')), "wait 1");
 	}
 
 	public static string Do(params string[] commands)

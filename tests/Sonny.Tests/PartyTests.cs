@@ -5,13 +5,6 @@ using Xunit;
 
 public class PartyTests
 {
-	// Presses the nth entry of the current screen with this label, e.g. "Learn" or "PartyPlate.OnPartyPress".
-	static string Tap(string entry, int nth = 0)
-	{
-		var line = Game.Do("look").Split('\n').Where(l => Regex.IsMatch(l, @"^\d+\. " + Regex.Escape(entry) + " \\[")).ElementAt(nth);
-		return Game.Do("press " + line.Substring(0, line.IndexOf('.')), "wait 1");
-	}
-
 	static void Allies(Profile p) { p.zoneId = p.zoneMaxId = 1; foreach (var id in new[] { "S2", "E1", "E2" }) p.unitManager.UnlockUnit(id); }
 
 	static void Skills(Profile p) { p.zoneId = p.zoneMaxId = 1; Profile.PlayerUnitProfile.level = 4; Profile.AbilityPoints = 3; p.Gold = 500; }
@@ -27,7 +20,7 @@ public class PartyTests
 	{
 		Game.Continue(Allies);
 		Game.Do("press MenuScene.OnPressParty", "wait 1");
-		var party = Tap("PartyPlate.OnPartyPress", 3) + Game.Do("look");
+		var party = Game.Tap("PartyPlate.OnPartyPress", 3) + Game.Do("look");
 		Assert.Equal(3, Regex.Matches(party.Substring(party.LastIndexOf("scene: Party")), "partyPlate: IN PARTY").Count);
 		Assert.Equal("S1 E1 E2", Active());
 
@@ -45,13 +38,13 @@ public class PartyTests
 	{
 		Game.Continue(Allies);
 		Game.Do("press MenuScene.OnPressParty", "wait 1");
-		Tap("PartyPlate.OnPartyPress", 3);
-		Tap("PartyPlate.OnPartyPress", 1);
+		Game.Tap("PartyPlate.OnPartyPress", 3);
+		Game.Tap("PartyPlate.OnPartyPress", 1);
 		Assert.Equal("S1 S2 E2", Active());
-		Tap("PartyPlate.OnPartyPress", 2);
+		Game.Tap("PartyPlate.OnPartyPress", 2);
 		Assert.Equal("S1 S2 E1", Active());
-		Tap("PartyPlate.OnPartyPress", 1);
-		Tap("PartyPlate.OnPartyPress", 3);
+		Game.Tap("PartyPlate.OnPartyPress", 1);
+		Game.Tap("PartyPlate.OnPartyPress", 3);
 		Assert.Equal("S1 E1 E2", Active());
 	}
 
@@ -60,8 +53,8 @@ public class PartyTests
 	{
 		Game.Continue(Allies);
 		Game.Do("press MenuScene.OnPressParty", "wait 1");
-		Assert.DoesNotContain("UnitAbilityPopup", Tap("PartyPlate.ShowAbilityList", 0));
-		var popup = Tap("PartyPlate.ShowAbilityList", 1);
+		Assert.DoesNotContain("UnitAbilityPopup", Game.Tap("PartyPlate.ShowAbilityList", 0));
+		var popup = Game.Tap("PartyPlate.ShowAbilityList", 1);
 		Assert.Contains("UnitAbilityPopup(Clone)/headerField: Veradux", popup);
 		Assert.Contains("abilityName: Electro Bolt", popup);
 	}
@@ -71,7 +64,7 @@ public class PartyTests
 	{
 		Game.Continue(Allies);
 		Game.Do("press MenuScene.OnPressParty", "wait 1");
-		var inventory = Tap("PartyPlate.OnIconPress", 2) + Game.Do("look");
+		var inventory = Game.Tap("PartyPlate.OnIconPress", 2) + Game.Do("look");
 		Assert.Contains("scene: Inventory", inventory);
 		Assert.Contains("Item Controller/name: Dr Herregods", inventory);
 	}
@@ -80,10 +73,10 @@ public class PartyTests
 	public void LearningAnAbilitySpendsAPointAndIsSaved()
 	{
 		Tree("T1");
-		Assert.Matches("Deal <b><color=#FFB561>[1-9][0-9]* damage", Tap("Cripple"));
-		Assert.Contains("SKILL POINTS: 2", Tap("Learn"));
+		Assert.Matches("Deal <b><color=#FFB561>[1-9][0-9]* damage", Game.Tap("Cripple"));
+		Assert.Contains("SKILL POINTS: 2", Game.Tap("Learn"));
 		Assert.Contains("SP_CRIPPLE", Profile.Singleton.abilityManager.haveLearnedCollection);
-		Assert.Contains("scene: Map", Tap("Back"));
+		Assert.Contains("scene: Map", Game.Tap("Back"));
 		Assert.StartsWith("T1#AT1#1#LV#1#AT2#3#LV#1#AT2#2#LV#1#ABM#", Saved("tAbilityTree"));
 		Assert.Equal(2, PlayerPrefs.GetInt("SN1_tAbilityPoints"));
 	}
@@ -93,12 +86,12 @@ public class PartyTests
 	{
 		Game.Continue(p => { Skills(p); Profile.AbilityPoints = 0; });
 		Game.Do("press MenuScene.OnPressAbility", "wait 1");
-		var locked = Tap("Cruelty");
+		var locked = Game.Tap("Cruelty");
 		Assert.Contains("headerField: CRUELTY", locked);
 		Assert.DoesNotContain("bodyText: Learn", locked);
 		Game.Do("key escape", "wait 1");
-		Tap("Cripple");
-		Assert.Contains("You don't have any skill points.", Tap("Learn"));
+		Game.Tap("Cripple");
+		Assert.Contains("You don't have any skill points.", Game.Tap("Learn"));
 		Assert.Equal(new[] { 1, 3 }, Profile.Singleton.abilityManager.activeTreeDic["T1"]);
 	}
 
@@ -107,13 +100,13 @@ public class PartyTests
 	{
 		Tree("T1#ABG#T5");
 		Game.Do("press AbilityTree.ChangeTree2", "wait 1");
-		Tap("Electro Bolt");
-		Tap("Learn");
-		Assert.DoesNotContain("bodyText: Learn", Tap("Arc Flash"));
+		Game.Tap("Electro Bolt");
+		Game.Tap("Learn");
+		Assert.DoesNotContain("bodyText: Learn", Game.Tap("Arc Flash"));
 		Game.Do("key escape", "wait 1");
-		Tap("Force Field");
-		Tap("Learn");
-		Assert.Contains("bodyText: Learn", Tap("Arc Flash"));
+		Game.Tap("Force Field");
+		Game.Tap("Learn");
+		Assert.Contains("bodyText: Learn", Game.Tap("Arc Flash"));
 	}
 
 	[Fact]
@@ -121,8 +114,8 @@ public class PartyTests
 	{
 		Game.Continue(p => { Skills(p); Profile.AbilityPoints = 5; });
 		Game.Do("press MenuScene.OnPressAbility", "wait 1");
-		for (int i = 0; i < 4; i++) { Tap("Strike"); Tap("Upgrade"); }
-		var top = Tap("Strike");
+		for (int i = 0; i < 4; i++) { Game.Tap("Strike"); Game.Tap("Upgrade"); }
+		var top = Game.Tap("Strike");
 		Assert.Contains("level: LEVEL 5 / 5", top);
 		Assert.DoesNotContain("bodyText: Upgrade", top);
 		Assert.Equal(1, Profile.AbilityPoints);
@@ -133,18 +126,18 @@ public class PartyTests
 	public void AnEquippedAbilityIsOfferedInTheNextFight()
 	{
 		Tree("T1");
-		Tap("Cripple");
-		Tap("Learn");
-		Tap("Cripple");
-		Assert.Contains("abilityPanel/slot(Clone): Cripple", Tap("Equip"));
-		Tap("Regenerate");
-		Assert.DoesNotContain("Regenerate", Tap("Unequip").Split('\n').Where(l => l.Contains("abilityPanel")));
-		Tap("Back");
+		Game.Tap("Cripple");
+		Game.Tap("Learn");
+		Game.Tap("Cripple");
+		Assert.Contains("abilityPanel/slot(Clone): Cripple", Game.Tap("Equip"));
+		Game.Tap("Regenerate");
+		Assert.DoesNotContain("Regenerate", Game.Tap("Unequip").Split('\n').Where(l => l.Contains("abilityPanel")));
+		Game.Tap("Back");
 		Assert.Equal("SP_STRIKE#LV#1#ABG#SP_CRIPPLE#LV#1", Saved("tAbilityGrid"));
 
 		Game.Do("press MenuScene.OnPressPlay", "wait 3", "press StoryPopup.OnSkip");
 		for (int i = 0; i < 20 && !Game.Do("look").Contains("Sonny's turn."); i++) Game.Do("wait 1");
-		var grid = Tap("VUnit.OnTap", 1);
+		var grid = Game.Tap("VUnit.OnTap", 1);
 		Assert.Contains("vAbilityGrid/slot/bodyText: Strike", grid);
 		Assert.Contains("bodyText: Cripple", grid);
 	}
@@ -153,15 +146,15 @@ public class PartyTests
 	public void TheBarKeepsEachAbilityWithItsLevelThroughASaveAndALoad()
 	{
 		Tree("T1");
-		Tap("Cripple");
-		Tap("Learn");
-		Tap("Cripple");
-		Tap("Equip");
-		Tap("Cripple");
-		Tap("Upgrade");
-		Tap("Strike");
-		Tap("Unequip");
-		Tap("Back");
+		Game.Tap("Cripple");
+		Game.Tap("Learn");
+		Game.Tap("Cripple");
+		Game.Tap("Equip");
+		Game.Tap("Cripple");
+		Game.Tap("Upgrade");
+		Game.Tap("Strike");
+		Game.Tap("Unequip");
+		Game.Tap("Back");
 		Assert.Equal("SP_REGENERATE#LV#1#ABG#SP_CRIPPLE#LV#2", Saved("tAbilityGrid"));
 
 		Game.Boot(null, true);
@@ -185,18 +178,18 @@ public class PartyTests
 	public void ARespecTakesGoldAndGivesThePointsBackKeepingStrikeAndRegenerate()
 	{
 		Tree("T1");
-		Tap("Cripple");
-		Tap("Learn");
-		Tap("Strike");
-		Tap("Upgrade");
+		Game.Tap("Cripple");
+		Game.Tap("Learn");
+		Game.Tap("Strike");
+		Game.Tap("Upgrade");
 		Assert.Contains("Pay $1 to reset all skill points?", Game.Do("press AbilityTree.ResetAbilityTree", "wait 1"));
-		var reset = Tap("YES") + Game.Do("look");
+		var reset = Game.Tap("YES") + Game.Do("look");
 		Assert.Contains("CASH: $499", reset);
 		Assert.Contains("SKILL POINTS : 3", reset);
 		Assert.Equal(new[] { 1, 3 }, Profile.Singleton.abilityManager.activeTreeDic["T1"]);
 		Assert.Equal(new[] { "SP_STRIKE", "SP_REGENERATE" }, Profile.Singleton.abilityManager.ActiveAbilityCollection.idList);
 		Assert.Equal(1, Profile.Singleton.abilityManager.ActiveAbilityCollection["SP_STRIKE"].Level);
-		Tap("Back");
+		Game.Tap("Back");
 		Assert.Equal(499, PlayerPrefs.GetInt("SN1_tGold"));
 		Assert.StartsWith("T1#AT1#1#LV#1#AT2#3#LV#1#ABM#", Saved("tAbilityTree"));
 	}
@@ -219,17 +212,17 @@ public class PartyTests
 	{
 		Tree("T1#ABG#T6");
 		Game.Do("press AbilityTree.ChangeTree2", "wait 1");
-		Tap("Shadow Bolt");
-		Tap("Learn");
-		Tap("Shadow Bolt");
-		Tap("Upgrade");
-		Tap("Shadow Bolt");
-		Tap("Upgrade");
+		Game.Tap("Shadow Bolt");
+		Game.Tap("Learn");
+		Game.Tap("Shadow Bolt");
+		Game.Tap("Upgrade");
+		Game.Tap("Shadow Bolt");
+		Game.Tap("Upgrade");
 		Assert.Contains("scene: Map", Game.Do("key escape", "wait 1"));
 		Assert.Equal("Sonny6", KJSingleton<UnitPool>.Singleton.unitList[0].icon);
 		Game.Do("press MenuScene.OnPressAbility", "wait 1");
 		KJSingleton<UnitPool>.Singleton.unitList[0].icon = "UnitSonny2";
-		Assert.Contains("scene: Map", Tap("Back"));
+		Assert.Contains("scene: Map", Game.Tap("Back"));
 		Assert.Equal("Sonny6", KJSingleton<UnitPool>.Singleton.unitList[0].icon);
 	}
 

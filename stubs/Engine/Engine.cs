@@ -232,6 +232,7 @@ namespace UnityEngine
 		static object Map(object v, Dictionary<Object, Object> map)
 		{
 			if (v is Object o) return map.TryGetValue(o, out var r) ? r : v;
+			if (v is Events.UnityEvent e) return new Events.UnityEvent { target = (Object)Map(e.target, map), method = e.method, args = e.args };
 			if (v is Array a && a.Rank == 1)
 			{
 				var b = (Array)a.Clone();

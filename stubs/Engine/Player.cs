@@ -111,17 +111,34 @@ namespace UnityEngine
 			for (int i = 0; i < last.Count; i++) Say(i + 1 + ". " + last[i].label);
 		}
 
-		// Buttons (enabled IPointerClickHandlers) with their label, then the public handlers that each game script declares itself, on active objects.
+		static bool Usable(Component c) { return c is Behaviour b && b.enabled && c.gameObject.activeInHierarchy && !(c.GetType().GetField("isLocked")?.GetValue(c) is true); }
+
+		// The handlers that buttons call through a UnityEvent set in the scene table, and whether one of those buttons is usable.
+		static Dictionary<(Object, string), bool> Wired()
+		{
+			var d = new Dictionary<(Object, string), bool>();
+			foreach (var r in Engine.roots)
+				foreach (var c in r.go.GetComponentsInChildren<Component>(true))
+					foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+						if (f.GetValue(c) is Events.UnityEvent e && e.target)
+							d[(e.target, e.method)] = d.TryGetValue((e.target, e.method), out bool u) && u || Usable(c);
+			return d;
+		}
+
+		// Usable buttons (enabled IPointerClickHandlers, not locked) with their label and what the scene wired them to, then the public handlers
+		// that each game script declares itself, on active objects; a handler that buttons stand for is offered only through them.
 		static List<Entry> Entries(bool all = false)
 		{
 			var l = new List<Entry>();
 			var live = Engine.Live();
+			var wired = Wired();
 			foreach (var g in live)
 				foreach (var c in g.cs)
-					if (c is IPointerClickHandler && c is Behaviour b && b.enabled)
+					if (c is IPointerClickHandler && Usable(c))
 					{
 						var t = g.GetComponentsInChildren<Text>().FirstOrDefault(x => x.enabled && x.text != "");
-						l.Add(new Entry { c = c, label = (t != null ? Line(t.text) : g.name) + " [" + Path_(g) + "]" });
+						var e = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.GetValue(c)).OfType<Events.UnityEvent>().FirstOrDefault(x => x.target);
+						l.Add(new Entry { c = c, label = (t != null ? Line(t.text) : g.name) + " [" + Path_(g) + "]" + (e != null ? " -> " + e.target.GetType().Name + "." + e.method : "") });
 					}
 			foreach (var g in live)
 				foreach (var c in g.cs)
@@ -129,7 +146,7 @@ namespace UnityEngine
 						foreach (var m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
 						{
 							var p = m.GetParameters();
-							if (m.ReturnType == typeof(void) && !m.IsSpecialName && !m.IsGenericMethodDefinition && m.DeclaringType == c.GetType() && m.GetBaseDefinition() == m && (all || m.Name.StartsWith("On") || !Called(m)) && !messages.Contains(m.Name) && (p.Length == 0 || p.Length == 1 && p[0].ParameterType == typeof(int)))
+							if (m.ReturnType == typeof(void) && (!wired.TryGetValue((c, m.Name), out bool u) || all && u) && !m.IsSpecialName && !m.IsGenericMethodDefinition && m.DeclaringType == c.GetType() && m.GetBaseDefinition() == m && (all || m.Name.StartsWith("On") || !Called(m)) && !messages.Contains(m.Name) && (p.Length == 0 || p.Length == 1 && p[0].ParameterType == typeof(int)))
 								l.Add(new Entry { c = c, m = m, label = c.GetType().Name + "." + m.Name + (p.Length > 0 ? "(int)" : "") + " [" + Path_(g) + "]" });
 						}
 			return l;

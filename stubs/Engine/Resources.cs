@@ -10,6 +10,9 @@ using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
+	// scenes.txt: "scene Name: Type ..." (the first is the boot scene) or "prefab Path: Type ..." (for Resources.Load) makes an object with those
+	// components; the indented lines under it are "<ref> = <value>" or "<ref> + <Type> ...", ref as in Apply. A value is "text", @prefab,
+	// [n] (n blanks), null, an enum name, a number or bool, or Type.Method [int] (a UnityEvent). Lines starting with # are comments.
 	public static class Resources
 	{
 		internal class Entry { internal string name; internal string[] types; internal List<string> lines = new List<string>(); }
@@ -192,6 +195,17 @@ namespace UnityEngine
 					if (t.IsArray) l[i] = x; else l.Add(x);
 				}
 				return l;
+			}
+			if (t == typeof(Events.UnityEvent))
+			{
+				var w = v.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				int d = w[0].LastIndexOf('.');
+				var k = Find(w[0].Substring(0, d));
+				var root = g.t;
+				while (root.p != null) root = root.p;
+				var target = Up(g, k) ?? root.go.GetComponentsInChildren<Component>(true).FirstOrDefault(k.IsInstanceOfType) ?? throw new Exception("no " + k.Name + " here");
+				if (k.GetMethod(w[0].Substring(d + 1), w.Length > 1 ? new[] { typeof(int) } : Type.EmptyTypes) == null) throw new Exception("no method " + w[0]);
+				return new Events.UnityEvent { target = target, method = w[0].Substring(d + 1), args = w.Length > 1 ? new object[] { int.Parse(w[1]) } : null };
 			}
 			if (t.IsEnum) return Enum.Parse(t, v);
 			return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);

@@ -1,3 +1,2 @@
-// Stand-in for FullInspector and UnityEngine.Events: src names them only in using lines, so each only has to exist.
+// Stand-in for FullInspector: src names it only in using lines, so it only has to exist.
 namespace FullInspector { class Placeholder { } }
-namespace UnityEngine.Events { class Placeholder { } }

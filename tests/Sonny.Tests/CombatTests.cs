@@ -204,7 +204,7 @@ public class CombatTests
 		Assert.Equal(new[] { 1, 0 }, new[] { Saved("tZoneMax"), Saved("tFightMax") });
 		Assert.True(Saved("tGold") > 100);
 
-		Game.Continue(q => q.fightId = q.fightMaxId = 1);
+		Game.Continue(q => { q.zoneMaxId = 1; q.zoneId = 0; });
 		Game.Do("press MenuScene.OnPressFarm", "wait 1");
 		Assert.Contains("headerField: LOCKED", Game.Tap("TRAIN"));
 	}

@@ -98,11 +98,11 @@ public class ItemTests
 		Map(p => { p.unitManager.Player.equipment[0] = ItemPool.CopyFrom("Z1_I0"); p.unitManager.Player.equipment[1] = ItemPool.CopyFrom("Z1_I1"); p.unitManager.Player.equipment[2] = ItemPool.CopyFrom("Z1_I2"); });
 		Game.Do("press MenuScene.OnPressItem", "wait 1");
 		Game.Do("press VItemPanel.OnHold", "wait 1");
-		Assert.Contains("bodyText: Unequip", Tap("PanelItem(Clone)", 1));
+		Assert.Contains("bodyText: Unequip", Tap("PanelItem(Clone)"));
 		Tap("Unequip");
 		Assert.Equal(new[] { "", "", "Z1_I2", "" }, Ids(Profile.PlayerUnitProfile.equipment));
 		Assert.Equal(new[] { "Z1_I0", "Z1_I1" }, Ids(Profile.Inventory));
-		Tap("PanelItem(Clone)", 2);
+		Tap("PanelItem(Clone)");
 		Assert.Contains("bodyText: EQUIP", Game.Do("press ItemPopup.CompareNext"));
 		Tap("EQUIP");
 		Assert.Equal("Z1_I2", Profile.Singleton.unitManager["S2"].equipment[2].UDID);

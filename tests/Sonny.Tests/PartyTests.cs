@@ -5,7 +5,7 @@ using Xunit;
 
 public class PartyTests
 {
-	static void Allies(Profile p) { p.zoneId = p.zoneMaxId = 1; foreach (var id in new[] { "S2", "E1", "E2" }) p.unitManager.UnlockUnit(id); }
+	static void Allies(Profile p) { p.zoneId = p.zoneMaxId = 1; p.fightId = p.fightMaxId = 2; foreach (var id in new[] { "S2", "E1", "E2" }) p.unitManager.UnlockUnit(id); }
 
 	static void Skills(Profile p) { p.zoneId = p.zoneMaxId = 1; Profile.PlayerUnitProfile.level = 4; Profile.AbilityPoints = 3; p.Gold = 500; }
 

@@ -1,8 +1,9 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using PELVODEX;
 
-// A tap runs the action delegate, or else the OnTap of the views on the button; down/up give holds and drops.
+// A tap runs the action delegate, or else the call set in the scene (onPress), or else the OnTap of the views on the button; down/up give holds and drops.
 public class KJButtonCore : KJInteractable, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler
 {
 	static KJButtonCore held;
@@ -11,6 +12,7 @@ public class KJButtonCore : KJInteractable, IPointerClickHandler, IPointerDownHa
 	public bool isDraggable;
 	public bool cloneOnDrag;
 	public VoidDelegate actionVoidDelegate;
+	public UnityEvent onPress = new UnityEvent();
 	VoidDelegate disengageDelegate, dragEndDelegate;
 	GameObjectDelegate dropDelegate;
 	GameObject clone;
@@ -31,6 +33,8 @@ public class KJButtonCore : KJInteractable, IPointerClickHandler, IPointerDownHa
 			return;
 		if (actionVoidDelegate != null)
 			actionVoidDelegate();
+		else if (onPress.GetPersistentEventCount() > 0)
+			onPress.Invoke();
 		else
 			foreach (MonoBehaviour view in GetComponentsInChildren<MonoBehaviour>())
 			{

@@ -85,6 +85,25 @@ public class AchievementTests
 	}
 
 	[Fact]
+	public void AnAchievementEarnedInSlotTwoComesBackWithSlotTwoAfterARestart()
+	{
+		Continue();
+		Game.Do("press MenuScene.OnSave", "wait 1");
+		Tap("SaveLoadPlate.OnPress", 1);
+		Game.Do("press MenuScene.OnPressItem", "wait 1");
+		Tap("item 0");
+		Game.Do(Enumerable.Repeat("press ItemPopup.OnTapUpgrade", 5).ToArray());
+		Game.Boot(null, true);
+		Game.Do("press SplashScene.OnPress", "wait 1");
+		Assert.Contains("scene: Map", Tap("SaveLoadPlate.OnPress", 1));
+		Assert.True(Data("Blacksmith").isCompleted);
+		Assert.Contains("Blacksmith*T*0*T*True", PlayerPrefs.GetString("SN2_tAchievementManager"));
+		Game.Boot(null, true);
+		ToMap();
+		Assert.False(Data("Blacksmith").isCompleted);
+	}
+
+	[Fact]
 	public void RateMeYesOpensTheStoreAndIsNotAskedAgain()
 	{
 		Continue();

@@ -63,5 +63,6 @@ static class Game
 			foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (!f.IsInitOnly && !f.IsLiteral && !f.FieldType.IsValueType && (f.FieldType == t || f.Name.ToLower().Contains("singleton")))
 					f.SetValue(null, null);
+		typeof(DataController).GetField("profileKey", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "SN1_"); // as a new run starts
 	}
 }

@@ -216,6 +216,7 @@ public class DataController {
 		
 		//---Decode AchievementManager
 		string tAchievement = LoadString(tAchievementManager, string.Empty);
+		AchievementManager.Singleton.sonnyAchievementController.Decode(tAchievement);
 		if (tAchievement == null || tAchievement.Length == 0){
 			AchievementManager.Singleton.sonnyAchievementController.CompleteAchievementForFirstTime();
 		}

@@ -244,4 +244,18 @@ public class SaveTests
 		Assert.True(p.tutorialManager.CheckTutorial("Combat"));
 		Assert.False(p.tutorialManager.CheckTutorial("Heal"));
 	}
+
+	[Fact]
+	public void ARandomItemSavedWithTheFirstCommitsSixFieldsLoads()
+	{
+		Game.Boot();
+		Zone1(Profile.Singleton);
+		Profile.Singleton.Save();
+		PlayerPrefs.SetString("SN1_tInventory", "True#I#12345#I#5#I#Weapon#I#Uncommon#I#True");
+		PlayerPrefs.Save();
+		Game.Boot(null, true);
+		Assert.Contains("scene: Map", Game.Do("press SplashScene.OnPress", "wait 1", "press SaveLoadPlate.OnPress", "wait 1"));
+		var item = Profile.Singleton.itemManager.Inventory[0];
+		Assert.Equal(new object[] { 12345, 5, 0, true }, new object[] { item.seed, item.level, item.upgradeLevel, item.isNew });
+	}
 }

@@ -174,7 +174,7 @@ public class Item : ItemData {
             ItemRarity loadRarity = (ItemRarity)System.Enum.Parse(typeof(ItemRarity), itemString[4]);
             ItemType itemType = (ItemType)System.Enum.Parse(typeof(ItemType), itemString[3]);
             newItem = new Item(seed, level, itemType, loadRarity);
-            newItem.upgradeLevel = int.Parse(itemString[6]);
+            newItem.upgradeLevel = itemString.Length > 6 ? int.Parse(itemString[6]) : 0;
             newItem.CreateItemFromUpgrade();
         } else {
             if(itemString[1] == string.Empty) {

@@ -207,11 +207,11 @@ public class MapStoryTests
 	[Fact]
 	public void CinematicsReplayUnlockedComicsAndComeBack()
 	{
-		Map(1, 1);
+		Map(3, 1);
 		Game.Do("key escape", "press SettingsPopup.OnCinematics", "wait 1");
 		var select = Game.Do("look");
 		Assert.Contains("scene: CinematicSelect", select);
-		Assert.Equal(9, select.Split('\n').Count(l => l.StartsWith("CinematicSelect/label") && l.EndsWith(": LOCKED")));
+		Assert.Equal(6, select.Split('\n').Count(l => l.StartsWith("CinematicSelect/label") && l.EndsWith(": LOCKED")));
 		Assert.DoesNotContain("labelZone1/bodyText: LOCKED", select);
 		Game.Do("press CinematicScene.Zone2", "wait 1");
 		Assert.Equal("BeginZone2.1", Global.comicPanel);

@@ -89,11 +89,11 @@ public class SaveTests
 	{
 		Saved(2, Zone1);
 		Game.Do("press SplashScene.OnPress", "wait 1");
-		var ask = Tap("SaveLoadPlate.Reset [Load/plate2]");
+		var ask = Tap("resetButton [Load/plate2/resetButton]");
 		Assert.Contains("headerField: DELETE PROFILE", ask);
 		Tap("CANCEL");
 		Assert.Equal(777, PlayerPrefs.GetInt("SN2_tGold"));
-		Tap("SaveLoadPlate.Reset [Load/plate2]");
+		Tap("resetButton [Load/plate2/resetButton]");
 		var load = Tap("DELETE") + Game.Do("look");
 		Assert.Contains("Load/plate2/nameLabel: NEW GAME", load);
 		Assert.False(PlayerPrefs.HasKey("SN2_tHasData") || PlayerPrefs.HasKey("SN2_tGold") || PlayerPrefs.HasKey("SN2_tUnitManager"));

@@ -20,7 +20,7 @@ public class PartyTests
 	{
 		Game.Continue(Allies);
 		Game.Do("press MenuScene.OnPressParty", "wait 1");
-		var party = Game.Tap("PartyPlate.OnPartyPress", 3) + Game.Do("look");
+		var party = Game.Tap("buttonImage", 2) + Game.Do("look");
 		Assert.Equal(3, Regex.Matches(party.Substring(party.LastIndexOf("scene: Party")), "partyPlate: IN PARTY").Count);
 		Assert.Equal("S1 E1 E2", Active());
 
@@ -38,13 +38,13 @@ public class PartyTests
 	{
 		Game.Continue(Allies);
 		Game.Do("press MenuScene.OnPressParty", "wait 1");
-		Game.Tap("PartyPlate.OnPartyPress", 3);
-		Game.Tap("PartyPlate.OnPartyPress", 1);
+		Game.Tap("buttonImage", 2);
+		Game.Tap("buttonImage", 0);
 		Assert.Equal("S1 S2 E2", Active());
-		Game.Tap("PartyPlate.OnPartyPress", 2);
+		Game.Tap("buttonImage", 1);
 		Assert.Equal("S1 S2 E1", Active());
-		Game.Tap("PartyPlate.OnPartyPress", 1);
-		Game.Tap("PartyPlate.OnPartyPress", 3);
+		Game.Tap("buttonImage", 0);
+		Game.Tap("buttonImage", 2);
 		Assert.Equal("S1 E1 E2", Active());
 	}
 
@@ -53,8 +53,8 @@ public class PartyTests
 	{
 		Game.Continue(Allies);
 		Game.Do("press MenuScene.OnPressParty", "wait 1");
-		Assert.DoesNotContain("UnitAbilityPopup", Game.Tap("PartyPlate.ShowAbilityList", 0));
-		var popup = Game.Tap("PartyPlate.ShowAbilityList", 1);
+		Assert.Equal(3, Regex.Matches(Game.Do("look"), @"\d+\. infoBtutton \[").Count);
+		var popup = Game.Tap("infoBtutton", 0);
 		Assert.Contains("UnitAbilityPopup(Clone)/headerField: Veradux", popup);
 		Assert.Contains("abilityName: Electro Bolt", popup);
 	}

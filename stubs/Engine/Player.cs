@@ -111,7 +111,7 @@ namespace UnityEngine
 			for (int i = 0; i < last.Count; i++) Say(i + 1 + ". " + last[i].label);
 		}
 
-		static bool Usable(Component c) { return c is Behaviour b && b.enabled && c.gameObject.activeInHierarchy && !(c.GetType().GetField("isLocked")?.GetValue(c) is true); }
+		static bool Usable(Component c) { return c is Behaviour b && b.enabled && c.gameObject.activeInHierarchy && !(c.GetType().GetField("isLocked")?.GetValue(c) is true) && !(c.GetType().GetProperty("CanInteract")?.GetValue(c) is false); }
 
 		// The handlers that buttons call through a UnityEvent set in the scene table, and whether one of those buttons is usable.
 		static Dictionary<(Object, string), bool> Wired()

@@ -172,6 +172,7 @@ namespace UnityEngine
 		static void Put(object o, string s, object v)
 		{
 			if (s[0] == '[') { ((IList)o)[int.Parse(s.Substring(1, s.Length - 2))] = v; return; }
+			if (o is GameObject g && s == "activeSelf") { g.SetActive((bool)v); return; } // an object the scene starts hidden
 			var m = Member(o.GetType(), s);
 			if (m is FieldInfo f) f.SetValue(o, v); else ((PropertyInfo)m).SetValue(o, v);
 		}

@@ -45,7 +45,7 @@ public class AchievementTests
 			var slots = Game.Do("look").Split('\n').Where(l => l.Contains("/AbilityTreeSlot(Clone)]")).Select(l => l.Substring(0, l.IndexOf('.'))).ToList();
 			foreach (var n in slots)
 			{
-				var learn = Game.Do("press " + n, "wait 0.5", "look").Split('\n').LastOrDefault(l => l.Contains(". Learn ["));
+				var learn = Game.Do("look", "press " + n, "wait 0.5", "look").Split('\n').LastOrDefault(l => l.Contains(". Learn ["));
 				screen += Game.Do(learn == null ? "key escape" : "press " + learn.Substring(0, learn.IndexOf('.')), "wait 0.5");
 			}
 		}

@@ -48,7 +48,7 @@ public class MapStoryTests
 		Assert.Empty(open(first));
 		Assert.DoesNotContain("MenuScene.OnPressItem", first);
 		Assert.Contains("no handler MenuScene.OnPressItem on screen", Game.Do("press MenuScene.OnPressItem"));
-		Assert.Equal(new[] { "itemButton", "shopButton", "skillButton" }, open(Map(0, 3, 0, 2)));
+		Assert.Equal(new[] { "itemButton", "shopButton", "skillButton" }, open(Map(0, 5, 0, 2)));
 		Assert.Equal(new[] { "itemButton", "shopButton", "mapButton", "trainingButton" }, open(Map(1, 1)));
 		Assert.Equal(all, open(Map(1, 2, 1, 2)));
 		Assert.Contains("scene: Inventory", Game.Do("press " + Entry("itemButton"), "wait 1"));

@@ -150,7 +150,11 @@ public class CombatTests
 	[Fact]
 	public void TheUnitPanelShowsAUnitItsStatsAbilitiesAndBuffs()
 	{
-		Play(p => { p.fightId = p.fightMaxId = 1; p.tutorialManager.CompleteTutorial("Combat"); });
+		Play(p => { p.fightId = p.fightMaxId = 1; p.tutorialManager.CompleteTutorial("Combat"); p.unitManager.UnlockUnit("S2"); });
+		for (int k = 0; k < 20 && !Combat.IsPlayerTurn; k++) Game.Do("wait 1");
+		Game.Do("press StoryPopup.OnSkip", "wait 1");
+		Game.Tap("Sonny");
+		Game.Tap("Regenerate"); // zone 0 has no SKIP
 		SkipUntil("You are poisoned! Tap Sonny");
 		for (int k = 0; k < 20 && !Combat.IsPlayerTurn; k++) Game.Do("wait 1");
 		var panel = Game.Tap("Sonny");
@@ -162,7 +166,9 @@ public class CombatTests
 		Assert.Contains("BuffPopUp(Clone)/headerField: VENOM", buff);
 		Assert.Contains("BuffPopUp(Clone)/bodyField: Take ", buff);
 		Game.Tap("OK");
-		Assert.Contains("UnitAbilityPopup(Clone)/abilityBoxes1/abilityName: Regenerate", Game.Do("press UnitPanel.ShowInfo", "wait 1"));
+		Game.Do("press CombatScene.OnStageButtonPress", "wait 1");
+		Game.Tap("Veradux"); // the info button is an ally's
+		Assert.Contains("UnitAbilityPopup(Clone)/abilityBoxes1/abilityName: Heal", Game.Tap("infoBtutton"));
 		Game.Do("key escape");
 		Assert.Contains("elementPanel/panelLabel: POWER BONUS", Game.Tap("Power"));
 	}

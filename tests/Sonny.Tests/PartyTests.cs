@@ -137,7 +137,7 @@ public class PartyTests
 
 		Game.Do("press MenuScene.OnPressPlay", "wait 3", "press StoryPopup.OnSkip");
 		for (int i = 0; i < 20 && !Game.Do("look").Contains("Sonny's turn."); i++) Game.Do("wait 1");
-		var grid = Game.Tap("VUnit.OnTap", 1);
+		var grid = Game.Tap(CombatController.Singleton.enemyTeam.ActiveUnits[0].name);
 		Assert.Contains("vAbilityGrid/slot/bodyText: Strike", grid);
 		Assert.Contains("bodyText: Cripple", grid);
 	}

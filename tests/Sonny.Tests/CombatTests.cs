@@ -259,7 +259,7 @@ public class CombatTests
 		bar.ActiveAbilityCollection[3].Level = 2;
 		Game.Do("press SplashScene.OnPress", "wait 1", "press ComicScene.OnSkip", "wait 2", "press StoryPopup.OnSkip", "wait 2");
 		Assert.Equal(2, Combat.playerUnit.abilityGrid.abilityList.Single(a => a.UDID == "SP_REGENERATE").Level);
-		Game.Do("press CombatScene.OnTapManu", "wait 1");
+		Game.Do("press StoryPopup.OnSkip", "wait 1", "press CombatScene.OnTapManu", "wait 1");
 		Game.Tap("EXIT");
 		Game.Do("press VictoryScene.OnTap", "wait 1");
 		Assert.Equal("SP_STRIKE#LV#1#ABG#SP_REGENERATE#LV#2", PlayerPrefs.GetString("SN1_tAbilityGrid"));

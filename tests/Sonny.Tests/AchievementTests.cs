@@ -175,7 +175,7 @@ public class AchievementTests
 		Assert.False(Profile.Singleton.CannotBeCompletePhysiotherapy);
 		Cast("SF_BLAST");
 		Game.Do("press MenuScene.OnPressAbility", "wait 2", "press AbilityTree.ChangeTree1", "wait 1");
-		Tap("Cripple");
+		Tap("Cripple", 0);
 		Tap("Learn");
 		Game.Do("press AbilityTree.ResetAbilityTree", "wait 1");
 		Tap("YES");

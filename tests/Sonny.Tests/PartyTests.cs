@@ -175,6 +175,19 @@ public class PartyTests
 	}
 
 	[Fact]
+	public void TheAbilityStorePagesPastPageThreeWithoutRepeatingAPage()
+	{
+		Tree("T1");
+		var pool = Profile.Singleton.abilityManager.AbilityPoolListCollection.list.Select(a => a.name);
+		for (int i = 0; i < 3; i++) Game.Tap("buttonRight");
+		var shown = Game.Do("look");
+		Assert.Contains("pageNumber: Page 4", shown);
+		var store = shown.Split('\n').Where(l => l.StartsWith("AbilityTree/abilityStore/Page Panel/")).Select(l => l.Substring(l.IndexOf("label: ") + 7));
+		// The store's two page objects hold page 3 and page 4 (in view); page 4 is not page 2 again.
+		Assert.Equal(pool.Skip(18).Take(18), store);
+	}
+
+	[Fact]
 	public void ARespecTakesGoldAndGivesThePointsBackKeepingStrikeAndRegenerate()
 	{
 		Tree("T1");

@@ -162,17 +162,17 @@ public class AbilityStore : MonoBehaviour {
     private void CalibrateNewPage(int page, bool isRight) {
         if (isRight) {
             for (int i = page * itemPerPage; i < ((page * itemPerPage) + itemPerPage); i++) {
-                abilityStoreList[i % itemPerPage].ability = abilityList[i];
-				if (abilityStoreList[i % itemPerPage].ability.UDID == string.Empty){
-					abilityStoreList[i % itemPerPage].buttonCore.isLocked = true;
+                abilityStoreList[i % abilityStoreList.Count].ability = abilityList[i];
+				if (abilityStoreList[i % abilityStoreList.Count].ability.UDID == string.Empty){
+					abilityStoreList[i % abilityStoreList.Count].buttonCore.isLocked = true;
 				}
             }
         }
         else {
             for (int i = ((page - 1) * itemPerPage) - itemPerPage; i < ((page - 1) * itemPerPage); i++) {
-                abilityStoreList[i % itemPerPage].ability = abilityList[i];
-				if (abilityStoreList[i % itemPerPage].ability.UDID == string.Empty){
-					abilityStoreList[i % itemPerPage].buttonCore.isLocked = true;
+                abilityStoreList[i % abilityStoreList.Count].ability = abilityList[i];
+				if (abilityStoreList[i % abilityStoreList.Count].ability.UDID == string.Empty){
+					abilityStoreList[i % abilityStoreList.Count].buttonCore.isLocked = true;
 				}
             }
         }

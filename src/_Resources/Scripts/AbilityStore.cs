@@ -163,17 +163,13 @@ public class AbilityStore : MonoBehaviour {
         if (isRight) {
             for (int i = page * itemPerPage; i < ((page * itemPerPage) + itemPerPage); i++) {
                 abilityStoreList[i % abilityStoreList.Count].ability = abilityList[i];
-				if (abilityStoreList[i % abilityStoreList.Count].ability.UDID == string.Empty){
-					abilityStoreList[i % abilityStoreList.Count].buttonCore.isLocked = true;
-				}
+				abilityStoreList[i % abilityStoreList.Count].buttonCore.isLocked = abilityStoreList[i % abilityStoreList.Count].ability.UDID == string.Empty;
             }
         }
         else {
             for (int i = ((page - 1) * itemPerPage) - itemPerPage; i < ((page - 1) * itemPerPage); i++) {
                 abilityStoreList[i % abilityStoreList.Count].ability = abilityList[i];
-				if (abilityStoreList[i % abilityStoreList.Count].ability.UDID == string.Empty){
-					abilityStoreList[i % abilityStoreList.Count].buttonCore.isLocked = true;
-				}
+				abilityStoreList[i % abilityStoreList.Count].buttonCore.isLocked = abilityStoreList[i % abilityStoreList.Count].ability.UDID == string.Empty;
             }
         }
     }

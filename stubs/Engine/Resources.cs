@@ -12,7 +12,8 @@ namespace UnityEngine
 {
 	// scenes.txt: "scene Name: Type ..." (the first is the boot scene) or "prefab Path: Type ..." (for Resources.Load) makes an object with those
 	// components; the indented lines under it are "<ref> = <value>" or "<ref> + <Type> ...", ref as in Apply. A value is "text", @prefab,
-	// [n] (n blanks), null, an enum name, a number or bool, or Type.Method [int] (a UnityEvent). Lines starting with # are comments.
+	// [n] (n blanks), null, an enum name, a number or bool, or Type.Method [int] (a UnityEvent); "<object>.activeSelf = false" starts an object hidden.
+	// Lines starting with # are comments.
 	public static class Resources
 	{
 		internal class Entry { internal string name; internal string[] types; internal List<string> lines = new List<string>(); }

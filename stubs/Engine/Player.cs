@@ -113,15 +113,20 @@ namespace UnityEngine
 
 		static bool Usable(Component c) { return c is Behaviour b && b.enabled && c.gameObject.activeInHierarchy && !(c.GetType().GetField("isLocked")?.GetValue(c) is true) && !(c.GetType().GetProperty("CanInteract")?.GetValue(c) is false); }
 
+		// The call that the scene table set on a button, if any.
+		static Events.UnityEvent Call(Component c)
+		{
+			return c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.GetValue(c)).OfType<Events.UnityEvent>().FirstOrDefault(e => e.target);
+		}
+
 		// The handlers that buttons call through a UnityEvent set in the scene table, and whether one of those buttons is usable.
 		static Dictionary<(Object, string), bool> Wired()
 		{
 			var d = new Dictionary<(Object, string), bool>();
 			foreach (var r in Engine.roots)
 				foreach (var c in r.go.GetComponentsInChildren<Component>(true))
-					foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-						if (f.GetValue(c) is Events.UnityEvent e && e.target)
-							d[(e.target, e.method)] = d.TryGetValue((e.target, e.method), out bool u) && u || Usable(c);
+					if (Call(c) is Events.UnityEvent e)
+						d[(e.target, e.method)] = d.TryGetValue((e.target, e.method), out bool u) && u || Usable(c);
 			return d;
 		}
 
@@ -137,7 +142,7 @@ namespace UnityEngine
 					if (c is IPointerClickHandler && Usable(c))
 					{
 						var t = g.GetComponentsInChildren<Text>().FirstOrDefault(x => x.enabled && x.text != "");
-						var e = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.GetValue(c)).OfType<Events.UnityEvent>().FirstOrDefault(x => x.target);
+						var e = Call(c);
 						l.Add(new Entry { c = c, label = (t != null ? Line(t.text) : g.name) + " [" + Path_(g) + "]" + (e != null ? " -> " + e.target.GetType().Name + "." + e.method : "") });
 					}
 			foreach (var g in live.Where(x => !x.cs.Exists(b => b is IPointerClickHandler && !Usable(b))))

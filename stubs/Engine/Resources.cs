@@ -203,11 +203,10 @@ namespace UnityEngine
 				var w = v.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 				int d = w[0].LastIndexOf('.');
 				var k = Find(w[0].Substring(0, d));
-				var root = g.t;
-				while (root.p != null) root = root.p;
-				var target = Up(g, k) ?? root.go.GetComponentsInChildren<Component>(true).FirstOrDefault(k.IsInstanceOfType) ?? throw new Exception("no " + k.Name + " here");
-				if (k.GetMethod(w[0].Substring(d + 1), w.Length > 1 ? new[] { typeof(int) } : Type.EmptyTypes) == null) throw new Exception("no method " + w[0]);
-				return new Events.UnityEvent { target = target, method = w[0].Substring(d + 1), args = w.Length > 1 ? new object[] { int.Parse(w[1]) } : null };
+				string method = w[0].Substring(d + 1);
+				var target = Up(g, k) ?? g.t.root.go.GetComponentsInChildren<Component>(true).FirstOrDefault(k.IsInstanceOfType) ?? throw new Exception("no " + k.Name + " here");
+				if (k.GetMethod(method, w.Length > 1 ? new[] { typeof(int) } : Type.EmptyTypes) == null) throw new Exception("no method " + w[0]);
+				return new Events.UnityEvent { target = target, method = method, args = w.Length > 1 ? new object[] { int.Parse(w[1]) } : null };
 			}
 			if (t.IsEnum) return Enum.Parse(t, v);
 			return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);

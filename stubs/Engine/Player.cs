@@ -151,29 +151,35 @@ namespace UnityEngine
 						foreach (var m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
 						{
 							var p = m.GetParameters();
-							if (m.ReturnType == typeof(void) && (!wired.TryGetValue((c, m.Name), out bool u) || all && u) && !m.IsSpecialName && !m.IsGenericMethodDefinition && m.DeclaringType == c.GetType() && m.GetBaseDefinition() == m && (all || m.Name.StartsWith("On") || !Called(m)) && !messages.Contains(m.Name) && (p.Length == 0 || p.Length == 1 && p[0].ParameterType == typeof(int)))
+							if (m.ReturnType == typeof(void) && (!wired.TryGetValue((c, m.Name), out bool u) || all && u) && !m.IsSpecialName && !m.IsGenericMethodDefinition && m.DeclaringType == c.GetType() && m.GetBaseDefinition() == m && (m.Name.StartsWith("On") || !Called(m, true) && (all || !Called(m))) && !messages.Contains(m.Name) && (p.Length == 0 || p.Length == 1 && p[0].ParameterType == typeof(int)))
 								l.Add(new Entry { c = c, m = m, label = c.GetType().Name + "." + m.Name + (p.Length > 0 ? "(int)" : "") + " [" + Path_(g) + "]" });
 						}
 			return l;
 		}
 
 		// A button's handler (wired in the scene in Unity) is named On..., or is a public method that the game's code never calls: scan the IL for call/callvirt.
-		static HashSet<MethodBase> called;
-		static bool Called(MethodInfo m)
+		// Another method that the code hands on as a delegate (ldftn/ldvirtftn: to a popup's button, SetActionDelegate, an ad) is pressed only through the button that carries it.
+		static HashSet<MethodBase> called, handed;
+		static bool Called(MethodInfo m, bool handedOn = false)
 		{
 			if (called == null)
 			{
 				called = new HashSet<MethodBase>();
+				handed = new HashSet<MethodBase>();
 				foreach (var t in m.DeclaringType.Assembly.GetTypes())
 					foreach (var b in t.GetMethods(Engine.All | BindingFlags.Static).Cast<MethodBase>().Concat(t.GetConstructors(Engine.All | BindingFlags.Static)))
 					{
 						var il = b.GetMethodBody()?.GetILAsByteArray();
-						for (int i = 0; il != null && i + 4 < il.Length; i++)
-							if ((il[i] == 0x28 || il[i] == 0x6F) && (il[i + 4] == 0x06 || il[i + 4] == 0x0A || il[i + 4] == 0x2B))
-								try { called.Add(t.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1), t.IsGenericType ? t.GetGenericArguments() : null, b.IsGenericMethod ? b.GetGenericArguments() : null)); } catch (Exception) { }
+						for (int i = 0; il != null && i + 5 < il.Length; i++)
+						{
+							var set = il[i] == 0x28 || il[i] == 0x6F ? called : il[i] == 0xFE && (il[i + 1] == 0x06 || il[i + 1] == 0x07) ? handed : null;
+							int at = set == handed ? i + 2 : i + 1;
+							if (set != null && (il[at + 3] == 0x06 || il[at + 3] == 0x0A || il[at + 3] == 0x2B))
+								try { set.Add(t.Module.ResolveMethod(BitConverter.ToInt32(il, at), t.IsGenericType ? t.GetGenericArguments() : null, b.IsGenericMethod ? b.GetGenericArguments() : null)); } catch (Exception) { }
+						}
 					}
 			}
-			return called.Contains(m);
+			return (handedOn ? handed : called).Contains(m);
 		}
 
 		static bool Is(Type t, string name) { return t != null && (t.Name == name || Is(t.BaseType, name)); }
@@ -193,7 +199,7 @@ namespace UnityEngine
 				e = Entries(true).FirstOrDefault(x => x.m != null && x.m.Name == p[p.Length - 1] && Is(x.c.GetType(), p[0]) && x.m.GetParameters().Length == (w.Length > 2 ? 1 : 0))
 					?? throw new Exception("no handler " + w[1] + " on screen");
 			}
-			if (!e.c || !e.c.gameObject.activeInHierarchy) throw new Exception(w[1] + " is no longer on screen (look again)");
+			if (!e.c || !e.c.gameObject.activeInHierarchy || e.m == null && !Usable(e.c)) throw new Exception(w[1] + " is no longer on screen (look again)");
 			Say("pressed " + e.label);
 			try
 			{

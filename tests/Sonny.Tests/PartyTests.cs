@@ -178,6 +178,11 @@ public class PartyTests
 	public void TheAbilityStorePagesPastPageThreeWithoutRepeatingAPage()
 	{
 		Tree("T1");
+		// The store's popup gives the same damage as the tree's.
+		var damage = Regex.Match(Game.Tap("Cripple"), "Deal <b><color=#FFB561>[1-9][0-9]* damage").Value;
+		Game.Do("key escape", "wait 1");
+		Assert.Contains(damage, Game.Tap("Cripple", 1));
+		Game.Do("key escape", "wait 1");
 		var pool = Profile.Singleton.abilityManager.AbilityPoolListCollection.list.Select(a => a.name);
 		for (int i = 0; i < 3; i++) Game.Tap("buttonRight");
 		var shown = Game.Do("look");

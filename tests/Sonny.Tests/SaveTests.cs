@@ -89,8 +89,13 @@ public class SaveTests
 	{
 		Saved(2, Zone1);
 		Game.Do("press SplashScene.OnPress", "wait 1");
-		var ask = Tap("resetButton [Load/plate2/resetButton]");
+		// The DELETE button's call is pressed only through that popup's button.
+		Assert.Contains("no handler SaveLoadPlate.ExecuteReset on screen", Game.Do("press SaveLoadPlate.ExecuteReset"));
+		var look = Game.Do("look");
+		var reset = look.Split('\n').First(l => l.Contains(". resetButton [Load/plate2/resetButton]"));
+		var ask = Game.Do("press " + reset.Substring(0, reset.IndexOf('.')), "wait 1");
 		Assert.Contains("headerField: DELETE PROFILE", ask);
+		Assert.Contains("no longer on screen", Game.Do("press " + reset.Substring(0, reset.IndexOf('.'))));
 		Tap("CANCEL");
 		Assert.Equal(777, PlayerPrefs.GetInt("SN2_tGold"));
 		Tap("resetButton [Load/plate2/resetButton]");

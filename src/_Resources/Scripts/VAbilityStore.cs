@@ -38,6 +38,7 @@ public class VAbilityStore : KJUIObject {
 	}
 
 	private void OnTap() {
+		ability.power.ExternalValue = Profile.Singleton._unitData.Power.Final;
 		if (Profile.Singleton.abilityManager.haveLearnedCollection.Contains(ability.UDID)) {
 			AbilityPopup.Deploy(ability, AbilityPanel.EquipLabel(ability), Equip);
 		} else {

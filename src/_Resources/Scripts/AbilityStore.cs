@@ -162,14 +162,16 @@ public class AbilityStore : MonoBehaviour {
     private void CalibrateNewPage(int page, bool isRight) {
         if (isRight) {
             for (int i = page * itemPerPage; i < ((page * itemPerPage) + itemPerPage); i++) {
-                abilityStoreList[i % abilityStoreList.Count].ability = abilityList[i];
-				abilityStoreList[i % abilityStoreList.Count].buttonCore.isLocked = abilityStoreList[i % abilityStoreList.Count].ability.UDID == string.Empty;
+                VAbilityStore slot = abilityStoreList[i % abilityStoreList.Count];
+                slot.ability = abilityList[i];
+				slot.buttonCore.isLocked = slot.ability.UDID == string.Empty;
             }
         }
         else {
             for (int i = ((page - 1) * itemPerPage) - itemPerPage; i < ((page - 1) * itemPerPage); i++) {
-                abilityStoreList[i % abilityStoreList.Count].ability = abilityList[i];
-				abilityStoreList[i % abilityStoreList.Count].buttonCore.isLocked = abilityStoreList[i % abilityStoreList.Count].ability.UDID == string.Empty;
+                VAbilityStore slot = abilityStoreList[i % abilityStoreList.Count];
+                slot.ability = abilityList[i];
+				slot.buttonCore.isLocked = slot.ability.UDID == string.Empty;
             }
         }
     }

@@ -151,22 +151,26 @@ namespace UnityEngine
 						foreach (var m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
 						{
 							var p = m.GetParameters();
-							if (m.ReturnType == typeof(void) && (!wired.TryGetValue((c, m.Name), out bool u) || all && u) && !m.IsSpecialName && !m.IsGenericMethodDefinition && m.DeclaringType == c.GetType() && m.GetBaseDefinition() == m && (m.Name.StartsWith("On") || !Called(m, true) && (all || !Called(m))) && !messages.Contains(m.Name) && (p.Length == 0 || p.Length == 1 && p[0].ParameterType == typeof(int)))
+							if (m.ReturnType == typeof(void) && (!wired.TryGetValue((c, m.Name), out bool u) || all && u) && !m.IsSpecialName && !m.IsGenericMethodDefinition && m.DeclaringType == c.GetType() && m.GetBaseDefinition() == m && (m.Name.StartsWith("On") || !Handed(m) && (all || !Called(m))) && !messages.Contains(m.Name) && (p.Length == 0 || p.Length == 1 && p[0].ParameterType == typeof(int)))
 								l.Add(new Entry { c = c, m = m, label = c.GetType().Name + "." + m.Name + (p.Length > 0 ? "(int)" : "") + " [" + Path_(g) + "]" });
 						}
 			return l;
 		}
 
 		// A button's handler (wired in the scene in Unity) is named On..., or is a public method that the game's code never calls: scan the IL for call/callvirt.
+		static bool Called(MethodInfo m) { Scan(m.DeclaringType.Assembly); return called.Contains(m); }
+
 		// Another method that the code hands on as a delegate (ldftn/ldvirtftn: to a popup's button, SetActionDelegate, an ad) is pressed only through the button that carries it.
+		static bool Handed(MethodInfo m) { Scan(m.DeclaringType.Assembly); return handed.Contains(m); }
+
 		static HashSet<MethodBase> called, handed;
-		static bool Called(MethodInfo m, bool handedOn = false)
+		static void Scan(Assembly game)
 		{
 			if (called == null)
 			{
 				called = new HashSet<MethodBase>();
 				handed = new HashSet<MethodBase>();
-				foreach (var t in m.DeclaringType.Assembly.GetTypes())
+				foreach (var t in game.GetTypes())
 					foreach (var b in t.GetMethods(Engine.All | BindingFlags.Static).Cast<MethodBase>().Concat(t.GetConstructors(Engine.All | BindingFlags.Static)))
 					{
 						var il = b.GetMethodBody()?.GetILAsByteArray();
@@ -179,7 +183,6 @@ namespace UnityEngine
 						}
 					}
 			}
-			return (handedOn ? handed : called).Contains(m);
 		}
 
 		static bool Is(Type t, string name) { return t != null && (t.Name == name || Is(t.BaseType, name)); }

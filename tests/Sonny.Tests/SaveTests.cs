@@ -6,11 +6,17 @@ using Xunit;
 
 public class SaveTests
 {
-	// Presses the entry of the current screen whose label and path read so, e.g. "SaveLoadPlate.OnPress [Load/plate2]".
-	static string Tap(string entry)
+	// The number of the entry of the current screen whose label and path read so, e.g. "SaveLoadPlate.OnPress [Load/plate2]".
+	static string Entry(string entry)
 	{
 		var line = Game.Do("look").Split('\n').First(l => l.Contains(". " + entry));
-		return Game.Do("press " + line.Substring(0, line.IndexOf('.')), "wait 1");
+		return line.Substring(0, line.IndexOf('.'));
+	}
+
+	// Presses that entry.
+	static string Tap(string entry)
+	{
+		return Game.Do("press " + Entry(entry), "wait 1");
 	}
 
 	// Slot n saved by the game's own DataController, then a new run of the program on the title.
@@ -91,11 +97,10 @@ public class SaveTests
 		Game.Do("press SplashScene.OnPress", "wait 1");
 		// The DELETE button's call is pressed only through that popup's button.
 		Assert.Contains("no handler SaveLoadPlate.ExecuteReset on screen", Game.Do("press SaveLoadPlate.ExecuteReset"));
-		var look = Game.Do("look");
-		var reset = look.Split('\n').First(l => l.Contains(". resetButton [Load/plate2/resetButton]"));
-		var ask = Game.Do("press " + reset.Substring(0, reset.IndexOf('.')), "wait 1");
+		var reset = Entry("resetButton [Load/plate2/resetButton]");
+		var ask = Game.Do("press " + reset, "wait 1");
 		Assert.Contains("headerField: DELETE PROFILE", ask);
-		Assert.Contains("no longer on screen", Game.Do("press " + reset.Substring(0, reset.IndexOf('.'))));
+		Assert.Contains("no longer on screen", Game.Do("press " + reset));
 		Tap("CANCEL");
 		Assert.Equal(777, PlayerPrefs.GetInt("SN2_tGold"));
 		Tap("resetButton [Load/plate2/resetButton]");

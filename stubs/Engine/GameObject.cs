@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> cs = new List<Component>();
 		internal readonly Transform t = new RectTransform();
-		internal bool act = true, asset = Engine.assetMode, keep;
+		internal bool act = true, asset = Engine.assetMode, keep, byCode = Engine.building == 0;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)

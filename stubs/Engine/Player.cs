@@ -131,7 +131,8 @@ namespace UnityEngine
 		}
 
 		// Usable buttons (enabled IPointerClickHandlers, not locked) with their label and what the scene wired them to, then the public handlers
-		// that each game script declares itself, on active objects that carry no unusable button; a handler that buttons stand for is offered only through them.
+		// that each game script declares itself, on active objects of the scene table or a prefab that carry no unusable button (an object that the game's
+		// code makes itself, such as AdmobManager's, has no button in Unity); a handler that buttons stand for is offered only through them.
 		static List<Entry> Entries(bool all = false)
 		{
 			var l = new List<Entry>();
@@ -145,7 +146,7 @@ namespace UnityEngine
 						var e = Call(c);
 						l.Add(new Entry { c = c, label = (t != null ? Line(t.text) : g.name) + " [" + Path_(g) + "]" + (e != null ? " -> " + e.target.GetType().Name + "." + e.method : "") });
 					}
-			foreach (var g in live.Where(x => !x.cs.Exists(b => b is IPointerClickHandler && !Usable(b))))
+			foreach (var g in live.Where(x => !x.byCode && !x.cs.Exists(b => b is IPointerClickHandler && !Usable(b))))
 				foreach (var c in g.cs)
 					if (c is MonoBehaviour && c.GetType().Assembly != typeof(Object).Assembly)
 						foreach (var m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))

@@ -233,6 +233,8 @@ public class CombatTests
 		Assert.EndsWith("scene: AdsRewarded", Fight());
 		var p = Profile.Singleton;
 		var xp = p.unitManager.XPGainFor(0, p.Fight.TotalXP * 1.2f, p.Fight.Level);
+		// The ads' own object, which the code makes, carries no button.
+		Assert.Contains("no handler AdmobManager.ShowInterstitial on screen", Game.Do("press AdmobManager.ShowInterstitial"));
 		var victory = Game.Do("press AdsRewardedScene.OnTapXpBonus", "wait 3", "look");
 		Assert.Contains("scene: Victory", victory);
 		Assert.Contains("statusText: + " + xp + " XP", victory);

@@ -169,6 +169,8 @@ public class PartyTests
 	public void TheTreeButtonsSwitchBetweenLearntTrees()
 	{
 		Tree("T1#ABG#T6");
+		// Loading the save reset the tree pool; the trees not yet learnt are the other four, once each.
+		Assert.Equal(new[] { "T2", "T3", "T4", "T5" }, AbilityTreePool.Singleton.UnavailableTrees);
 		Assert.Contains("treeName: Shadow Strain", Game.Do("press AbilityTree.ChangeTree2", "wait 1"));
 		Assert.Contains("label: Shadow Bolt", Game.Do("look"));
 		Assert.Contains("treeName: Physical Strain", Game.Do("press AbilityTree.ChangeTree1", "wait 1"));
@@ -190,6 +192,16 @@ public class PartyTests
 		var store = shown.Split('\n').Where(l => l.StartsWith("AbilityTree/abilityStore/Page Panel/")).Select(l => l.Substring(l.IndexOf("label: ") + 7));
 		// The store's two page objects hold page 3 and page 4 (in view); page 4 is not page 2 again.
 		Assert.Equal(pool.Skip(18).Take(18), store);
+	}
+
+	[Fact]
+	public void TheAbilityStoreOpensWithAPoolSmallerThanAPage()
+	{
+		Game.Continue(Skills);
+		Profile.Singleton.abilityManager.AbilityPoolListCollection.list.RemoveRange(5, Profile.Singleton.abilityManager.AbilityPoolListCollection.list.Count - 5);
+		var store = Game.Do("press MenuScene.OnPressAbility", "wait 1");
+		Assert.DoesNotContain("[error]", store);
+		Assert.Contains("Page0/AbilityStoreSlot(Clone)4/label: Wound", store);
 	}
 
 	[Fact]

@@ -50,7 +50,7 @@ public class AbilityStore : MonoBehaviour {
 		pagePanel.name = "Page Panel";
 		SetToParent(pagePanel, this.gameObject);
         
-        int needToAddEmpty = itemPerPage - (abilityList.Count % itemPerPage);
+        int needToAddEmpty = System.Math.Max(itemPerPage * 2 - abilityList.Count, itemPerPage - (abilityList.Count % itemPerPage));
 
         if (needToAddEmpty > 0) {
             SetEmptySlot(needToAddEmpty);

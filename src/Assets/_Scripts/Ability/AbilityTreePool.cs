@@ -28,7 +28,7 @@ public class AbilityTreePool : KJSingleton<AbilityTreePool> {
 	{
 		get
 		{
-			List<string> unavailableTree = allTrees;
+			List<string> unavailableTree = new List<string>(allTrees);
 			for (int i = 0; i < Profile.Singleton.SkillTree.Count; i++) {
 				if (unavailableTree.Contains (Profile.Singleton.SkillTree [i]))
 					unavailableTree.Remove (Profile.Singleton.SkillTree [i]);
@@ -70,6 +70,7 @@ public class AbilityTreePool : KJSingleton<AbilityTreePool> {
 		abilityTreeList.Clear();
 		abilityList.Clear();
 		abilityListByPos.Clear();
+		allTrees.Clear();
 		OnInitialize();
 	}
 

@@ -376,6 +376,9 @@ public class CombatTests
 		Assert.Null(LootTable.GetItem());
 		p.fightId = 4;
 		Assert.Equal("B1", LootTable.GetItem().UDID);
+		// Each entry drops by its own chance: one that never drops is never picked.
+		p.Fight.lootTable.Add("B2", 0);
+		Assert.All(Enumerable.Range(0, 50), i => Assert.Equal("B1", LootTable.GetItem().UDID));
 		p.zoneId = 1;
 		p.fightId = 0;
 		int drops = Enumerable.Range(0, 1000).Count(i => LootTable.GetItem() != null);

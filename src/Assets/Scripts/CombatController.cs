@@ -76,23 +76,20 @@ public class CombatController
             fight = KJSingleton<ZonePool>.Singleton.easterDict[Profile.Singleton.globalManager.easterUDID];
             Profile.Singleton.globalManager.easterUDID = "NULL";
         }
-        else
+        foreach(Wave w in fight.waveList)
         {
-            foreach(Wave w in fight.waveList)
+            for(int i = 0; i < w.unitIdList.Count; i++)
             {
-                for(int i = 0; i < w.unitIdList.Count; i++)
+                UnitData unit;
+                string unit_id = w.unitIdList[i];
+                if (KJSingleton<UnitPool>.Singleton.unitDic.TryGetValue(unit_id, out unit))
                 {
-                    UnitData unit;
-                    string unit_id = w.unitIdList[i];
-                    if (KJSingleton<UnitPool>.Singleton.unitDic.TryGetValue(unit_id, out unit))
-                    {
-                        string unitIconName = unit.icon;
+                    string unitIconName = unit.icon;
 
-                        if (unitsToRender.Count < 15)
-                        {
-                            if (!unitsToRender.Contains(unitIconName))
-                                unitsToRender.Add(unitIconName);
-                        }
+                    if (unitsToRender.Count < 15)
+                    {
+                        if (!unitsToRender.Contains(unitIconName))
+                            unitsToRender.Add(unitIconName);
                     }
                 }
             }

@@ -32,7 +32,8 @@ public class LootTable : LootTableData
 
 				table.lootTableCollection.ForEach(lootData =>
 				{
-					lootableItemCollection.Add(ItemPool.CopyFrom(lootData.UIDItem));
+					if (KJDice.Roll(lootData.procChance))
+						lootableItemCollection.Add(ItemPool.CopyFrom(lootData.UIDItem));
 				});
 
 				

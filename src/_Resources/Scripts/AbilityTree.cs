@@ -111,6 +111,7 @@ public class AbilityTree : MonoBehaviour {
         List<int> activeTreeList = Profile.Singleton.abilityManager.activeTreeDic[TreeID];
 
         treeName.text = abilityTree.name;
+        treeList.Clear();
 
         for (int i = 0; i < abilityTree.abilityList.Count; i++) {
             Ability ability = abilityTree.abilityList[i];

@@ -145,13 +145,13 @@ public class DebugProfile
 		for(int i = 0; i < thisProfiles.Count; i++)
 		{
 			thisProfiles[i].equipment[0] = new Item(RandomWeaponForZone(zone));
-			thisProfiles[i].equipment[0].level = KJSingleton<ItemPool>.Singleton.itemDict[RandomWeaponForZone(zone)].level;
+			thisProfiles[i].equipment[0].level = KJSingleton<ItemPool>.Singleton.itemDict[thisProfiles[i].equipment[0].UDID].level;
 			thisProfiles[i].equipment[2] = new Item(RandomBodyForZone(zone));
-			thisProfiles[i].equipment[2].level = KJSingleton<ItemPool>.Singleton.itemDict[RandomBodyForZone(zone)].level;
+			thisProfiles[i].equipment[2].level = KJSingleton<ItemPool>.Singleton.itemDict[thisProfiles[i].equipment[2].UDID].level;
 			thisProfiles[i].equipment[1] = new Item(RandomHelmForZone(zone));
-			thisProfiles[i].equipment[1].level = KJSingleton<ItemPool>.Singleton.itemDict[RandomHelmForZone(zone)].level;
+			thisProfiles[i].equipment[1].level = KJSingleton<ItemPool>.Singleton.itemDict[thisProfiles[i].equipment[1].UDID].level;
 			thisProfiles[i].equipment[3] = new Item(RandomAccForZone(zone));
-			thisProfiles[i].equipment[3].level = KJSingleton<ItemPool>.Singleton.itemDict[RandomAccForZone(zone)].level;
+			thisProfiles[i].equipment[3].level = KJSingleton<ItemPool>.Singleton.itemDict[thisProfiles[i].equipment[3].UDID].level;
 		}
 	}
 	

@@ -206,7 +206,7 @@ public class AbilityManager {
 			
 			if (tempAbility.requiredPosition == null){
 				foreach (int td in alList){
-					if (tempAbility.position == td){
+					if (tempAbility.position == td && !haveLearnedCollection.Contains(tempAbility.UDID)){
 						haveLearnedCollection.Add(tempAbility.UDID);
 						break;
 					}
@@ -214,7 +214,7 @@ public class AbilityManager {
 			}else{
 				for (int f=0; f<tempAbility.requiredPosition.Length; f++){
 					foreach (int td in alList){
-						if (tempAbility.position == td){
+						if (tempAbility.position == td && !haveLearnedCollection.Contains(tempAbility.UDID)){
 							haveLearnedCollection.Add(tempAbility.UDID);
 						}
 					}

@@ -325,6 +325,28 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void AKillWithAStrikeOfTwoMechanicsFiresTheKillersBuffOnce()
+	{
+		// Blood Sabre's Lifesteal is Strike's second mechanic; the zombie as the buff's caster keeps one heal below Sonny's max HP.
+		Play(p => { p.fightId = p.fightMaxId = 1; Tutored(p); p.unitManager.Player.equipment[0] = ItemPool.CopyFrom("B2"); });
+		var sonny = Combat.playerUnit;
+		var strike = sonny.abilityGrid.abilityList.First(a => a.UDID == "SP_STRIKE");
+		Assert.Equal(2, strike.AllMechanics.Count);
+		var zombie = Combat.enemyTeam.unitList[0];
+		sonny.ApplyBuff(new Buff(KJSingleton<BuffPool>.Singleton.buffDataDict["PHOENIXSOUL"], zombie, Element.Fire, 1));
+		sonny.HP.Value = 1;
+		sonny.buffGrid.ExecuteMechanic(BuffCondition.Type.OnKill, null, Element.Physical, 0);
+		float heal = sonny.HP.Value - 1;
+		sonny.HP.Value = 1;
+		zombie.HP.Value = 1;
+		strike.hit.Flat = 1;
+		strike.Calibrate(zombie);
+		strike.Execute(zombie);
+		Assert.False(zombie.isAlive);
+		Assert.Equal(1 + heal, sonny.HP.Value, 3);
+	}
+
+	[Fact]
 	public void TheAiPrefersTheWeakerTargetAndFasterUnitsTakeTheirTurnFirst()
 	{
 		Play(p => { p.zoneId = p.zoneMaxId = 1; p.unitManager.UnlockUnit("S2"); Tutored(p); });

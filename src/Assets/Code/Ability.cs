@@ -337,17 +337,22 @@ public class Ability : AbilityData
         if( willCritical )
         {
           mechanic.ExecuteOnCritical( targetHPChange );
-          unit.buffGrid.ExecuteMechanic( BuffCondition.Type.OnCrit, target, element, totalTurnValue ); // target can be anyone
         }
 
         // Note assumption: only 1 target, check after damage on target is calculated
         if ( !target.isAlive )
         {
           mechanic.ExecuteOnKill( targetHPChange );
-          
-          unit.buffGrid.ExecuteMechanic( BuffCondition.Type.OnKill, null, element, totalTurnValue );
-          target.buffGrid.ExecuteMechanic( BuffCondition.Type.OnDie, unit, element, totalTurnValue );
         }
+      }
+
+      if( willCritical )
+        unit.buffGrid.ExecuteMechanic( BuffCondition.Type.OnCrit, target, element, totalTurnValue ); // target can be anyone
+
+      if ( !target.isAlive )
+      {
+        unit.buffGrid.ExecuteMechanic( BuffCondition.Type.OnKill, null, element, totalTurnValue );
+        target.buffGrid.ExecuteMechanic( BuffCondition.Type.OnDie, unit, element, totalTurnValue );
       }
 
       // --- EP Boost from the HIT ONLY. Also 50% for target, EP Boost for others is handled by Buffed Heal
@@ -595,7 +600,7 @@ public class Ability : AbilityData
 
   public float CritChance
   {
-    get { return unit.crit; }
+    get { return Mathf.Max( unit.crit, 0.0f ) + Mathf.Max( critChanceMod.Final, 0.0f ); }
   }
 
   public List<AbilityMechanic> AllMechanics
@@ -644,7 +649,7 @@ public class Ability : AbilityData
     }
 
 
-    if( mechanic != null )
+    if( mechanic != null && mechanic.reaction != null )
     {
       mechanic.reaction.Calibrate( level );
     }
@@ -678,7 +683,7 @@ public class Ability : AbilityData
 
     ReplaceToken( ref inputString, "@ModifySelfFocus", modifySelfFocus * 100.0f );
 
-    if( !IsPassive && mechanic != null )
+    if( !IsPassive && mechanic != null && mechanic.reaction != null )
     {
       ReplaceToken( ref inputString, "@CritChance",
                     mechanic == null ? 0.0f : mechanic.reaction.var1 * 100.0f );

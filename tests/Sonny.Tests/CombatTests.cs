@@ -347,6 +347,15 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void HeatShiftAndPrismBeamActAfterTheirCast()
+	{
+		Game.Boot();
+		var pool = KJSingleton<AbilityPool>.Singleton.abilityDic;
+		Assert.Equal(AbilityReaction.Phase.PostExecute, pool["ZPCI_PYROFORM"].mechanic.reaction.phase);
+		Assert.Equal(AbilityReaction.Phase.PostExecute, pool["ZPCI_DIAMONSTRIKE"].mechanic.reaction.phase);
+	}
+
+	[Fact]
 	public void TheAiPrefersTheWeakerTargetAndFasterUnitsTakeTheirTurnFirst()
 	{
 		Play(p => { p.zoneId = p.zoneMaxId = 1; p.unitManager.UnlockUnit("S2"); Tutored(p); });

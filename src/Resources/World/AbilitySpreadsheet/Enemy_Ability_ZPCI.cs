@@ -97,8 +97,8 @@ public class Enemy_Ability_ZPCI : CoreAbilitySet {
 		NewAbility("Heat Shift","PYROFORM","Fire/SF_Firestrike");
 		ability.power.Factor = 0;
 		ability.aiMaxLife = 0.5f;
-		Reaction.phase = AbilityReaction.Phase.PostExecute;
 		CreateReaction(AbilityReaction.Type.ModifyStats);
+		Reaction.phase = AbilityReaction.Phase.PostExecute;
 		Reaction.SetVars(0.7f,-0.7f,0);
 		SetCDAndTarget(90, AbilityData.Target.Self);
 		SetAnimationType (AbilityData.AnimationType.Shock);
@@ -146,8 +146,8 @@ public class Enemy_Ability_ZPCI : CoreAbilitySet {
 		SetAnimationType (AbilityData.AnimationType.Projectile);
 		ability.projectileSound = AbilityData.ProjectileSoundType.FireEject;
 		ability.projectileGraphicType = EffectPool.ProjectileGraphicType.Shard;
-		Reaction.phase = AbilityReaction.Phase.PostExecute;
 		CreateReaction(AbilityReaction.Type.ApplyBuffToSelf);
+		Reaction.phase = AbilityReaction.Phase.PostExecute;
 		Reaction.SetStringVar("MELT");
 		ability.element = Sonny.Element.Lightning;
 		ability.hitSound = AbilityData.HitSoundType.SuperCannon;

@@ -286,6 +286,7 @@ public class AbilityData : CoreData
 	  warningSound = model.warningSound;
 
     projectileGraphicType = model.projectileGraphicType;
+    projectileTrailType = model.projectileTrailType;
     animationType = model.animationType;
     combatAnimation = model.combatAnimation;
 
@@ -340,6 +341,7 @@ public class AbilityData : CoreData
     else
     {
       mechanic = null;
+      SetProxyVar();
     }
   }
 
@@ -375,13 +377,13 @@ public class AbilityData : CoreData
 
   public void SetProxyVar()
   {
-    baseProcChance = (int)mechanic.condition.CompareValue;
+    baseProcChance = mechanic == null ? 0 : (int)mechanic.condition.CompareValue;
     baseCritChanceMod = critChanceMod.Flat;
     baseDefenseToPowerMod = defenseToPowerMod.Flat;
     baseSpeedToPowerMod = speedToPowerMod.Flat;
 
-    baseCritDamagePerLv = mechanic.reaction.Var1(1);
-    baseCritChancePerLv = mechanic.reaction.Var1(1);
+    baseCritDamagePerLv = mechanic == null ? 0 : mechanic.reaction.Var1(1);
+    baseCritChancePerLv = mechanic == null ? 0 : mechanic.reaction.Var1(1);
     baseModifySelfFocus = modifySelfFocus;
   }
 

@@ -25,7 +25,7 @@ public class AbilityCondition
 	public void SetProcChance( int procChance = 100, int procChancePerLv = 0, int Level = 0)
 	{
 		this.type = Type.None;
-		this.compareValue = procChance;
+		this.compareValue = procChance + procChancePerLv * Level;
 		this.compareType = Compare.LessThan;
 		this.compareToTarget = false;
 	}
@@ -199,7 +199,7 @@ public class AbilityCondition
 				compareValue = this.compareValue = (int) this.element;
 				break;
 			case Type.PrviousAbilityWasCri:
-				compareValue = this.compareValue = (int) this.element;
+				compareValue = 1f;
 				break;
 			case Type.PreviousTurnNoDmg:
 				compareValue = 1f;

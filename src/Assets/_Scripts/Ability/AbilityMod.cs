@@ -29,31 +29,31 @@ public class AbilityVar
 	public float Flat
 	{
 		get { return _flat; }
-		set { _flat = value; }
+		set { _flat = value; isCalibrated = false; }
 	}
 
 	public float Level
 	{
 		get { return _level; }
-		set { _level = value; }
+		set { _level = value; isCalibrated = false; }
 	}
 
 	public float FactorLevel
 	{
 		get { return _factorLevel; }
-		set { _factorLevel = value; }
+		set { _factorLevel = value; isCalibrated = false; }
 	}
 
 	public float TurnFlat
 	{
 		get { return _turnFlat; }
-		set { _turnFlat = value; }
+		set { _turnFlat = value; isCalibrated = false; }
 	}
 
 	public float Factor
 	{
 		get { return _factor; }
-		set { _factor = value; }
+		set { _factor = value; isCalibrated = false; }
 	}
 
 	private float PowerLevelFinal

@@ -386,7 +386,7 @@ public class CombatTests
 		var sonny = Profile.PlayerUnitProfile;
 		Assert.Equal(new[] { 247f, Mathf.Round(Formula.BaseMaxXPForLevel(12)) }, new[] { Formula.ActualMaxXPForLevel(1), Formula.ActualMaxXPForLevel(12) });
 		sonny.GainXP(247);
-		Assert.Equal(1, sonny.level);
+		Assert.Equal(2, sonny.level);
 		sonny.GainXP(Formula.ActualMaxXPForLevel(2) + 10);
 		Assert.Equal(new[] { 3, 2 }, new[] { sonny.level, Profile.AbilityPoints });
 		Assert.Equal(10f, sonny.xp, 3);

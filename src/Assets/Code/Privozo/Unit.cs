@@ -306,7 +306,7 @@ public class UnitProfile
     {
         xp += xpGain;
 
-        while (XPPercent > 1f)
+        while (XPPercent >= 1f)
         {
             xp -= MaxXP;
             LevelUp();
@@ -337,7 +337,7 @@ public class UnitProfile
             unitProfile.isActive.ToString(),
             unitProfile.isUnlocked.ToString(),
             unitProfile.level.ToString(),
-            unitProfile.xp.ToString(),
+            unitProfile.xp.ToString(System.Globalization.CultureInfo.InvariantCulture),
             ItemCollection.Encode(unitProfile.equipment)
         };
 
@@ -361,7 +361,7 @@ public class UnitProfile
             isActive = bool.Parse(decodedStrings[1]),
             isUnlocked = bool.Parse(decodedStrings[2]),
             level = int.Parse(decodedStrings[3]),
-            xp = float.Parse(decodedStrings[4]),
+            xp = float.Parse(decodedStrings[4], System.Globalization.CultureInfo.InvariantCulture),
             equipment = ItemCollection.Decode(decodedStrings[5])
         };
 

@@ -325,6 +325,37 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void AKillWithAStrikeOfTwoMechanicsFiresTheKillersBuffOnce()
+	{
+		// Blood Sabre's Lifesteal is Strike's second mechanic; the zombie as the buff's caster keeps one heal below Sonny's max HP.
+		Play(p => { p.fightId = p.fightMaxId = 1; Tutored(p); p.unitManager.Player.equipment[0] = ItemPool.CopyFrom("B2"); });
+		var sonny = Combat.playerUnit;
+		var strike = sonny.abilityGrid.abilityList.First(a => a.UDID == "SP_STRIKE");
+		Assert.Equal(2, strike.AllMechanics.Count);
+		var zombie = Combat.enemyTeam.unitList[0];
+		sonny.ApplyBuff(new Buff(KJSingleton<BuffPool>.Singleton.buffDataDict["PHOENIXSOUL"], zombie, Element.Fire, 1));
+		sonny.HP.Value = 1;
+		sonny.buffGrid.ExecuteMechanic(BuffCondition.Type.OnKill, null, Element.Physical, 0);
+		float heal = sonny.HP.Value - 1;
+		sonny.HP.Value = 1;
+		zombie.HP.Value = 1;
+		strike.hit.Flat = 1;
+		strike.Calibrate(zombie);
+		strike.Execute(zombie);
+		Assert.False(zombie.isAlive);
+		Assert.Equal(1 + heal, sonny.HP.Value, 3);
+	}
+
+	[Fact]
+	public void HeatShiftAndPrismBeamActAfterTheirCast()
+	{
+		Game.Boot();
+		var pool = KJSingleton<AbilityPool>.Singleton.abilityDic;
+		Assert.Equal(AbilityReaction.Phase.PostExecute, pool["ZPCI_PYROFORM"].mechanic.reaction.phase);
+		Assert.Equal(AbilityReaction.Phase.PostExecute, pool["ZPCI_DIAMONSTRIKE"].mechanic.reaction.phase);
+	}
+
+	[Fact]
 	public void TheAiPrefersTheWeakerTargetAndFasterUnitsTakeTheirTurnFirst()
 	{
 		Play(p => { p.zoneId = p.zoneMaxId = 1; p.unitManager.UnlockUnit("S2"); Tutored(p); });
@@ -355,7 +386,7 @@ public class CombatTests
 		var sonny = Profile.PlayerUnitProfile;
 		Assert.Equal(new[] { 247f, Mathf.Round(Formula.BaseMaxXPForLevel(12)) }, new[] { Formula.ActualMaxXPForLevel(1), Formula.ActualMaxXPForLevel(12) });
 		sonny.GainXP(247);
-		Assert.Equal(1, sonny.level);
+		Assert.Equal(2, sonny.level);
 		sonny.GainXP(Formula.ActualMaxXPForLevel(2) + 10);
 		Assert.Equal(new[] { 3, 2 }, new[] { sonny.level, Profile.AbilityPoints });
 		Assert.Equal(10f, sonny.xp, 3);

@@ -88,7 +88,7 @@ public class VItemStore : KJUIObject, IPointerEnterHandler, IPointerExitHandler
         {
             if (_itemPanel == null)
             {
-                _itemPanel = GameObject.Find("ItemPanel").GetComponent<ItemPanel>();
+                _itemPanel = GameObject.Find("ItemPanel")?.GetComponent<ItemPanel>();
             }
 
             return _itemPanel;

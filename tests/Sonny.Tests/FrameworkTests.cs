@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The timer, tween and scene rules that every screen rests on, run by the player's frames.
+// The timer, tween, popup and scene rules that every screen rests on, run by the player's frames.
 public class FrameworkTests
 {
 	[Fact]
@@ -35,6 +35,37 @@ public class FrameworkTests
 		Game.Do("wait 1");
 		Assert.Equal(2f, target.transform.localScale.x, 3);
 		Assert.Equal(1, done);
+	}
+
+	// Settings over settings: both popups are anchored, so the first waits on the popup stack under the second.
+	[Fact]
+	public void BackShowsTheEarlierAnchoredPopupAndThenCloses()
+	{
+		Game.Boot();
+		var first = SettingsPopup.Deploy();
+		Game.Do("wait 1");
+		var second = SettingsPopup.Deploy();
+		Game.Do("wait 1");
+		KJPopUp.Back();
+		Game.Do("wait 1");
+		Assert.True(second == null);
+		Assert.True(first.gameObject.activeSelf);
+		KJPopUp.Back();
+		Game.Do("wait 1");
+		Assert.False(KJPopUp.Singleton.IsShowing);
+	}
+
+	[Fact]
+	public void CloseDestroysTheAnchoredPopupAndThoseUnderIt()
+	{
+		Game.Boot();
+		var first = SettingsPopup.Deploy();
+		Game.Do("wait 1");
+		var second = SettingsPopup.Deploy();
+		Game.Do("wait 1");
+		KJPopUp.Close();
+		Game.Do("wait 1");
+		Assert.True(first == null && second == null);
 	}
 
 	[Fact]

@@ -271,7 +271,7 @@ public class KJPopUp : MonoBehaviour {
 
     void UnloadCurrentContent() {
         if (currentContent != null) {
-            if (currentContent.isAnchor && contentStack.Count > 0) {
+            if (currentContent.isAnchor && contentStack.Contains(currentContent)) {
                 currentContent.gameObject.SetActive(false);
             } else {
                 currentContent.Terminate();
@@ -301,6 +301,7 @@ public class KJPopUp : MonoBehaviour {
             int index = contentStack.Count - 1;
             var content = contentStack[index];
             contentStack.RemoveAt(index);
+            currentContent.isAnchor = false;
             Deploy(content);
         }
     }

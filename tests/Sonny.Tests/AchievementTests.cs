@@ -109,7 +109,7 @@ public class AchievementTests
 		Continue();
 		Profile.Singleton.ShowRateMe(true);
 		Assert.Contains("bodyText: Great! Do you mind rating us on the store?", Tap("YES"));
-		Assert.Contains("[open url] market://details?YOUR_APP_ID", Tap("RATE APP"));
+		Assert.Contains("[open url] market://details?id=YOUR_APP_ID", Tap("RATE APP"));
 		Assert.Equal(3, PlayerPrefs.GetInt("SN1_tRateMeCount"));
 		Profile.Singleton.ratemeGap = 100;
 		Profile.Singleton.ShowRateMe(true);

@@ -72,7 +72,7 @@ public class RateMePopup : KJPopUpContent
 	public void RateMe()
 	{
 		NoThank();
-		Application.OpenURL("market://details?"+appleId);
+		Application.OpenURL("market://details?id="+appleId);
 	}
 	
 	public void AskLater()

@@ -153,7 +153,7 @@ public class ItemTests
 		Assert.Contains("pageLabel: Page 1 of 2", screen);
 		Assert.Contains("pageLabel: Page 2 of 2", Game.Do("press ItemScene.OnTabRightStore"));
 		Assert.Contains("Item Controller/name: Veradux", Game.Do("press ItemScene.OnTabRightPanel"));
-		Game.Do("press ItemScene.DeployItemStatInfo");
+		Assert.Contains("StatInfoPopup(Clone)/headerField: H", Game.Do("press ItemScene.DeployItemStatInfo"));
 		Assert.True(KJPopUp.Singleton.IsShowing);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<StatInfoPopup>());
 	}

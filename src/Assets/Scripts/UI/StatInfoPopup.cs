@@ -17,6 +17,7 @@ public class StatInfoPopup : KJPopUpContent {
 
 	public static StatInfoPopup Deploy( string header, string body, string button1 = "", PELVODEX.VoidDelegate onPress1 = null, string button2 = "", PELVODEX.VoidDelegate onPress2 = null ) {
 		StatInfoPopup popUp = KJPopUp.GetNew<StatInfoPopup>("StatInfoPopup");
+		popUp.SetText(header, body);
 		popUp.SetButton1(button1, onPress1);
 		popUp.SetButton2(button2, onPress2);
 		popUp.CenterButtons();

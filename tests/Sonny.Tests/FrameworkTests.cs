@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The timer, tween, popup and scene rules that every screen rests on, run by the player's frames.
+// The timer, tween, bar, popup and scene rules that every screen rests on, run by the player's frames.
 public class FrameworkTests
 {
 	[Fact]
@@ -34,6 +34,17 @@ public class FrameworkTests
 		Assert.InRange(target.transform.localScale.x, 1.3f, 1.7f);
 		Game.Do("wait 1");
 		Assert.Equal(2f, target.transform.localScale.x, 3);
+		Assert.Equal(1, done);
+	}
+
+	[Fact]
+	public void ABarWithoutSmoothingCallsBackAtOnce()
+	{
+		Game.Boot();
+		var bar = new GameObject("bar").AddComponent<KJBarBase>();
+		bar.isSmooth = false;
+		int done = 0;
+		bar.SetValue(0.5f, () => done++);
 		Assert.Equal(1, done);
 	}
 

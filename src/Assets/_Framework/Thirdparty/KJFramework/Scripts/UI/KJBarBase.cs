@@ -82,6 +82,7 @@ public class KJBarBase : MonoBehaviour
 			currentValue = targetValue;
 			flashValue = targetValue;
 			SetBarSizeToProgress ();
+			End ();
 		}
 	}
 

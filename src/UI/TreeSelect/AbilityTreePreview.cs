@@ -58,6 +58,8 @@ public class AbilityTreePreview : MonoBehaviour
             treeList.Add(vAbilityTree);
             foreach(var unlockedAbility in abiitiyDictionary)
             {
+                if (unlockedAbility != ability.position)
+                    continue;
                 vAbilityTree.buttonCore.isDraggable = false;
                 vAbilityTree.buttonCore.cloneOnDrag = false;
                 vAbilityTree.Color = Color.black;

@@ -64,9 +64,9 @@ public class AbilityPopupScene : KJPopUpContent {
 
         string bodyText = ability.Description;
         // upgradable text
-        string upgradeAbililtyInfoText = "<br><br>Next Level: +30 Damage";
+        string upgradeAbililtyInfoText = "\n\nNext Level: +30 Damage";
 
-        upgradeAbililtyInfoText = "<font color='FFCC00'>" + upgradeAbililtyInfoText + "</font>";
+        upgradeAbililtyInfoText = "<color=#FFCC00>" + upgradeAbililtyInfoText + "</color>";
         bodyText += upgradeAbililtyInfoText;
 
 

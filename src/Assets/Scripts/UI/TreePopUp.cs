@@ -19,6 +19,7 @@ public class TreePopUp : KJPopUpContent {
 
 	void Awake() {
 		button1 = buttonProxy1.linkedObject.GetComponent<KJMenuButton>();
+		button2 = buttonProxy2.linkedObject.GetComponent<KJMenuButton>();
 	}
 
 	public static TreePopUp Deploy( AbilityTreePool abilityTree, string button1 = "", PELVODEX.VoidDelegate onPress1 = null, string button2 = "", PELVODEX.VoidDelegate onPress2 = null ) {

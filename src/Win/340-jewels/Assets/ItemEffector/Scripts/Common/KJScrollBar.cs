@@ -18,6 +18,7 @@ public class KJScrollBar : MonoBehaviour {
             gameObject.SetActive(false);
             return;
         }
+        gameObject.SetActive(true);
 
         // rect transform of the scroll bar
         realBarLength = GetComponent<RectTransform>().rect.height;

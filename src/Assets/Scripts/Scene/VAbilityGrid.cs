@@ -9,6 +9,7 @@ public class VAbilityGrid : MonoBehaviour
 	private List<KJMenuButton> slots = new List<KJMenuButton>();
 	private Unit caster;
 	private Unit target;
+	private KJTweenManager hideTween = new KJTweenManager();
 
 	public void Initialize()
 	{
@@ -40,6 +41,7 @@ public class VAbilityGrid : MonoBehaviour
 			}
 		}
 
+		hideTween.Stop();
 		transform.localScale = Vector3.one;
 		gameObject.SetActive(true);
 		KJSingleton<TutorialController>.Singleton.TapUnit(target);
@@ -49,7 +51,7 @@ public class VAbilityGrid : MonoBehaviour
 	{
 		if (animate)
 		{
-			KJTween.ScaleTo(gameObject, 0, 0.2f, Deactivate, PELVODEX.EaseType.In);
+			hideTween.Run(KJTween.ScaleTo(gameObject, 0, 0.2f, Deactivate, PELVODEX.EaseType.In));
 		}
 		else
 		{

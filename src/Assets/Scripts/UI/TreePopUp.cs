@@ -36,6 +36,9 @@ public class TreePopUp : KJPopUpContent {
 		popUp.SetText(abilityTree.name, aList);
 		popUp.button1.gameObject.SetActive(true);
 		popUp.SetButton1(button1, onPress1);
+		popUp.button2.gameObject.SetActive(onPress2 != null);
+		if (onPress2 != null)
+			popUp.SetButton2(button2, onPress2);
 
 		KJPopUp.Deploy( popUp );
 		return popUp;

@@ -110,7 +110,8 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.EventSystems
 {
-	public class PointerEventData { }
+	public class PointerEventData { public RaycastResult pointerCurrentRaycast; }
+	public struct RaycastResult { public GameObject gameObject; }
 	public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
 	public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }

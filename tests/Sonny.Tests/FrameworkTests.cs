@@ -38,6 +38,22 @@ public class FrameworkTests
 	}
 
 	[Fact]
+	public void ADraggableButtonReleasedOverAnotherIsDroppedOnIt()
+	{
+		Game.Boot();
+		var source = new GameObject("source").AddComponent<KJButtonCore>();
+		var target = new GameObject("target").AddComponent<KJButtonCore>();
+		GameObject dropped = null;
+		source.isDraggable = true;
+		target.SetDropDelegate(g => dropped = g);
+		var release = new UnityEngine.EventSystems.PointerEventData();
+		release.pointerCurrentRaycast.gameObject = target.gameObject;
+		source.OnPointerDown(release);
+		source.OnPointerUp(release);
+		Assert.Same(source.gameObject, dropped);
+	}
+
+	[Fact]
 	public void FadeToSceneEndsInTheNamedScene()
 	{
 		Game.Boot();

@@ -53,14 +53,15 @@ public class KJButtonCore : KJInteractable, IPointerClickHandler, IPointerDownHa
 			clone = Instantiate(gameObject, transform.parent);
 	}
 
-	// Released over this button: a held draggable button from elsewhere is dropped on it.
+	// Released (sent to the pressed button): a held draggable button is dropped on the button under the pointer.
 	public void OnPointerUp(PointerEventData eventData)
 	{
 		KJButtonCore source = held;
 		if (source == null)
 			return;
-		if (source != this && source.isDraggable && dropDelegate != null && Usable)
-			dropDelegate(source.gameObject);
+		KJButtonCore target = eventData.pointerCurrentRaycast.gameObject != null ? eventData.pointerCurrentRaycast.gameObject.GetComponentInParent<KJButtonCore>() : null;
+		if (target != null && target != source && source.isDraggable && target.dropDelegate != null && target.Usable)
+			target.dropDelegate(source.gameObject);
 		source.Release();
 		if (source.isDraggable && source.dragEndDelegate != null)
 			source.dragEndDelegate();

@@ -83,7 +83,7 @@ public class AbilityPopup: KJPopUpContent
         if (showUpgrade && !isCombat && ability.level < Profile.Singleton.abilityManager.maxLevelAbility)
         {
             Buff buff;
-            float val = Random.Range(10, 100);
+            float val = 0;
             string valStr = Mathf.Abs(val).ToString("F0");
             switch (upgradeType)
             {
@@ -461,7 +461,7 @@ public class AbilityPopup: KJPopUpContent
         button1.sideLabel = false;
         button1.hasPrice = false;
         button1.sizeX = 220;
-        button2.Update();
+        button1.Update();
         button1.ButtonCore.SetActionDelegate(onPress);
     }
 

@@ -121,8 +121,8 @@ public class UpgradePopUp : KJPopUpContent
         }
         else if (ability.criBonusPerLv > 0)
         {
-            int preValue = (int)(ability.critChanceMod.Flat * 100) + (ability.critChancePerLv * (ability.level)); 
-            int postValue = (int)(ability.critChanceMod.Flat * 100) + (ability.critChancePerLv * (ability.level + 1)); 
+            int preValue = (int)(ability.critChanceMod.Flat * 100) + (ability.criBonusPerLv * (ability.level)); 
+            int postValue = (int)(ability.critChanceMod.Flat * 100) + (ability.criBonusPerLv * (ability.level + 1)); 
             preMech.text = preValue + "%";
             postMech.text = postValue + "%";
             mechField.text = "Critical Bonus";

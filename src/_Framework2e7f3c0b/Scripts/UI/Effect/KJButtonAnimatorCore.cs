@@ -135,6 +135,7 @@ public class KJButtonAnimatorCore : MonoBehaviour
 	public void Terminate ()
 	{
 		KJTime.Remove (Run);
+		state = State.None;
 	}
 
 	void RunToPressed ()

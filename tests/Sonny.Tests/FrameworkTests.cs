@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The timer, tween, bar, popup and scene rules that every screen rests on, run by the player's frames.
+// The timer, tween, bar, popup, button and scene rules that every screen rests on, run by the player's frames.
 public class FrameworkTests
 {
 	[Fact]
@@ -77,6 +77,22 @@ public class FrameworkTests
 		KJPopUp.Close();
 		Game.Do("wait 1");
 		Assert.True(first == null && second == null);
+	}
+
+	[Fact]
+	public void ADraggableButtonReleasedOverAnotherIsDroppedOnIt()
+	{
+		Game.Boot();
+		var source = new GameObject("source").AddComponent<KJButtonCore>();
+		var target = new GameObject("target").AddComponent<KJButtonCore>();
+		GameObject dropped = null;
+		source.isDraggable = true;
+		target.SetDropDelegate(g => dropped = g);
+		var release = new UnityEngine.EventSystems.PointerEventData();
+		release.pointerCurrentRaycast.gameObject = target.gameObject;
+		source.OnPointerDown(release);
+		source.OnPointerUp(release);
+		Assert.Same(source.gameObject, dropped);
 	}
 
 	[Fact]

@@ -325,6 +325,18 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void ABuffGainedDuringAHitFlashGlowsInItsColour()
+	{
+		Play(p => { p.fightId = p.fightMaxId = 1; Tutored(p); });
+		SkipUntil("Sonny's turn.");
+		var sonny = Combat.playerUnit;
+		sonny.vUnit.TakeHit();
+		sonny.ApplyBuff(new Buff(KJSingleton<BuffPool>.Singleton.buffDataDict["MINIPOISON"], Combat.enemyTeam.unitList[0], Element.Nature, 1));
+		Game.Do("wait 1");
+		Assert.Equal(0f, sonny.vUnit.Color.r); // between black and the poison's green, not the hit's orange
+	}
+
+	[Fact]
 	public void TheAiPrefersTheWeakerTargetAndFasterUnitsTakeTheirTurnFirst()
 	{
 		Play(p => { p.zoneId = p.zoneMaxId = 1; p.unitManager.UnlockUnit("S2"); Tutored(p); });

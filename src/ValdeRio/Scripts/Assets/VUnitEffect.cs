@@ -134,6 +134,7 @@ public class VUnitEffect : MonoBehaviour
 		{
 			effect_data = EffectPool.Singleton.effect_dict[effectType];
 			KJTime.RemoveFromObject(gameObject);
+			effect_pause = false;
 			if(effect_data.animate_type == BuffEffectData.AnimateType.Glow)
 			{
 				KJTime.Add(KJTime.TimeSpaceType.Game, RunGlow, gameObject, 0, 0);

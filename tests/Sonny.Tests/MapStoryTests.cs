@@ -151,6 +151,12 @@ public class MapStoryTests
 	}
 
 	[Fact]
+	public void TheComicSceneStartsWithNoComicSet()
+	{
+		Assert.DoesNotContain("[error]", Game.Boot("Comic") + Game.Do("wait 11"));
+	}
+
+	[Fact]
 	public void WorldMapOpensReachedZonesOnly()
 	{
 		Map(3, 2);

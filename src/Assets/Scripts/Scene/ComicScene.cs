@@ -52,9 +52,9 @@ public class ComicScene : MonoBehaviour {
                 }
 
             }
-        }
 
-         KJTime.Add(Ontab, currentComicPanel.terminateTime);
+            KJTime.Add(Ontab, currentComicPanel.terminateTime);
+        }
 
         
     }
@@ -66,7 +66,6 @@ public class ComicScene : MonoBehaviour {
     public void OnSkip()
     {
         KJTime.RemoveAll();
-        KJSingleton<KJCore>.Singleton.FadeToScene(currentComicPanel.endScene);
 		 
 		if(Profile.Singleton.Fight.startScript != null && currentComicPanel.checkForFightStart == true && !Profile.Singleton.globalManager.replayCinematic)
 		{

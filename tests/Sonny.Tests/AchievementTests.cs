@@ -163,6 +163,18 @@ public class AchievementTests
 	}
 
 	[Fact]
+	public void ARepeatableCounterCompletesEachTimeItFills()
+	{
+		Game.Boot();
+		var controller = AchievementManager.Singleton.sonnyAchievementController;
+		int done = 0;
+		controller.Add("Twice", "Twice", "Do it twice.", a => done++, 2, true);
+		for (int i = 0; i < 4; i++)
+			controller.SendEvent("Twice");
+		Assert.Equal(2, done);
+	}
+
+	[Fact]
 	public void RAndDNeedsEveryEvolutionOnce()
 	{
 		Continue();

@@ -107,7 +107,6 @@ public class AchievementController {
 		if (achievementData.currentProgress >= achievementData.maxProgress) {
 			achievementData.currentProgress = achievementData.maxProgress;
 			achievementData.Callback(achievementData);//Just for deliver data
-			achievementData.isCompleted = true;
             if (achievementData.canRepeat) {
                 achievementData.currentProgress = 0;
             } else {

@@ -87,7 +87,7 @@ public class AchievementData
 
 		if (values.Length > 4) {
 			string decodeList = values[4];
-			string[] lists = decodeList.Split(new string [1] {LISTTOKEN} , StringSplitOptions.None);
+			string[] lists = decodeList.Split(new string [1] {LISTTOKEN} , StringSplitOptions.RemoveEmptyEntries);
 			for(int i = 0 ; i < lists.Length ; i++)
 			{
 				achievementData.listCurrentProgress.Add(lists[i]);

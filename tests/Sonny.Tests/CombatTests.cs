@@ -394,4 +394,13 @@ public class CombatTests
 		Assert.InRange(drops, 200, 300);
 		Assert.All(p.Fight.lootTable.lootTableCollection, l => Assert.StartsWith("Z1_ID", l.UIDItem));
 	}
+
+	[Fact]
+	public void SetCameraToPutsTheCameraThereAtOnce()
+	{
+		Game.Boot();
+		KJCamera.SetCameraTo(new Vector3(300, 200, 0));
+		Game.Do("wait 0.5");
+		Assert.Equal(new Vector3(300, 200, 0), KJCamera.Singleton.finalPosition);
+	}
 }

@@ -217,6 +217,7 @@ public class KJCamera : MonoBehaviour {
 	private void _SetCameraTo (Vector3 targetPosition) {
 		
 		finalPosition = new Vector3 (targetPosition.x, targetPosition.y, targetPosition.z);
+		cameraPosition = this.targetPosition = finalPosition;
 		isTweeningMovement = false;
 	}
 	

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The timer, tween and scene rules that every screen rests on, run by the player's frames.
+// The timer, tween, particle and scene rules that every screen rests on.
 public class FrameworkTests
 {
 	[Fact]
@@ -35,6 +35,41 @@ public class FrameworkTests
 		Game.Do("wait 1");
 		Assert.Equal(2f, target.transform.localScale.x, 3);
 		Assert.Equal(1, done);
+	}
+
+	// A particle system that keeps the direction each particle is sent in.
+	class Particles : KJParticleSystem
+	{
+		public System.Collections.Generic.List<float> sent = new System.Collections.Generic.List<float>();
+		class Dot : KJParticle
+		{
+			public Particles system;
+			public override void SetSpeed(float direction, float power, float acceleration = 0) { system.sent.Add(direction); }
+		}
+		public override KJParticle GetNewParticle() { return new Dot { system = this }; }
+	}
+
+	[Fact]
+	public void AnEmittersLineGetsItsParticlesPer100PxOfItsLength()
+	{
+		var system = new Particles();
+		var emitter = new KJEmitter();
+		emitter.Initialize(system);
+		emitter.SetEmitterData(new KJEmitterData());
+		emitter.SpawnLine(Vector2.zero, new Vector2(50, 0));
+		Assert.Equal(10, system.sent.Count);
+	}
+
+	[Fact]
+	public void AnEmittersOwnDirectionSendsItsParticles()
+	{
+		var system = new Particles();
+		var emitter = new KJEmitter();
+		emitter.Initialize(system);
+		emitter.SetEmitterData(new KJEmitterData());
+		emitter.SetDirection(1.5f);
+		emitter.Explode(2);
+		Assert.Equal(new[] { 1.5f, 1.5f }, system.sent);
 	}
 
 	[Fact]

@@ -117,7 +117,7 @@ public class KJEmitter {
     public void SpawnLine(Vector2 fromPosition, Vector2 toPosition, int particlesPer100px = 20, float endDecayFactor = 1) {
         this.sizeFactor = 1;
         float distance = Vector3.Distance(fromPosition, toPosition) * 0.01f;
-        int loops = (int)distance * particlesPer100px;
+        int loops = (int)(distance * particlesPer100px);
         float factor = 1;
 
         while (loops > 0) {
@@ -157,7 +157,7 @@ public class KJEmitter {
         KJParticle newParticle = this.particleSystem.GetNewParticle();
 
         float decay = this.emitterData.decay.Value * decayMultiplier;
-        float direction = this.emitterData.direction.Value;
+        float direction = this.direction.Value;
         float power = this.emitterData.power.Value;
 
         float emitAngle = 0;

@@ -35,8 +35,12 @@ public class AdmobTest : MonoBehaviour
 		_interstitial.OnAdOpening += (sender, e) => {
 			Debug.Log ("Interstitial OnAdOpening");
 		};
-		_interstitial.OnAdClosed += (sender, e) => {
+		System.EventHandler<System.EventArgs> onClosed = null;
+		_interstitial.OnAdClosed += onClosed = (sender, e) => {
 			Debug.Log ("Interstitial OnAdClosed");
+			_interstitial.Destroy();
+			_interstitial = new InterstitialAd(ADMOB_INTERSTITIAL_ID);
+			_interstitial.OnAdClosed += onClosed;
 			RequestInterstitial();
 		};
 		_interstitial.OnAdLeavingApplication += (sender, e) => {

@@ -31,7 +31,7 @@ public class KJCameraSubject : KJObject {
 	
 	
 	public Vector2 V2Position { get { return new Vector2 (x, y); } set { SetPosition (value); } }
-	public Vector3 V3Position { get { return new Vector3 (x, y, z); } set { SetPosition (value); } }
+	public Vector3 V3Position { get { return new Vector3 (x, y, z); } set { SetPosition (value); z = value.z; } }
 	
 	protected override void SetLocalPosition () {
 		

@@ -101,6 +101,7 @@ public class KJRender : KJSingleton <KJRender> {
 		
 		RenderTexture.active = null;
 		renderCamera.targetTexture = null;
+		Object.Destroy (rt);
 		
 		return tex;
 	}

@@ -403,4 +403,15 @@ public class CombatTests
 		Game.Do("wait 0.5");
 		Assert.Equal(new Vector3(300, 200, 0), KJCamera.Singleton.finalPosition);
 	}
+
+	[Fact]
+	public void MovingTheCameraLetsARunningPunchFinish()
+	{
+		Game.Boot();
+		KJCamera.Punch(20f, 0.3f);
+		Game.Do("wait 0.1");
+		KJCamera.MoveCameraTo(Vector2.zero);
+		Game.Do("wait 1");
+		Assert.Equal(20f, KJCamera.Singleton.finalPosition.z, 3);
+	}
 }

@@ -91,6 +91,7 @@ public class KJCamera : MonoBehaviour {
 	private float currentPunchZ = 0f;
 	private float startPunchZ;
 	private float differencePunchZ;
+	private KJTweenManager punchTweenManager = new KJTweenManager ();
 	
 	public static void Punch (float targetZ = 20f, float punchTime = 0.3f) {
 		
@@ -101,7 +102,7 @@ public class KJCamera : MonoBehaviour {
 		
 		startPunchZ = currentPunchZ;
 		differencePunchZ = targetZ - startPunchZ;
-		tweenManager.Run (KJTween.ValueTo (RunPunch, punchTime, null, PELVODEX.EaseType.InOut, KJTime.TimeSpaceType.Game, false));
+		punchTweenManager.Run (KJTween.ValueTo (RunPunch, punchTime, null, PELVODEX.EaseType.InOut, KJTime.TimeSpaceType.Game, false));
 	}
 	
 	private void RunPunch (float progress) {

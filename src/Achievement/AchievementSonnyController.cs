@@ -86,7 +86,7 @@ public class SonnyAchievementController : AchievementController
     #region Sonny Cloud
     protected override void UpdateProgress(AchievementData achievementData, int progress)
     {
-        SonnyGameCenter.Singleton.ReportAchievement(achievementData.UID, (float)progress / achievementData.maxProgress);
+        SonnyGameCenter.Singleton.ReportAchievement(achievementData.UID, 100f * progress / achievementData.maxProgress);
         base.UpdateProgress(achievementData, progress);
     }
 

@@ -11,7 +11,7 @@ public class SonnyGameCenter : MonoBehaviour
         {
             if (_Singleton == null)
             {
-                _Singleton = new SonnyGameCenter();
+                _Singleton = new GameObject("SonnyGameCenter").AddComponent<SonnyGameCenter>();
             }
             return SonnyGameCenter._Singleton;
         }

@@ -20,6 +20,10 @@ public class AdsScene : MonoBehaviour
                 AdmobManager.Singleton.SetVdoDelegate(GoToVictorySceneWithBonus, GoToVictorySceneWithOutBonus);
                 AdmobManager.Singleton.ShowRewardedVideoAd();
             }
+            else
+            {
+                GoToVictorySceneWithOutBonus();
+            }
         }
 
 		GoToVictoryScene ();

@@ -52,12 +52,12 @@ public class MenuScene : MonoBehaviour
 
     private void OnTrain()
     {
-        Profile.Singleton.losingStreak = 0;
-        Profile.Singleton.hasLearntTraining = true;
-        Resources.UnloadUnusedAssets();
-        KJCanary.Singleton.StopBGMusic();
         if (Profile.Singleton.zoneId > 0)
         {
+            Profile.Singleton.losingStreak = 0;
+            Profile.Singleton.hasLearntTraining = true;
+            Resources.UnloadUnusedAssets();
+            KJCanary.Singleton.StopBGMusic();
             Profile.Singleton.SetFightToTraining();
             KJCore.Singleton.Transitioner.FadeToScene("Combat");
         }

@@ -65,8 +65,8 @@ public class SplashScene : KJObject
 
         KJEmitterData particleData = new KJEmitterData();
         particleData.SetEmissionRate(rate);
-        particleData.SetRadius(power);
-        particleData.SetPower(50f, radius);
+        particleData.SetRadius(radius);
+        particleData.SetPower(50f, power);
         particleData.SetDecay(minDecay, maxDecay);
         particleData.SetSize(size, 0f);
         particleData.SetDirection(4.3982296f, -1);

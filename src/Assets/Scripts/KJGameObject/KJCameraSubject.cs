@@ -75,6 +75,6 @@ public class KJCameraSubject : KJObject {
 		float XpLocal = xOffset + (totalVector.x - KJCamera.Singleton.finalPosition.x) * tFactor;
 		float YpLocal = yOffset + (totalVector.y - KJCamera.Singleton.finalPosition.y) * tFactor;
           
-		return new Vector3 (XpLocal, YpLocal, transform.localRotation.z);
+		return new Vector3 (XpLocal, YpLocal, transform.localPosition.z);
 	}
 }

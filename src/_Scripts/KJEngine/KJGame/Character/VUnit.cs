@@ -186,8 +186,7 @@ public class VUnit : KJCameraSubject {
 		if (!unit.isAlive)
 			return;
 		
-		this.shouldMoveCamera = shouldMoveCamera;
-		StatusTextCommand statusTextCom = new StatusTextCommand(text, details, element, DisplayTextActual); 
+		StatusTextCommand statusTextCom = new StatusTextCommand(text, details, element, (t, d, e) => { this.shouldMoveCamera = shouldMoveCamera; DisplayTextActual(t, d, e); }); 
 		statusTextCom.delay = 0.05f;
 		statusTextCom.lockSequence = true;
 		statusTextCom.name = "showbufftext";

@@ -169,7 +169,7 @@ public class NumberPopper : KJNumberPopper
 
 	protected override void End()
 	{
-		if (highestOrder == order)
+		if (highestOrder == order + 1)
 			highestOrder = 0;
 
 		base.End();

@@ -356,6 +356,18 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void ABuffGainedDuringAHitFlashGlowsInItsColour()
+	{
+		Play(p => { p.fightId = p.fightMaxId = 1; Tutored(p); });
+		SkipUntil("Sonny's turn.");
+		var sonny = Combat.playerUnit;
+		sonny.vUnit.TakeHit();
+		sonny.ApplyBuff(new Buff(KJSingleton<BuffPool>.Singleton.buffDataDict["MINIPOISON"], Combat.enemyTeam.unitList[0], Element.Nature, 1));
+		Game.Do("wait 1");
+		Assert.Equal(0f, sonny.vUnit.Color.r); // between black and the poison's green, not the hit's orange
+	}
+
+	[Fact]
 	public void TheAiPrefersTheWeakerTargetAndFasterUnitsTakeTheirTurnFirst()
 	{
 		Play(p => { p.zoneId = p.zoneMaxId = 1; p.unitManager.UnlockUnit("S2"); Tutored(p); });
@@ -415,5 +427,25 @@ public class CombatTests
 		int drops = Enumerable.Range(0, 1000).Count(i => LootTable.GetItem() != null);
 		Assert.InRange(drops, 200, 300);
 		Assert.All(p.Fight.lootTable.lootTableCollection, l => Assert.StartsWith("Z1_ID", l.UIDItem));
+	}
+
+	[Fact]
+	public void SetCameraToPutsTheCameraThereAtOnce()
+	{
+		Game.Boot();
+		KJCamera.SetCameraTo(new Vector3(300, 200, 0));
+		Game.Do("wait 0.5");
+		Assert.Equal(new Vector3(300, 200, 0), KJCamera.Singleton.finalPosition);
+	}
+
+	[Fact]
+	public void MovingTheCameraLetsARunningPunchFinish()
+	{
+		Game.Boot();
+		KJCamera.Punch(20f, 0.3f);
+		Game.Do("wait 0.1");
+		KJCamera.MoveCameraTo(Vector2.zero);
+		Game.Do("wait 1");
+		Assert.Equal(20f, KJCamera.Singleton.finalPosition.z, 3);
 	}
 }

@@ -157,10 +157,7 @@ public class Ability : AbilityData
 
   public void SetCritical()
   {
-    float critChance = Mathf.Max( unit.crit, 0.0f ) + 
-                              Mathf.Max( critChanceMod.Final, 0.0f );
-
-    willCritical = KJDice.Roll( critChance );
+    willCritical = KJDice.Roll( CritChance );
   }
 
 

@@ -9,7 +9,7 @@ public class FrameworkTests
 	{
 		Game.Boot();
 		int once = 0, every = 0;
-		PELVODEX.VoidDelegate tick = () => every++;
+		KJ.VoidDelegate tick = () => every++;
 		KJTime.Add(() => once++, 0.5f, 1);
 		KJTime.Add(tick, 0, 0);
 		Game.Do("wait 0.25");

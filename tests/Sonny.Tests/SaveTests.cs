@@ -45,7 +45,7 @@ public class SaveTests
 		return "still fighting";
 	}
 
-	static string Popup(string plate) { return "SaveLoadPlate.OnPress [PELVODEX Pop Up/contentHolder/SavePopUp(Clone)/" + plate + "]"; }
+	static string Popup(string plate) { return "SaveLoadPlate.OnPress [KJ Pop Up/contentHolder/SavePopUp(Clone)/" + plate + "]"; }
 
 	[Fact]
 	public void ANewGameFromTheTitleReachesTheMapThroughTheFirstFight()

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class AchievementPlate : MonoBehaviour {
 
-    PELVODEX.VoidDelegate onComplete;
+    KJ.VoidDelegate onComplete;
     [SerializeField]
     private Image image;
     [SerializeField]
@@ -20,12 +20,12 @@ public class AchievementPlate : MonoBehaviour {
         AnimateIn();
     }
 
-    public void SetOnCompleteDelegate(PELVODEX.VoidDelegate onComplete) {
+    public void SetOnCompleteDelegate(KJ.VoidDelegate onComplete) {
         this.onComplete = onComplete;
     }
 
     private void AnimateIn() {
-        KJTween.ScaleTo(gameObject, 1, 0.35f, OnAnimateInComplete, PELVODEX.EaseType.BackOut);
+        KJTween.ScaleTo(gameObject, 1, 0.35f, OnAnimateInComplete, KJ.EaseType.BackOut);
         
     }
 
@@ -34,7 +34,7 @@ public class AchievementPlate : MonoBehaviour {
     }
 
     private void AnimateOut() {
-        KJTween.ScaleTo(gameObject, 0, 0.35f, OnAnimateOutComplete, PELVODEX.EaseType.BackIn);
+        KJTween.ScaleTo(gameObject, 0, 0.35f, OnAnimateOutComplete, KJ.EaseType.BackIn);
         
     }
 

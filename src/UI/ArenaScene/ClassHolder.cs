@@ -85,7 +85,7 @@ public class ClassHolder : MonoBehaviour
 
 		KJTween.ValueTo(FadeColor, 0.3f);
 
-		KJTween.MoveXTo(supportDisplay.gameObject, 0f, 0.35f, OnAnimationEnd, PELVODEX.EaseType.Out);
+		KJTween.MoveXTo(supportDisplay.gameObject, 0f, 0.35f, OnAnimationEnd, KJ.EaseType.Out);
 		KJTween.MoveXTo(centerDisplay.gameObject, -dir*outPosition, 0.35f);
 	}
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PELVODEX;
+using KJ;
 
 public class MapButton : MonoBehaviour {
 

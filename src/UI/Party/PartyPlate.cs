@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PELVODEX;
+using KJ;
 
 public class PartyPlate : MonoBehaviour {
 
@@ -40,7 +40,7 @@ public class PartyPlate : MonoBehaviour {
     public int index;
     private bool victoryMode;
     private AudioSource xpSoundEffect;
-    public PELVODEX.VoidDelegate refreshDelegate;
+    public KJ.VoidDelegate refreshDelegate;
 
     private float topXp;
     private float xpLeft;

@@ -36,7 +36,7 @@ public class AbilityPopupScene : KJPopUpContent {
 		button2 = buttonProxy2.linkedObject.GetComponent<KJMenuButton>();
 	}
 
-	public static AbilityPopupScene Deploy(Ability ability, string button1 = "", PELVODEX.VoidDelegate onPress1 = null, string button2 = "", PELVODEX.VoidDelegate onPress2 = null) {
+	public static AbilityPopupScene Deploy(Ability ability, string button1 = "", KJ.VoidDelegate onPress1 = null, string button2 = "", KJ.VoidDelegate onPress2 = null) {
 		AbilityPopupScene popup = KJPopUp.GetNew<AbilityPopupScene>("AbilityPopupScene");
 
         popup.abilityImage.sprite = ability.sprite;
@@ -112,7 +112,7 @@ public class AbilityPopupScene : KJPopUpContent {
 		bodyField.color = color;
 	}
 
-	public void SetButton1(string title, PELVODEX.VoidDelegate onPress) {
+	public void SetButton1(string title, KJ.VoidDelegate onPress) {
 		button1.label = title;
 		button1.sideLabel = false;
 		button1.hasPrice = false;
@@ -122,7 +122,7 @@ public class AbilityPopupScene : KJPopUpContent {
 		button1.ButtonCore.SetActionDelegate(onPress);
 	}
 
-	public void SetButton2(string title, PELVODEX.VoidDelegate onPress) {
+	public void SetButton2(string title, KJ.VoidDelegate onPress) {
 		button2.label = title;
 		button2.sideLabel = false;
 		button2.hasPrice = false;

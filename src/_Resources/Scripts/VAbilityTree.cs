@@ -96,7 +96,7 @@ public class VAbilityTree : KJUIObject {
 		if (tree == null || !canActive && !canLearn) {
 			AbilityPopup.Deploy(ability);
 		} else if (canActive) {
-			PELVODEX.VoidDelegate upgrade = null;
+			KJ.VoidDelegate upgrade = null;
 			if (ability.canUpgrade && ability.Level < Profile.Singleton.abilityManager.maxLevelAbility) {
 				upgrade = Upgrade;
 			}

@@ -112,7 +112,7 @@ public class UnitPanel : MonoBehaviour
 		
 		gameObject.SetActive(true);
 		backer.rectTransform.localScale = new Vector2(unit.team.direction, 1);
-		tweenManager.Run(KJTween.MoveXTo(gameObject, inPosition * unit.team.direction, .35f, OnShowComplete, PELVODEX.EaseType.Out));
+		tweenManager.Run(KJTween.MoveXTo(gameObject, inPosition * unit.team.direction, .35f, OnShowComplete, KJ.EaseType.Out));
 		isActive = true;
 		
 		buffDisplayList.Deploy(unit.buffGrid.BuffAndAuraList);
@@ -126,7 +126,7 @@ public class UnitPanel : MonoBehaviour
 		}
 		
 		isActive = false;
-		tweenManager.Run(KJTween.MoveXTo(gameObject, outPosition * unit.team.direction, .35f, OnHideComplete, PELVODEX.EaseType.Out));
+		tweenManager.Run(KJTween.MoveXTo(gameObject, outPosition * unit.team.direction, .35f, OnHideComplete, KJ.EaseType.Out));
 	}
 
 	void OnShowComplete()

@@ -106,7 +106,7 @@ public class UnitPanelElement : MonoBehaviour
 	
 	public void Hide()
 	{
-		tweenManager.Run(KJTween.ScaleTo(gameObject, 0, tweenTime, OnHideComplete, PELVODEX.EaseType.BackIn));
+		tweenManager.Run(KJTween.ScaleTo(gameObject, 0, tweenTime, OnHideComplete, KJ.EaseType.BackIn));
 	}
 	
 	void OnHideComplete()

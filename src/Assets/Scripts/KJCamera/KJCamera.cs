@@ -102,7 +102,7 @@ public class KJCamera : MonoBehaviour {
 		
 		startPunchZ = currentPunchZ;
 		differencePunchZ = targetZ - startPunchZ;
-		punchTweenManager.Run (KJTween.ValueTo (RunPunch, punchTime, null, PELVODEX.EaseType.InOut, KJTime.TimeSpaceType.Game, false));
+		punchTweenManager.Run (KJTween.ValueTo (RunPunch, punchTime, null, KJ.EaseType.InOut, KJTime.TimeSpaceType.Game, false));
 	}
 	
 	private void RunPunch (float progress) {
@@ -236,26 +236,26 @@ public class KJCamera : MonoBehaviour {
 	
 	public static void MoveCameraTo (Vector2 position) {
 		
-		Singleton._MoveCameraTo (position, Singleton.targetPosition.z, PELVODEX.EaseType.Out, 0.35f);
+		Singleton._MoveCameraTo (position, Singleton.targetPosition.z, KJ.EaseType.Out, 0.35f);
 	}
 	
 	public static void MoveCameraTo (Vector2 position, float z) {
 		
-		Singleton._MoveCameraTo (position, z, PELVODEX.EaseType.Out, 0.35f);
+		Singleton._MoveCameraTo (position, z, KJ.EaseType.Out, 0.35f);
 	}
 	
-	public static void MoveCameraTo (Vector2 position, float z, PELVODEX.EaseType easeType, float easeTime = 0.35f) {
+	public static void MoveCameraTo (Vector2 position, float z, KJ.EaseType easeType, float easeTime = 0.35f) {
 		
 		Singleton._MoveCameraTo (position, z, easeType, easeTime);
 	}
 	
-	private void _MoveCameraTo (Vector2 position, float z, PELVODEX.EaseType easeType = PELVODEX.EaseType.Out, float easeTime = 0.35f) {
+	private void _MoveCameraTo (Vector2 position, float z, KJ.EaseType easeType = KJ.EaseType.Out, float easeTime = 0.35f) {
 		
 		if (z == -1f) { z = Singleton.targetPosition.z; }
 		
 		targetPosition = new Vector3 (position.x, position.y, z);
 		
-		if (easeType == PELVODEX.EaseType.Out) {
+		if (easeType == KJ.EaseType.Out) {
 			
 			isTweeningMovement = false;
 			tweenManager.Stop ();

@@ -22,8 +22,8 @@ public class SaveLoadPlate : MonoBehaviour
 	Image zoneImage;
 	
 	KJMenuButton button;
-	PELVODEX.VoidDelegate onSelect;
-	PELVODEX.VoidDelegate onReset;
+	KJ.VoidDelegate onSelect;
+	KJ.VoidDelegate onReset;
 	
 	Profile profile;
 	
@@ -31,7 +31,7 @@ public class SaveLoadPlate : MonoBehaviour
 	{
 	}
 	
-	public void Deploy(Profile _profile, PELVODEX.VoidDelegate onSaveLoad, PELVODEX.VoidDelegate onReset)
+	public void Deploy(Profile _profile, KJ.VoidDelegate onSaveLoad, KJ.VoidDelegate onReset)
 	{
 		profile = _profile;
 		

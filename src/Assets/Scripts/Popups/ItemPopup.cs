@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Sonny;
-using PELVODEX;
+using KJ;
 using UI = UnityEngine.UI;
 
 public class ItemPopup:KJPopUpContent

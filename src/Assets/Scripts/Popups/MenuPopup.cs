@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Sonny;
-using PELVODEX;
+using KJ;
 
 public class MenuPopup : KJPopUpContent
 {

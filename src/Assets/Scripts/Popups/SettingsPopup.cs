@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using PELVODEX;
+using KJ;
 
 public class SettingsPopup : KJPopUpContent
 {

@@ -51,7 +51,7 @@ public class VAbilityGrid : MonoBehaviour
 	{
 		if (animate)
 		{
-			hideTween.Run(KJTween.ScaleTo(gameObject, 0, 0.2f, Deactivate, PELVODEX.EaseType.In));
+			hideTween.Run(KJTween.ScaleTo(gameObject, 0, 0.2f, Deactivate, KJ.EaseType.In));
 		}
 		else
 		{

@@ -31,7 +31,7 @@ public class StandardPopup : KJPopUpContent {
 		button2 = buttonProxy2.linkedObject.GetComponent<KJMenuButton>();
 	}
 
-	public static StandardPopup Deploy( string header, string body, string button1 = "", PELVODEX.VoidDelegate onPress1 = null, string button2 = "", PELVODEX.VoidDelegate onPress2 = null, ButtonColor button1Color = ButtonColor.White, ButtonColor button2Color = ButtonColor.White ) {
+	public static StandardPopup Deploy( string header, string body, string button1 = "", KJ.VoidDelegate onPress1 = null, string button2 = "", KJ.VoidDelegate onPress2 = null, ButtonColor button1Color = ButtonColor.White, ButtonColor button2Color = ButtonColor.White ) {
 		StandardPopup popUp = KJPopUp.GetNew<StandardPopup>("StandardPopup");
 		popUp.SetText(header, body);
 		popUp.SetButton1(button1, onPress1 , button1Color);
@@ -77,7 +77,7 @@ public class StandardPopup : KJPopUpContent {
 		}
 	}
 
-	public void SetButton1(string title,PELVODEX.VoidDelegate onPress, ButtonColor color){
+	public void SetButton1(string title,KJ.VoidDelegate onPress, ButtonColor color){
 		button1.label = title;
 		button1.sideLabel = false;
 		button1.hasPrice = false;
@@ -87,7 +87,7 @@ public class StandardPopup : KJPopUpContent {
 		SetColor(color, button1, button1.bodyText.GetComponent<GradientColor>());
 	}
 
-	public void SetButton2(string title,PELVODEX.VoidDelegate onPress, ButtonColor color){
+	public void SetButton2(string title,KJ.VoidDelegate onPress, ButtonColor color){
 		button2.label = title;
 		button2.sideLabel = false;
 		button2.hasPrice = false;

@@ -15,7 +15,7 @@ public class StatInfoPopup : KJPopUpContent {
 		button2 = buttonProxy2.linkedObject.GetComponent<KJMenuButton>();
 	}
 
-	public static StatInfoPopup Deploy( string header, string body, string button1 = "", PELVODEX.VoidDelegate onPress1 = null, string button2 = "", PELVODEX.VoidDelegate onPress2 = null ) {
+	public static StatInfoPopup Deploy( string header, string body, string button1 = "", KJ.VoidDelegate onPress1 = null, string button2 = "", KJ.VoidDelegate onPress2 = null ) {
 		StatInfoPopup popUp = KJPopUp.GetNew<StatInfoPopup>("StatInfoPopup");
 		popUp.SetText(header, body);
 		popUp.SetButton1(button1, onPress1);
@@ -30,7 +30,7 @@ public class StatInfoPopup : KJPopUpContent {
 		headerField.text = header;
 	}
 
-	public void SetButton1(string title,PELVODEX.VoidDelegate onPress){
+	public void SetButton1(string title,KJ.VoidDelegate onPress){
 		button1.label = title;
 		button1.sideLabel = false;
 		button1.hasPrice = false;
@@ -38,7 +38,7 @@ public class StatInfoPopup : KJPopUpContent {
 		button1.ButtonCore.SetActionDelegate(onPress);
 	}
 
-	public void SetButton2(string title,PELVODEX.VoidDelegate onPress){
+	public void SetButton2(string title,KJ.VoidDelegate onPress){
 		button2.label = title;
 		button2.sideLabel = false;
 		button2.hasPrice = false;

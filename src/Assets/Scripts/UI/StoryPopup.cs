@@ -37,7 +37,7 @@ public class StoryPopup : KJPopUpContent {
 
 	string dialogueLine;
 
-	PELVODEX.VoidDelegate onScriptEnd;
+	KJ.VoidDelegate onScriptEnd;
 
 	KJTweenManager namePlateTM = new KJTweenManager();
 	KJTweenManager dialogueHolderTM = new KJTweenManager();
@@ -61,14 +61,14 @@ public class StoryPopup : KJPopUpContent {
 
 	public static StoryPopup Singleton;
 
-	public static StoryPopup Deploy(string scriptUID, PELVODEX.VoidDelegate onScriptEnd = null) {
+	public static StoryPopup Deploy(string scriptUID, KJ.VoidDelegate onScriptEnd = null) {
 		if (!string.IsNullOrEmpty(scriptUID) && KJSingleton<StoryPool>.Singleton.scriptDic.ContainsKey(scriptUID)) {
 			return Deploy(KJSingleton<StoryPool>.Singleton.scriptDic[scriptUID], onScriptEnd);
 		}
 		return null;
 	}
 
-	public static StoryPopup Deploy(StoryScript script, PELVODEX.VoidDelegate onScriptEnd = null) {
+	public static StoryPopup Deploy(StoryScript script, KJ.VoidDelegate onScriptEnd = null) {
 		if (script != null) {
 			StoryPopup popUp = KJPopUp.GetNew<StoryPopup>("StoryPopup");
 
@@ -88,7 +88,7 @@ public class StoryPopup : KJPopUpContent {
 		}
 	} 
 
-	void Calibrate(StoryScript script, PELVODEX.VoidDelegate onScriptEnd = null) {
+	void Calibrate(StoryScript script, KJ.VoidDelegate onScriptEnd = null) {
 		animationType = KJPopUp.AnimationType.UpSimple;
 		blackerAlpha = 0.8f;
 
@@ -379,7 +379,7 @@ public class StoryPopup : KJPopUpContent {
 		else {
 			charIconL.Enter(0);
 			charIconR.Enter(0);
-			dialogueHolderTM.Run( KJTween.ScaleTo( dialogueHolder, 1f, 0.2f, null, PELVODEX.EaseType.BackOut, KJTime.TimeSpaceType.UI) );
+			dialogueHolderTM.Run( KJTween.ScaleTo( dialogueHolder, 1f, 0.2f, null, KJ.EaseType.BackOut, KJTime.TimeSpaceType.UI) );
 		}
 	}
 
@@ -391,7 +391,7 @@ public class StoryPopup : KJPopUpContent {
 		else {
 			charIconL.Exit(null, 0.15f);
 			charIconR.Exit(null, 0.15f);
-			dialogueHolderTM.Run( KJTween.ScaleTo( dialogueHolder, 0, 0.2f, null, PELVODEX.EaseType.BackIn, KJTime.TimeSpaceType.UI) );
+			dialogueHolderTM.Run( KJTween.ScaleTo( dialogueHolder, 0, 0.2f, null, KJ.EaseType.BackIn, KJTime.TimeSpaceType.UI) );
 		}
 	}
 
@@ -426,7 +426,7 @@ public class StoryPopup : KJPopUpContent {
 			Color c = dialogue.lineColor;
 			c.a = 0;
 			narrationHolder.narrationField.color = c;
-			narrationTM.Run( KJTween.ColorTo(narrationHolder, dialogue.lineColor, narrationFadeTime, OnShowNarrationComplete, PELVODEX.EaseType.Linear, KJTime.TimeSpaceType.UI) );
+			narrationTM.Run( KJTween.ColorTo(narrationHolder, dialogue.lineColor, narrationFadeTime, OnShowNarrationComplete, KJ.EaseType.Linear, KJTime.TimeSpaceType.UI) );
 			isNarrationShown = true;
 		}
 	}
@@ -439,10 +439,10 @@ public class StoryPopup : KJPopUpContent {
 			narrationHolder.Color = endColor;
 		}
 		else if( thenShow) {
-			narrationTM.Run( KJTween.ColorTo(narrationHolder, endColor, narrationFadeTime, ShowNarration, PELVODEX.EaseType.Linear, KJTime.TimeSpaceType.UI) );
+			narrationTM.Run( KJTween.ColorTo(narrationHolder, endColor, narrationFadeTime, ShowNarration, KJ.EaseType.Linear, KJTime.TimeSpaceType.UI) );
 		}
 		else {
-			narrationTM.Run( KJTween.ColorTo(narrationHolder, endColor, narrationFadeTime, HideNarrationBlinker, PELVODEX.EaseType.Linear, KJTime.TimeSpaceType.UI) );
+			narrationTM.Run( KJTween.ColorTo(narrationHolder, endColor, narrationFadeTime, HideNarrationBlinker, KJ.EaseType.Linear, KJTime.TimeSpaceType.UI) );
 		}
 
 		isNarrationShown = false;
@@ -469,17 +469,17 @@ public class StoryPopup : KJPopUpContent {
 			speechPanel.SetNativeSize();
 			characterField.text = character.name;
 			namePlate.transform.localScale = Vector3.zero;
-			namePlateTM.Run( KJTween.ScaleTo( namePlate, 1f, 0.15f, null, PELVODEX.EaseType.BackOut, KJTime.TimeSpaceType.UI) );
+			namePlateTM.Run( KJTween.ScaleTo( namePlate, 1f, 0.15f, null, KJ.EaseType.BackOut, KJTime.TimeSpaceType.UI) );
 			isNamePlateShown = true;
 		}
 	}
 
 	void HideNamePlate(bool thenShow = true) {
 		if (thenShow) {
-			namePlateTM.Run( KJTween.ScaleTo( namePlate, 0f, 0.15f, ShowNamePlate, PELVODEX.EaseType.BackIn, KJTime.TimeSpaceType.UI) );
+			namePlateTM.Run( KJTween.ScaleTo( namePlate, 0f, 0.15f, ShowNamePlate, KJ.EaseType.BackIn, KJTime.TimeSpaceType.UI) );
 		}
 		else {
-			namePlateTM.Run( KJTween.ScaleTo( namePlate, 0f, 0.15f, null, PELVODEX.EaseType.BackIn, KJTime.TimeSpaceType.UI) );
+			namePlateTM.Run( KJTween.ScaleTo( namePlate, 0f, 0.15f, null, KJ.EaseType.BackIn, KJTime.TimeSpaceType.UI) );
 			KJMath.SetX(speechHolder.transform, 0);	
 		}
 

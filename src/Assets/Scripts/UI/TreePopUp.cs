@@ -22,7 +22,7 @@ public class TreePopUp : KJPopUpContent {
 		button2 = buttonProxy2.linkedObject.GetComponent<KJMenuButton>();
 	}
 
-	public static TreePopUp Deploy( AbilityTreePool abilityTree, string button1 = "", PELVODEX.VoidDelegate onPress1 = null, string button2 = "", PELVODEX.VoidDelegate onPress2 = null ) {
+	public static TreePopUp Deploy( AbilityTreePool abilityTree, string button1 = "", KJ.VoidDelegate onPress1 = null, string button2 = "", KJ.VoidDelegate onPress2 = null ) {
 		TreePopUp popUp = KJPopUp.GetNew<TreePopUp>("TreePopUp");
 
 		string aList = string.Empty;
@@ -53,7 +53,7 @@ public class TreePopUp : KJPopUpContent {
 		bodyField.color = color;
 	}
 
-	public void SetButton1(string title,PELVODEX.VoidDelegate onPress){
+	public void SetButton1(string title,KJ.VoidDelegate onPress){
 		button1.label = title;
 		button1.sideLabel = false;
 		button1.hasPrice = false;
@@ -63,7 +63,7 @@ public class TreePopUp : KJPopUpContent {
 		button1.ButtonCore.SetActionDelegate(onPress);
 	}
 
-	public void SetButton2(string title,PELVODEX.VoidDelegate onPress){
+	public void SetButton2(string title,KJ.VoidDelegate onPress){
 		button2.label = title;
 		button2.sideLabel = false;
 		button2.hasPrice = false;

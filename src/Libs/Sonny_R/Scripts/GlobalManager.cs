@@ -22,7 +22,7 @@ public class GlobalManager
 	//Story 
 	public bool showAdsReward = false;
 	public StoryScript storyScript;
-	public PELVODEX.VoidDelegate onStoryDone;
+	public KJ.VoidDelegate onStoryDone;
 	
 	public int combatLevel = 1;
 	//bonus
@@ -37,7 +37,7 @@ public class GlobalManager
 	
 	public float _totalXP;
 	
-	public void GoToStoryScene(StoryScript storyScript, PELVODEX.VoidDelegate onStoryDone = null)
+	public void GoToStoryScene(StoryScript storyScript, KJ.VoidDelegate onStoryDone = null)
 	{
 		this.storyScript = storyScript;
 		this.onStoryDone = onStoryDone;

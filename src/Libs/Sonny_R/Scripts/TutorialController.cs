@@ -87,7 +87,7 @@ public class TutorialController
 
 		// Pressing the linked button runs its own action, then completes the step.
 		KJButtonCore button = step.button;
-		PELVODEX.VoidDelegate action = button == null ? null : button.actionVoidDelegate;
+		KJ.VoidDelegate action = button == null ? null : button.actionVoidDelegate;
 		if (action != null)
 		{
 			button.SetActionDelegate(delegate

@@ -38,7 +38,7 @@ public class AbilityPopup: KJPopUpContent
         isCommon = false;
     }
 
-    public static AbilityPopup Deploy(Ability ability, string button1 = "", PELVODEX.VoidDelegate onPress1 = null, string button2 = "", PELVODEX.VoidDelegate onPress2 = null, bool isCombat = false)
+    public static AbilityPopup Deploy(Ability ability, string button1 = "", KJ.VoidDelegate onPress1 = null, string button2 = "", KJ.VoidDelegate onPress2 = null, bool isCombat = false)
     {
         AbilityPopup popup = KJPopUp.GetNew<AbilityPopup>("AbilityPopup");
 
@@ -455,7 +455,7 @@ public class AbilityPopup: KJPopUpContent
 
 
     }
-    public void SetButton1(string title, PELVODEX.VoidDelegate onPress)
+    public void SetButton1(string title, KJ.VoidDelegate onPress)
     {
         button1.label = title;
         button1.sideLabel = false;
@@ -465,7 +465,7 @@ public class AbilityPopup: KJPopUpContent
         button1.ButtonCore.SetActionDelegate(onPress);
     }
 
-    public void SetButton2(string title, PELVODEX.VoidDelegate onPress)
+    public void SetButton2(string title, KJ.VoidDelegate onPress)
     {
         button2.label = title;
         button2.sideLabel = false;

@@ -15,7 +15,7 @@ public class AchievementPopUp : KJPopUpContent
     [SerializeField]
     KJUIProxy buttonProxy1;
     KJMenuButton button1;
-    static PELVODEX.VoidDelegate fp;
+    static KJ.VoidDelegate fp;
 
     void Awake()
     {
@@ -36,7 +36,7 @@ public class AchievementPopUp : KJPopUpContent
         return popup;
     }
 
-    public void SetButton1(string title, PELVODEX.VoidDelegate onPress)
+    public void SetButton1(string title, KJ.VoidDelegate onPress)
     {
         button1.label = title;
         button1.sideLabel = false;

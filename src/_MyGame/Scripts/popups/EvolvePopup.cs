@@ -99,7 +99,7 @@ public class EvolvePopup : KJPopUpContent
     {
         if (evolveList.Count > evoIndex)
         {
-            PELVODEX.VoidDelegate action = Evolve1; 
+            KJ.VoidDelegate action = Evolve1; 
 
             switch (evoIndex)
             {

@@ -10,7 +10,7 @@ public class KJRender : KJSingleton <KJRender> {
 	private GameObject holder;
 	
 	private float defaultPixelSize = 1f;
-	private string defaultShader = "PELVODEX Lighten";
+	private string defaultShader = "KJ Lighten";
 	private Dictionary <string, KJRenderInfo> renderDict;
 	
 	private bool isEnabled;
@@ -31,7 +31,7 @@ public class KJRender : KJSingleton <KJRender> {
 	//Instantiate render holder
 	override protected void OnInitialize () {
 		
-		holder = new GameObject ("PELVODEX Render Holder");
+		holder = new GameObject ("KJ Render Holder");
 		Object.DontDestroyOnLoad (holder);
 		
 		renderDict = new Dictionary <string, KJRenderInfo> ();
@@ -235,12 +235,12 @@ public class KJRender : KJSingleton <KJRender> {
 		public string name;
 	}
 	
-	public static tk2dSpriteCollectionData CollectionFromTexture (string textureName, string directory = "", float pixelSize = -1f, string shader = "PELVODEX Lighten") {
+	public static tk2dSpriteCollectionData CollectionFromTexture (string textureName, string directory = "", float pixelSize = -1f, string shader = "KJ Lighten") {
 		
 		return Singleton._CollectionFromTexture (textureName, directory, pixelSize, shader);
 	}
 
-	private tk2dSpriteCollectionData _CollectionFromTexture (string textureName, string directory = "", float pixelSize = -1f, string shader = "PELVODEX Lighten") {
+	private tk2dSpriteCollectionData _CollectionFromTexture (string textureName, string directory = "", float pixelSize = -1f, string shader = "KJ Lighten") {
 		
 		string directoryString = string.Empty;
 		if (directory != string.Empty) { directoryString = directory + "/"; }

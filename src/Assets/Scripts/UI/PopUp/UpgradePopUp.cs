@@ -39,7 +39,7 @@ public class UpgradePopUp : KJPopUpContent
 		button2 = buttonProxy2.linkedObject.GetComponent<KJMenuButton>();
         isCommon = false;
 	} 
-	public static UpgradePopUp Deploy(Ability ability, string button1 = "", PELVODEX.VoidDelegate onPress1 = null)
+	public static UpgradePopUp Deploy(Ability ability, string button1 = "", KJ.VoidDelegate onPress1 = null)
     { 
         UpgradePopUp panel = KJPopUp.GetNew<UpgradePopUp>("UpgradePopUp");
 
@@ -166,7 +166,7 @@ public class UpgradePopUp : KJPopUpContent
         }
     }
 
-    public void SetButton1(string title, PELVODEX.VoidDelegate onPress)
+    public void SetButton1(string title, KJ.VoidDelegate onPress)
     {
         button1.label = title;
         button1.sideLabel = false;
@@ -176,7 +176,7 @@ public class UpgradePopUp : KJPopUpContent
         button1.ButtonCore.SetActionDelegate(onPress);
     }
 
-    public void SetButton2(string title, PELVODEX.VoidDelegate onPress)
+    public void SetButton2(string title, KJ.VoidDelegate onPress)
     {
         button2.label = title;
         button2.sideLabel = false;

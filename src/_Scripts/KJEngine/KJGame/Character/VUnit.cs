@@ -206,7 +206,7 @@ public class VUnit : KJCameraSubject {
 	private void DisplayTextOrMoveCamera(string text, string details, Element element) {
 		NumberPopper nb = KJPool.GetNew<NumberPopper>();
 		if (shouldMoveCamera == true && Vector2.Distance(KJCamera.Singleton.cameraPosition, CameraLockPosition) > 300) {
-			KJCamera.MoveCameraTo(CameraLockPosition, -1, PELVODEX.EaseType.InOut, 1.2f);
+			KJCamera.MoveCameraTo(CameraLockPosition, -1, KJ.EaseType.InOut, 1.2f);
 			nb.animateTime = 1.7f;
 		} else {
 			nb.animateTime = 0.7f;
@@ -312,7 +312,7 @@ public class VUnit : KJCameraSubject {
 		SetSequenceVars(ability, target, seqCom);
 		Vector3 targetPosition = Vector3.Lerp(this.Position, target.vUnit.Position, 0.7f);
 		
-		moveTM.Run(KJTween.MoveTo(this, targetPosition, 0.35f, seqCom.Unlock, PELVODEX.EaseType.Out));
+		moveTM.Run(KJTween.MoveTo(this, targetPosition, 0.35f, seqCom.Unlock, KJ.EaseType.Out));
 		
 		if (unit.ability.isSuper)
 			StartTrail();
@@ -321,14 +321,14 @@ public class VUnit : KJCameraSubject {
 	
 	public void AnimateMoveOut(Ability ability, Unit target, KJSequenceCommand seqCom) {
 		SetSequenceVars(ability, target, seqCom);
-		moveTM.Run(KJTween.MoveTo(this, anchorPosition, 0.35f, OnMoveDone, PELVODEX.EaseType.Out));
+		moveTM.Run(KJTween.MoveTo(this, anchorPosition, 0.35f, OnMoveDone, KJ.EaseType.Out));
 		
 		CombatController.Singleton.ResetCamera();
 	}
 	
 	private void Ani_BackSwing() {
 		if (unit.isAlive){
-			moveTM.Run(KJTween.MoveXBy(this, swingSize * 0.5f * -dir, 0.15f, Ani_FrontSwing, PELVODEX.EaseType.Out));
+			moveTM.Run(KJTween.MoveXBy(this, swingSize * 0.5f * -dir, 0.15f, Ani_FrontSwing, KJ.EaseType.Out));
 		}else{
 			Ani_Done();
 		}
@@ -338,7 +338,7 @@ public class VUnit : KJCameraSubject {
 	private void Ani_FrontSwing() {
 		animateAbility.Execute(animateTarget);
 		x += swingSize * dir;
-		moveTM.Run(KJTween.MoveXBy(this, swingSize * 0.5f * -dir, 0.35f, Ani_Done, PELVODEX.EaseType.Out));
+		moveTM.Run(KJTween.MoveXBy(this, swingSize * 0.5f * -dir, 0.35f, Ani_Done, KJ.EaseType.Out));
 	}
 	
 	private void Ani_Done() {
@@ -377,7 +377,7 @@ public class VUnit : KJCameraSubject {
 		unitEffect.SetEffect(EffectPool.BuffEffectType.None, false);
 		
 		colorTM.Run(KJTween.ColorTo(this, new Color(1, 0, 0, 0), 1.0f));
-		shakeTM.Run(KJTween.Shake( this, 80, 50, 0.9f, PELVODEX.Axis.X));
+		shakeTM.Run(KJTween.Shake( this, 80, 50, 0.9f, KJ.Axis.X));
 		KJTime.Add(OnDie, 1);
 		deathSeqCom = seqCom;
 	}
@@ -393,7 +393,7 @@ public class VUnit : KJCameraSubject {
 	public void TakeHit() {
 		KJCanary.PlaySoundEffect(unit.soundHit.ToString(), false);
 		unitEffect.FlashHit(hit_color);
-		shakeTM.Run( KJTween.Shake(this, 40, 40, 0.8f, PELVODEX.Axis.X));
+		shakeTM.Run( KJTween.Shake(this, 40, 40, 0.8f, KJ.Axis.X));
 	}
 	
 	public void TakeHeal(){

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PELVODEX;
+using KJ;
 
 // Pooled game object with a logical position, scale and colour; the setters push them through the virtual hooks.
 public class KJObject : MonoBehaviour

@@ -36,7 +36,7 @@ public class KJParticleSystem {
         if (this.isActive) {
             return;
         }
-        KJTime.Add(this.timeSpaceType, new PELVODEX.VoidDelegate(Run), 0, 0);
+        KJTime.Add(this.timeSpaceType, new KJ.VoidDelegate(Run), 0, 0);
 
         this.isActive = true;
 
@@ -143,7 +143,7 @@ public class KJParticleSystem {
 
         this.isActive = false;
 
-        KJTime.Remove(new PELVODEX.VoidDelegate(Run));
+        KJTime.Remove(new KJ.VoidDelegate(Run));
 
         this.Render();
     }

@@ -1,4 +1,4 @@
-using PELVODEX;
+using KJ;
 
 // One step of a KJSequencer: waits its delay, runs, and if lockSequence holds the queue until Unlock.
 public class KJSequenceCommand

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PELVODEX;
+using KJ;
 
 // Runs its commands one at a time on KJTime (the Game space, paused by popups, when pausable).
 public class KJSequencer

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PELVODEX;
+using KJ;
 
 // Scheduler with three time spaces, driven by its own hidden DontDestroyOnLoad object.
 public class KJTime : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PELVODEX;
+using KJ;
 using Space = KJTime.TimeSpaceType;
 
 // Base tween: the factories configure a tween and start it on KJTime; it eases 0..1 over time, then completes once.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using PELVODEX;
+using KJ;
 
 // A tap runs the action delegate, or else the call set in the scene (onPress), or else the OnTap of the views on the button; down/up give holds and drops.
 public class KJButtonCore : KJInteractable, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler

@@ -14,9 +14,9 @@ public abstract class KJNumberPopper : KJObject
 
 	int numberValue;
 	float time, anchorY;
-	PELVODEX.VoidDelegate onComplete;
+	KJ.VoidDelegate onComplete;
 
-	protected void Deploy(int numberValue, string textValue, Vector2 position, PELVODEX.VoidDelegate onComplete)
+	protected void Deploy(int numberValue, string textValue, Vector2 position, KJ.VoidDelegate onComplete)
 	{
 		this.numberValue = numberValue;
 		currentTextValue = textValue;
@@ -56,7 +56,7 @@ public abstract class KJNumberPopper : KJObject
 	protected virtual void End()
 	{
 		KJTime.Remove(Run);
-		PELVODEX.VoidDelegate done = onComplete;
+		KJ.VoidDelegate done = onComplete;
 		onComplete = null;
 		Deactivate();
 		if (done != null)

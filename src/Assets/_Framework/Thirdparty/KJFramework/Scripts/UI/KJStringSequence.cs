@@ -2,13 +2,13 @@ public class KJStringSequence
 {
 	string text = string.Empty;
 	int length;
-	PELVODEX.VoidDelegate onEnd;
+	KJ.VoidDelegate onEnd;
 
 	public bool isDone = true;
 
 	public string CurrentText { get { return text.Substring(0, length); } }
 
-	public void SetDelegate(PELVODEX.VoidDelegate onEnd)
+	public void SetDelegate(KJ.VoidDelegate onEnd)
 	{
 		this.onEnd = onEnd;
 	}

@@ -1,4 +1,4 @@
-namespace PELVODEX
+namespace KJ
 {
 	public enum Axis { X, Y, Z, Scale }
 }

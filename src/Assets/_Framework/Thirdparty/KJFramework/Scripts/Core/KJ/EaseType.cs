@@ -1,4 +1,4 @@
-namespace PELVODEX
+namespace KJ
 {
 	public enum EaseType { Linear, In, Out, InOut, BackIn, BackOut }
 }

@@ -1,4 +1,4 @@
-namespace PELVODEX
+namespace KJ
 {
 	public delegate void FloatDelegate(float progress);
 }

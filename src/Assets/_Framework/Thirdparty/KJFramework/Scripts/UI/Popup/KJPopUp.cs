@@ -64,8 +64,8 @@ public class KJPopUp : MonoBehaviour {
     private float defaultTimeoutDelay;
     float currentTimeoutDelay;
 
-    PELVODEX.VoidDelegate defaultTimeoutDelegate;
-    PELVODEX.VoidDelegate currentTimeoutDelegate;
+    KJ.VoidDelegate defaultTimeoutDelegate;
+    KJ.VoidDelegate currentTimeoutDelegate;
 
     static KJPopUp _Singleton = null;
     public static KJPopUp Singleton {
@@ -74,7 +74,7 @@ public class KJPopUp : MonoBehaviour {
                 GameObject instance = (GameObject)Instantiate(Resources.Load("KJPopUp"));
                 DontDestroyOnLoad(instance);
                 instance.transform.SetAsLastSibling();
-                instance.name = "PELVODEX Pop Up";
+                instance.name = "KJ Pop Up";
 
                 _Singleton = instance.GetComponent<KJPopUp>();
                 _Singleton.Initialize();
@@ -341,11 +341,11 @@ public class KJPopUp : MonoBehaviour {
     /// <param name="timeoutDelegate">
     /// Function to call when the pop up closes due to a timeout
     /// </param>
-    public static void DeployWait(float timeout = 0, PELVODEX.VoidDelegate timeoutDelegate = null) {
+    public static void DeployWait(float timeout = 0, KJ.VoidDelegate timeoutDelegate = null) {
         Singleton._DeployWait(timeout, timeoutDelegate);
     }
 
-    public void _DeployWait(float timeout = 0, PELVODEX.VoidDelegate timeoutDelegate = null) {
+    public void _DeployWait(float timeout = 0, KJ.VoidDelegate timeoutDelegate = null) {
         if (!isShowingWait) {
             isShowingWait = true;
             waitPanel.gameObject.SetActive(true);
@@ -353,7 +353,7 @@ public class KJPopUp : MonoBehaviour {
 
             KJTime.Pause(KJTime.TimeSpaceType.Game);
             waitBlackTM.Run(KJTween.ColorTo(waitBlacker, new Color(0, 0, 0, .85f), fadeTime, OnShowWaitComplete));
-            waitHolderTM.Run(KJTween.ScaleTo(waitHolder, 1, fadeTime, null, PELVODEX.EaseType.BackOut));
+            waitHolderTM.Run(KJTween.ScaleTo(waitHolder, 1, fadeTime, null, KJ.EaseType.BackOut));
         }
 
         currentTimeoutDelay = timeout == 0 ? defaultTimeoutDelay : timeout;
@@ -374,7 +374,7 @@ public class KJPopUp : MonoBehaviour {
         }
 
         waitBlackTM.Run(KJTween.ColorTo(waitBlacker, new Color(0, 0, 0, 0), fadeTime, OnHideWaitComplete));
-        waitHolderTM.Run(KJTween.ScaleTo(waitHolder, 0, fadeTime, null, PELVODEX.EaseType.BackIn));
+        waitHolderTM.Run(KJTween.ScaleTo(waitHolder, 0, fadeTime, null, KJ.EaseType.BackIn));
         EndTimeout();
         
     }
@@ -502,19 +502,19 @@ public class KJPopUp : MonoBehaviour {
     void AnimateUpSimpleIn() {
         contentHolder.transform.localScale = Vector3.one;
         KJMath.SetY(contentHolder.transform, yOut);
-        contentHolderTM.Run(KJTween.MoveYTo(contentHolder, 0, fadeTime, OnContentLoadComplete, PELVODEX.EaseType.Out));
+        contentHolderTM.Run(KJTween.MoveYTo(contentHolder, 0, fadeTime, OnContentLoadComplete, KJ.EaseType.Out));
     }
 
     void AnimateUpSimpleOut() {
-        contentHolderTM.Run(KJTween.MoveYTo(contentHolder, yOut, fadeTime, OnContentHideComplete, PELVODEX.EaseType.In));
+        contentHolderTM.Run(KJTween.MoveYTo(contentHolder, yOut, fadeTime, OnContentHideComplete, KJ.EaseType.In));
     }
 
     void AnimateScaleBackIn() {
-        contentHolderTM.Run(KJTween.ScaleTo(contentHolder, 1, fadeTime, OnContentLoadComplete, PELVODEX.EaseType.BackOut));
+        contentHolderTM.Run(KJTween.ScaleTo(contentHolder, 1, fadeTime, OnContentLoadComplete, KJ.EaseType.BackOut));
     }
 
     void AnimateScaleBackOut() {
-        contentHolderTM.Run(KJTween.ScaleTo(contentHolder, 0, fadeTime, OnContentHideComplete, PELVODEX.EaseType.BackIn));
+        contentHolderTM.Run(KJTween.ScaleTo(contentHolder, 0, fadeTime, OnContentHideComplete, KJ.EaseType.BackIn));
     }
 
     void AnimateNoneIn() {
@@ -527,11 +527,11 @@ public class KJPopUp : MonoBehaviour {
     }
 
     void AnimateScaleSimpleIn() {
-        contentHolderTM.Run(KJTween.ScaleTo(contentHolder, 1, fadeTime, OnContentLoadComplete, PELVODEX.EaseType.Out));
+        contentHolderTM.Run(KJTween.ScaleTo(contentHolder, 1, fadeTime, OnContentLoadComplete, KJ.EaseType.Out));
     }
 
     void AnimateScaleSimpleOut() {
-        contentHolderTM.Run(KJTween.ScaleTo(contentHolder, 0, fadeTime, OnContentHideComplete, PELVODEX.EaseType.In));
+        contentHolderTM.Run(KJTween.ScaleTo(contentHolder, 0, fadeTime, OnContentHideComplete, KJ.EaseType.In));
     }
     #endregion
     #endregion

@@ -24,7 +24,7 @@ public class KJTemplatePopup : KJPopUpContent {
         button2 = buttonProxy2.linkedObject.GetComponent<KJMenuButton>();
     }
 
-    public static KJTemplatePopup Deploy(string header, string body, string button1 = "", PELVODEX.VoidDelegate onPress1 = null, string button2 = "",  PELVODEX.VoidDelegate onPress2 = null) {
+    public static KJTemplatePopup Deploy(string header, string body, string button1 = "", KJ.VoidDelegate onPress1 = null, string button2 = "",  KJ.VoidDelegate onPress2 = null) {
         KJTemplatePopup content = KJPopUp.GetNew<KJTemplatePopup>("KJTemplatePopup");
         content.SetText(header, body);
         content.SetButton1(button1, onPress1);
@@ -38,7 +38,7 @@ public class KJTemplatePopup : KJPopUpContent {
         bodyField.text = body;
     }
 
-    public void SetButton1(string title, PELVODEX.VoidDelegate onPress){
+    public void SetButton1(string title, KJ.VoidDelegate onPress){
         button1.label = title;
         button1.sideLabel = false;
         button1.hasPrice = false;
@@ -46,7 +46,7 @@ public class KJTemplatePopup : KJPopUpContent {
         button1.ButtonCore.SetActionDelegate(onPress);
     }
 
-    public void SetButton2(string title, PELVODEX.VoidDelegate onPress) {
+    public void SetButton2(string title, KJ.VoidDelegate onPress) {
         button2.label = title;
         button2.sideLabel = false;
         button2.hasPrice = false;

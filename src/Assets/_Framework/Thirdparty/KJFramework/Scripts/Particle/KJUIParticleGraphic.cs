@@ -35,10 +35,10 @@ public class KJUIParticleGraphic : KJParticleGraphic {
     }
 
     public Sprite GetSprite(KJParticleGraphic.Type type) {
-        Sprite[] array = this.dictionary[type];
-        if (array.Length == 1)
-            return array[0];
-        int id = Random.Range(0, array.Length);
-        return array[id];
+        Sprite[] sprites = this.dictionary[type];
+        if (sprites.Length == 1)
+            return sprites[0];
+        int id = Random.Range(0, sprites.Length);
+        return sprites[id];
     }
 }

@@ -45,9 +45,9 @@ public class KJPopUpContent : MonoBehaviour {
     public virtual void Terminate() {
         // terminate any button animations here
         gameObject.SetActive(true);
-        KJButtonAnimatorCore[] data = gameObject.GetComponentsInChildren<KJButtonAnimatorCore>();
+        KJButtonAnimatorCore[] animators = gameObject.GetComponentsInChildren<KJButtonAnimatorCore>();
         int count = 0;
-        foreach (KJButtonAnimatorCore item in data) {
+        foreach (KJButtonAnimatorCore item in animators) {
             item.Terminate();
             count++;
         }

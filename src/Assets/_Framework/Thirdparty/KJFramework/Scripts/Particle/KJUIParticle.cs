@@ -3,7 +3,7 @@ using UnityEngine;
 public class KJUIParticle : KJParticle
 {
     public GameObject gameObject;
-    private static Vector3 VectorRad2Eul = new Vector3(0, 0, -57.29578f);
+    private static Vector3 VectorRad2Eul = new Vector3(0, 0, -Mathf.Rad2Deg);
 
 
 

@@ -11,7 +11,7 @@ public class tk2dBufferSprite : tk2dBaseSprite {
     private Vector4[] meshTangents;
     private Color32[] meshColors;
 
-    private const float Rad2Eul = -57.29578f;
+    private const float Rad2Eul = -Mathf.Rad2Deg;
 
     private tk2dSpriteDefinition sprite;
 

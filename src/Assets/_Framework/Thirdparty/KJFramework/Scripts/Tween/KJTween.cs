@@ -118,7 +118,7 @@ public class KJTween
 		return Run(tween);
 	}
 
-	// Tweens run in the UI space by default: KJPopUp animates while the Game space is paused. flag and tag: passed by a few callers, meaning unknown.
+	// Tweens run in the UI space by default: KJPopUp animates while the Game space is paused.
 	public static KJTween ScaleTo(GameObject target, float scale, float time, VoidDelegate onComplete = null, EaseType ease = EaseType.Linear, Space timeSpace = Space.UI, bool flag = true, object tag = null)
 	{
 		return Scale(null, target, scale, time, onComplete, ease, timeSpace);

@@ -86,7 +86,7 @@ public class Formula
     public static float DefenseMod(float defenseValue, int unitLevel)
     {
         float val = StatValue(unitLevel);
-        float diff = ((float)defenseValue - val) / val;
+        float diff = (defenseValue - val) / val;
         float finalVal = CalculateResistValue(diff * 20f);
         return finalVal;
     }

@@ -55,7 +55,7 @@ public class VUnit : KJCameraSubject {
 		shakeTM = new KJTweenManager();
 		moveTM = new KJTweenManager();
 		
-		combatBar = ((GameObject)Object.Instantiate(combatBarPrefab)).GetComponent<VCombatBar>();
+		combatBar = Object.Instantiate(combatBarPrefab).GetComponent<VCombatBar>();
 		combatBar.transform.parent = CombatController.Singleton.combatScene.uiParent;
 		combatBar.transform.localScale = Vector3.one;
 		combatBar.vUnit = this;

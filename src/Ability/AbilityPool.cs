@@ -48,8 +48,7 @@ public class AbilityPool : KJSingleton<AbilityPool>
 
     private AbilityMechanic CreateMechanic()
     {
-        var mechanic = new AbilityMechanic();
-        return mechanic;
+        return new AbilityMechanic();
     }
 
     private void CreateNewAbility(string name, string udid ="" , string iconName = "Skill0")

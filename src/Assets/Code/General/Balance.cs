@@ -30,8 +30,7 @@ public class Formula
 	public const float TimePerTurn = 1.0f;
 	public const float LifePerStat = 7.0f;
 	public static float StatValue(int level){
-        float value = Mathf.Pow(level, 1.75f) * 4.0f + 20.0f;
-		return value;
+        return Mathf.Pow(level, 1.75f) * 4.0f + 20.0f;
 	}
 	public const float PowerFactor = 1.0f;
 	public const float SpeedFactor = 0.7f;
@@ -58,8 +57,7 @@ public class Formula
 
     public static float BaseMaxXPForLevel(int level)
     {
-        float value = kMaxXPBase + Mathf.Pow(level, kMaxXPExponent) * kMaxXPFactor;
-        return value;
+        return kMaxXPBase + Mathf.Pow(level, kMaxXPExponent) * kMaxXPFactor;
     }
     public static float ActualMaxXPForLevel(int level)
     {
@@ -87,8 +85,7 @@ public class Formula
     {
         float val = StatValue(unitLevel);
         float diff = (defenseValue - val) / val;
-        float finalVal = CalculateResistValue(diff * 20f);
-        return finalVal;
+        return CalculateResistValue(diff * 20f);
     }
 
     private static float CalculateResistValue(float resistPoint)

@@ -277,8 +277,7 @@ public class EvolutionPool : KJSingleton<EvolutionPool>
     
     AbilityMechanic CreateMechanic ()
     {
-        AbilityMechanic mechanic = new AbilityMechanic();
-        return mechanic;
+        return new AbilityMechanic();
     }
 
     void CreateNewEvolve (string name, string udid = "", string iconName = "Skill0", bool createMechanic = true)

@@ -93,8 +93,8 @@ public class Formula
         float finalDef = 0.0f;
         if (resistPoint > 0)
         {
-            float textFactor = 0.95f;
-            finalDef = Mathf.Pow(textFactor, resistPoint);
+            float factorPerPoint = 0.95f;
+            finalDef = Mathf.Pow(factorPerPoint, resistPoint);
         }
         else if (resistPoint < 0)
         {
@@ -118,8 +118,8 @@ public class Formula
         if (diff > 0f)
         {
             float fact = diff * 20f;
-            float textFactor = 0.975f;
-            hit = Mathf.Pow(textFactor, fact);
+            float factorPerPoint = 0.975f;
+            hit = Mathf.Pow(factorPerPoint, fact);
         }
 		return hit;
 	} 

@@ -251,9 +251,9 @@ public class VUnit : KJCameraSubject {
 	
 	public void MoveToAnchor() {
 		if (x != anchorPosition.x || y != anchorPosition.y) {
-			float dist = 1.0f;
-			moveTM.Run( KJTween.MoveTo(this, anchorPosition, dist ) );
-			KJTime.Add(OnMoveToAnchor, dist);
+			float duration = 1.0f;
+			moveTM.Run( KJTween.MoveTo(this, anchorPosition, duration ) );
+			KJTime.Add(OnMoveToAnchor, duration);
 		}
 	}
 	private void OnMoveToAnchor() {

@@ -258,11 +258,11 @@ public class Ability : AbilityData
       // --- Crit
       if( simulate )
       {
-        power.ExeMod += (0.5f + critDamageMod.Final) * CritChance;  
+        power.ExeMod += (Formula.BaseCritMod + critDamageMod.Final) * CritChance;  
       }
       else if( willCritical )
       {
-        power.ExeMod += 0.5f + critDamageMod.Final;
+        power.ExeMod += Formula.BaseCritMod + critDamageMod.Final;
         unit.abilityGrid.isLastAbilityCrit = true;
       }
 

@@ -30,8 +30,7 @@ public class Formula
 	public const float TimePerTurn = 1.0f;
 	public const float LifePerStat = 7.0f;
 	public static float StatValue(int level){
-        float value = Mathf.Pow(level, 1.75f) * 4.0f + 20.0f;
-		return value;
+        return Mathf.Pow(level, 1.75f) * 4.0f + 20.0f;
 	}
 	public const float PowerFactor = 1.0f;
 	public const float SpeedFactor = 0.7f;
@@ -58,8 +57,7 @@ public class Formula
 
     public static float BaseMaxXPForLevel(int level)
     {
-        float value = kMaxXPBase + Mathf.Pow(level, kMaxXPExponent) * kMaxXPFactor;
-        return value;
+        return kMaxXPBase + Mathf.Pow(level, kMaxXPExponent) * kMaxXPFactor;
     }
     public static float ActualMaxXPForLevel(int level)
     {
@@ -86,9 +84,8 @@ public class Formula
     public static float DefenseMod(float defenseValue, int unitLevel)
     {
         float val = StatValue(unitLevel);
-        float diff = ((float)defenseValue - val) / val;
-        float finalVal = CalculateResistValue(diff * 20f);
-        return finalVal;
+        float diff = (defenseValue - val) / val;
+        return CalculateResistValue(diff * 20f);
     }
 
     private static float CalculateResistValue(float resistPoint)
@@ -96,8 +93,8 @@ public class Formula
         float finalDef = 0.0f;
         if (resistPoint > 0)
         {
-            float textFactor = 0.95f;
-            finalDef = Mathf.Pow(textFactor, resistPoint);
+            float factorPerPoint = 0.95f;
+            finalDef = Mathf.Pow(factorPerPoint, resistPoint);
         }
         else if (resistPoint < 0)
         {
@@ -121,8 +118,8 @@ public class Formula
         if (diff > 0f)
         {
             float fact = diff * 20f;
-            float textFactor = 0.975f;
-            hit = Mathf.Pow(textFactor, fact);
+            float factorPerPoint = 0.975f;
+            hit = Mathf.Pow(factorPerPoint, fact);
         }
 		return hit;
 	} 

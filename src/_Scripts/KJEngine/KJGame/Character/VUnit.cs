@@ -55,7 +55,7 @@ public class VUnit : KJCameraSubject {
 		shakeTM = new KJTweenManager();
 		moveTM = new KJTweenManager();
 		
-		combatBar = ((GameObject)Object.Instantiate(combatBarPrefab)).GetComponent<VCombatBar>();
+		combatBar = Object.Instantiate(combatBarPrefab).GetComponent<VCombatBar>();
 		combatBar.transform.parent = CombatController.Singleton.combatScene.uiParent;
 		combatBar.transform.localScale = Vector3.one;
 		combatBar.vUnit = this;
@@ -251,9 +251,9 @@ public class VUnit : KJCameraSubject {
 	
 	public void MoveToAnchor() {
 		if (x != anchorPosition.x || y != anchorPosition.y) {
-			float dist = 1.0f;
-			moveTM.Run( KJTween.MoveTo(this, anchorPosition, dist ) );
-			KJTime.Add(OnMoveToAnchor, dist);
+			float duration = 1.0f;
+			moveTM.Run( KJTween.MoveTo(this, anchorPosition, duration ) );
+			KJTime.Add(OnMoveToAnchor, duration);
 		}
 	}
 	private void OnMoveToAnchor() {

@@ -455,18 +455,18 @@ public class CombatController
 
         if (addPostExecute)
         {
-            KJSequenceCommand c3 = new KJSequenceCommand(currentUnit.PostExecute);
-            c3.delay = 0;
-            c3.priority = SequenceUtili.Priority.Turn;
-			c3.name = "postexe";
-            sequencer.Add(c3);
+            KJSequenceCommand postExecuteCommand = new KJSequenceCommand(currentUnit.PostExecute);
+            postExecuteCommand.delay = 0;
+            postExecuteCommand.priority = SequenceUtili.Priority.Turn;
+			postExecuteCommand.name = "postexe";
+            sequencer.Add(postExecuteCommand);
         }
 
-		KJSequenceCommand c4 = new KJSequenceCommand(currentUnit.EndTurn);
-        c4.delay = 0;
-        c4.priority = SequenceUtili.Priority.Turn;
-		c4.name = "turnend";
-        sequencer.Add(c4);
+		KJSequenceCommand unitEndTurnCommand = new KJSequenceCommand(currentUnit.EndTurn);
+        unitEndTurnCommand.delay = 0;
+        unitEndTurnCommand.priority = SequenceUtili.Priority.Turn;
+		unitEndTurnCommand.name = "turnend";
+        sequencer.Add(unitEndTurnCommand);
 
 		KJSequenceCommand c = new KJSequenceCommand(ResetCamera);
         c.delay = 0;
@@ -475,11 +475,11 @@ public class CombatController
         sequencer.Add(c);
 
         //The final effect
-        KJSequenceCommand c2 = new KJSequenceCommand(EndTurn);
-		c2.name = "turnhasend";
-        c2.delay = 0.25f;
-        c2.priority = SequenceUtili.Priority.Turn;
-        sequencer.Add(c2);
+        KJSequenceCommand endTurnCommand = new KJSequenceCommand(EndTurn);
+		endTurnCommand.name = "turnhasend";
+        endTurnCommand.delay = 0.25f;
+        endTurnCommand.priority = SequenceUtili.Priority.Turn;
+        sequencer.Add(endTurnCommand);
     }
 
     // CombatController > Command > ^ EndStep

@@ -27,7 +27,7 @@ public class AI
 	
 	public void Execute()
 	{
-		List<Ability> playerAbilityList = unit.abilityGrid.EligableAbilities;
+		List<Ability> abilityList = unit.abilityGrid.EligableAbilities;
 		List<AIMove> moveList = new List<AIMove>();
 		
 		willRandom = KJDice.Roll(c_RandomAbility);
@@ -49,7 +49,7 @@ public class AI
 		
 		turnsLocked++;
 		
-		foreach (Ability ability in playerAbilityList)
+		foreach (Ability ability in abilityList)
 		{
 			foreach (Unit target in Team.AllUnits)
 			{

@@ -58,8 +58,8 @@ public class AIMove
 		score *= 1 + bonusFactor;
 		
 		//Decision based on HP -> Higher score the weaker the enemy is
-		float f1 = (1 - target.HP.Percent);
-		score *= 1 + f1 * 1;
+		float missingLife = (1 - target.HP.Percent);
+		score *= 1 + missingLife * 1;
 		
 		float unitFactor = Formula.StatValue(unit.level);
 		

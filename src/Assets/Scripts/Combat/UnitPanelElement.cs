@@ -69,9 +69,9 @@ public class UnitPanelElement : MonoBehaviour
 		
 		for (int i = 0; i < list.Count; i++)
 		{
-			float num = i - ((list.Count - 1) * .5f);
+			float offset = i - ((list.Count - 1) * .5f);
 			
-			KJMath.SetY(list[i], -num * gapPerPlate);
+			KJMath.SetY(list[i], -offset * gapPerPlate);
 		}
 		
 		int count = list.Count;
@@ -99,8 +99,8 @@ public class UnitPanelElement : MonoBehaviour
 	{
 		transform.localPosition = position;
 		transform.localScale = Vector3.one;
-		Vector2 position2 = new Vector2(position.x + direction * panelDistance, position.y);
-		tweenManager.Run(KJTween.MoveTo(gameObject, position2, tweenTime, null));
+		Vector2 targetPosition = new Vector2(position.x + direction * panelDistance, position.y);
+		tweenManager.Run(KJTween.MoveTo(gameObject, targetPosition, tweenTime, null));
 		gameObject.SetActive(true);
 	}
 	

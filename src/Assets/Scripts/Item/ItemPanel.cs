@@ -144,22 +144,22 @@ public class ItemPanel : MonoBehaviour {
         itemPanelList[index].buttonCore.isDraggable = false;
     }
 
-    public void UnequipItem(Item item, int itemItem) {
+    public void UnequipItem(Item item, int slot) {
         int unitIndex = itemController.index;
         Debug.Log("UnEquip from " + unitIndex);
         ItemCollection itemCollection = Profile.Singleton.UnitByIndex(unitIndex).equipment;
-        SetFrame(itemPanelList[itemItem], Item.NullItem);
-        SetStar(itemPanelList[itemItem], Item.NullItem);
-        itemCollection[itemItem] = Item.NullItem;
-        itemPanelList[itemItem].item = Item.NullItem;
-        itemPanelList[itemItem].buttonCore.isLocked = true;
+        SetFrame(itemPanelList[slot], Item.NullItem);
+        SetStar(itemPanelList[slot], Item.NullItem);
+        itemCollection[slot] = Item.NullItem;
+        itemPanelList[slot].item = Item.NullItem;
+        itemPanelList[slot].buttonCore.isLocked = true;
         Profile.Inventory.Add(item);
         itemController.CalibrateProfile();
     }
 
-    public void EquipToAnother(Item item, int itemItem, UnitProfile itemOwner) {
+    public void EquipToAnother(Item item, int slot, UnitProfile itemOwner) {
         // Take it off the slot (Not System UNequip!)
-        itemOwner.equipment[itemItem] = Item.NullItem;
+        itemOwner.equipment[slot] = Item.NullItem;
 
         // Put it at the end of the inventory
         Profile.Inventory.Add(item);
@@ -172,28 +172,28 @@ public class ItemPanel : MonoBehaviour {
         int unitIndex = itemController.index;
         int inventoryIndex = (itemPrefab.ItemStore.page - 1) * itemPrefab.ItemStore.itemPerPage + itemIndex;
         ItemCollection itemCollection = Profile.Singleton.UnitByIndex(unitIndex).equipment;
-        int itemItem = 0;
+        int slot = 0;
         switch (item.itemType) {
             case ItemType.Head:
-                itemItem = 1;
+                slot = 1;
                 break;
             case ItemType.Weapon:
-                itemItem = 0;
+                slot = 0;
                 break;
             case ItemType.Body:
-                itemItem = 2;
+                slot = 2;
                 break;
             case ItemType.Accessory:
-                itemItem = 3;
+                slot = 3;
                 break;
         }
-        if (itemCollection[itemItem].UDID != string.Empty) {
-            UnequipItem(itemPanelList[itemItem].item, itemItem);
+        if (itemCollection[slot].UDID != string.Empty) {
+            UnequipItem(itemPanelList[slot].item, slot);
         }
-        RefreshIndex(item, itemItem);
-        SetFrame(itemPanelList[itemItem], item);
-        SetStar(itemPanelList[itemItem], item);
-        itemCollection[itemItem] = item;
+        RefreshIndex(item, slot);
+        SetFrame(itemPanelList[slot], item);
+        SetStar(itemPanelList[slot], item);
+        itemCollection[slot] = item;
         if (itemIndex > Profile.Inventory.itemList.Count || itemIndex < 0) {
             Debug.Log("item index " + itemIndex);
         }

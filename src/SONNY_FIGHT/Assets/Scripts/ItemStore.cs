@@ -200,7 +200,7 @@ public class ItemStore : MonoBehaviour {
         
         float tempX = -spawnPointX;
         float tempY =  spawnPointX + spaceXY;
-        float tempZ = -spawnPointX;
+        float rowStartX = -spawnPointX;
 
         pagePanel.transform.parent = this.transform;
         pagePanel.transform.localScale = Vector2.one;
@@ -221,7 +221,7 @@ public class ItemStore : MonoBehaviour {
             GameObject newObjectSlot = (GameObject)Instantiate(itemPrefab.gameObject);
             objectSlotList.Add(newObjectSlot);
 
-            VItemStore cinemachineComponent = (VItemStore)newObjectSlot.GetComponentInChildren<VItemStore>();
+            VItemStore itemSlot = (VItemStore)newObjectSlot.GetComponentInChildren<VItemStore>();
             if (i == itemPerPage)
             {
                 tempY = spawnPointY;
@@ -229,21 +229,21 @@ public class ItemStore : MonoBehaviour {
                 currentProxy = proxy2;
             }
 
-            cinemachineComponent.slotIndex = i % itemPerPage;
+            itemSlot.slotIndex = i % itemPerPage;
 
             newObjectSlot.transform.parent = currentProxy.transform;
             newObjectSlot.transform.localScale = Vector2.one;
             newObjectSlot.transform.localPosition = Vector2.zero;
 
-            cinemachineComponent.buttonCore.isLocked = true;
+            itemSlot.buttonCore.isLocked = true;
 
-            cinemachineComponent.buttonCore.isDraggable = false;
+            itemSlot.buttonCore.isDraggable = false;
 
-            cinemachineComponent.name = "item " + i;
+            itemSlot.name = "item " + i;
 
             if (i % row == 0)
             {
-                tempX = tempZ;
+                tempX = rowStartX;
                 if (page==1)
                     tempY -= spaceXY;
                 else
@@ -257,11 +257,11 @@ public class ItemStore : MonoBehaviour {
 
            
 
-            itemSlotList.Add(cinemachineComponent);
+            itemSlotList.Add(itemSlot);
 
             if (i == 0)
             {
-                KJSingleton<TutorialPool>.Singleton.SetInteractLink("T6_TapItem", cinemachineComponent.buttonCore, null, Tutorial.InteractMode.Press);
+                KJSingleton<TutorialPool>.Singleton.SetInteractLink("T6_TapItem", itemSlot.buttonCore, null, Tutorial.InteractMode.Press);
             }
 
         }

@@ -42,7 +42,7 @@ public class ShopPanel : MonoBehaviour
         
         float tempX = -spawnPointX;
         float tempY =  spawnPointX + spaceXY;
-        float tempZ = -spawnPointX;
+        float rowStartX = -spawnPointX;
 
         for (int i = 0; i < itemList.Count; i++)
         {
@@ -63,7 +63,7 @@ public class ShopPanel : MonoBehaviour
 
             if (i % row == 0)
             {
-                tempX = tempZ;
+                tempX = rowStartX;
                 tempY -= spaceXY;
 
             }

@@ -9,7 +9,7 @@ public class BroadcastBar:KJObject
 	float startPosition;
 	float inPosition;
 	float outPosition;
-	const float TweenTime = (float)0.4;
+	const float TweenTime = 0.4f;
 
 	KJTweenManager tweenManager;
 	bool hasBeenInit;

@@ -140,10 +140,8 @@ public class UnitPanel : MonoBehaviour
 	
 	public void ShowElementPanel(Sonny.StatType statType, Vector2 position)
 	{
-		Vector2 position2 = position;
-
 		elementPanel.Calibrate(unit, statType);
-		elementPanel.Show(position2, -unit.team.direction);
+		elementPanel.Show(position, -unit.team.direction);
 	}
 	
 	public void HideElementPanel()

@@ -54,7 +54,7 @@ public class ItemPanel : MonoBehaviour {
             itemPanelList.Clear();
         }
         for (int i = 0; i < 4; i++) {
-            VItemPanel item = (Instantiate(itemPrefab.gameObject) as GameObject).GetComponent<VItemPanel>();
+            VItemPanel item = Instantiate(itemPrefab.gameObject).GetComponent<VItemPanel>();
             if (itemList[i].UDID != string.Empty) {
                 item.item = itemList[i];
                 SetFrame(item, item.item);

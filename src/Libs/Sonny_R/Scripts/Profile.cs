@@ -347,13 +347,12 @@ public class Profile
 		if(applyCharacterFactor)
 			resultData.globalStatFactor = 0.5f;
 		
-		resultData.hit			+= (float)itemCollection.HitFlat;
-		resultData.crit 		+= (float)itemCollection.CritFlat;
+		resultData.hit			+= itemCollection.HitFlat;
+		resultData.crit 		+= itemCollection.CritFlat;
 		
 		resultData.itemMechanics = itemCollection.Mechanics;
 		
-		Dictionary<Sonny.Element, ElementData> dictionary = itemCollection.ElementDict;
-		foreach(KeyValuePair<Sonny.Element, ElementData> pair in dictionary)
+		foreach(KeyValuePair<Sonny.Element, ElementData> pair in itemCollection.ElementDict)
 		{
 			resultData.elementDict[pair.Key].power = pair.Value.power;
 			resultData.elementDict[pair.Key].defense = pair.Value.defense;
@@ -472,8 +471,7 @@ public class Profile
 		for(int i = 1; i < 7 ; i++)
 		{
 			AbilityTreePool tree = KJSingleton<AbilityTreePool>.Singleton.dicAbilityTree["T"+i];
-				int totalLevel = new int();
-				totalLevel = 0;
+				int totalLevel = 0;
 				for(int j = 0; j< tree.abilityList.Count; j++)
 				{
 					Ability ability = tree.abilityList[j];

@@ -218,10 +218,10 @@ public class ItemStore : MonoBehaviour {
 
         for (int i = 0; i < itemPerPage * 2; i++)
         {
-            GameObject newObjectSlot = (GameObject)Instantiate(itemPrefab.gameObject);
+            GameObject newObjectSlot = Instantiate(itemPrefab.gameObject);
             objectSlotList.Add(newObjectSlot);
 
-            VItemStore itemSlot = (VItemStore)newObjectSlot.GetComponentInChildren<VItemStore>();
+            VItemStore itemSlot = newObjectSlot.GetComponentInChildren<VItemStore>();
             if (i == itemPerPage)
             {
                 tempY = spawnPointY;

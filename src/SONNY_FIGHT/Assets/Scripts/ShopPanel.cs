@@ -46,7 +46,7 @@ public class ShopPanel : MonoBehaviour
 
         for (int i = 0; i < itemList.Count; i++)
         {
-            VShopPanel newItem = ((GameObject)Instantiate(itemPrefab.gameObject)).GetComponent<VShopPanel>();
+            VShopPanel newItem = Instantiate(itemPrefab.gameObject).GetComponent<VShopPanel>();
 
             newItem.index = i;
 

@@ -89,9 +89,7 @@ public class ItemScene : MonoBehaviour{
     public void CalibrateProfile()
     {
 
-        UnitData[] temp = Profile.Singleton.UnlockedUnits;
-
-        UnitData data = temp[index];
+        UnitData data = Profile.Singleton.UnlockedUnits[index];
 
 
 

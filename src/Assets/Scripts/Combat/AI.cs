@@ -67,20 +67,20 @@ public class AI
 				
 				if (willRandom)
 				{
-					randomness = UnityEngine.Random.value * 1;
+					randomness = UnityEngine.Random.value * Formula.kAI_RandomMaxFactor;
 				}
 				
 				
 				
 				if (target == targetLock)
 				{
-					randomness += .25f;
+					randomness += Formula.kAI_TargetLockFactor;
 				}
 				
 				if (unit.team == CombatController.Singleton.playerUnit.team)
 				if (target == CombatController.Singleton.playerUnit.abilityGrid.previousTargetEnemy)
 				{
-					randomness += .25f;
+					randomness += Formula.kAI_PlayerTargetFactor;
 				}
 				
 				AIMove move = new AIMove(unit, target, ability);

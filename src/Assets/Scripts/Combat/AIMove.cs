@@ -59,13 +59,13 @@ public class AIMove
 		
 		//Decision based on HP -> Higher score the weaker the enemy is
 		float missingLife = (1 - target.HP.Percent);
-		score *= 1 + missingLife * 1;
+		score *= 1 + missingLife * Formula.kAI_LifeRecipFactor;
 		
 		float unitFactor = Formula.StatValue(unit.level);
 		
 		if (ability.power.Final >= 0)
 		{
-			score += unitFactor * ability.cooldownMax * .2f;
+			score += unitFactor * ability.cooldownMax * Formula.kAI_CDBonusAdd;
 		}
 		
 		score += unitFactor * ability.aiFactorFlat;

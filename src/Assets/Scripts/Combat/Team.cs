@@ -49,7 +49,7 @@ public class Team
 		
 		if (this == CombatController.Singleton.enemyTeam)
 		{
-			unit.globalStatFactor = 1.25f;
+			unit.globalStatFactor = Formula.EnemyStatFactor;
 		}
 		
 		bool hasEvo = false;

@@ -87,7 +87,7 @@ public class Item : ItemData {
     }
 
     public void Upgrade() {
-        if (upgradeLevel < 5) {
+        if (upgradeLevel < Formula.ItemMaxUpgradeLevel) {
             upgradeLevel++;
             KJSingleton<AchievementManager>.Singleton.EventUpgradeItem(upgradeLevel);
             CreateItemFromUpgrade();

@@ -135,7 +135,7 @@ public class ItemPanel : MonoBehaviour {
     }
 
     void SetStar(VItemPanel newItem, Item item) {       
-        newItem.star.SetActive((item != null && item.upgradeLevel == 5));
+        newItem.star.SetActive((item != null && item.upgradeLevel == Formula.ItemMaxUpgradeLevel));
     }
 
     public void RefreshIndex(Item item, int index) {

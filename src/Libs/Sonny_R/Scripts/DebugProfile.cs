@@ -72,7 +72,7 @@ public class DebugProfile
 			}
 		}
 		
-		KJMath.Cap(ref zone, 0, 8);
+		KJMath.Cap(ref zone, 0, Formula.FinalZone);
 		
 		for(int j = 0; j <= zone; j++)
 		{

@@ -189,7 +189,7 @@ public class Profile
 	{
 		get
 		{	
-			KJMath.Cap(ref zoneId, 0, 8);
+			KJMath.Cap(ref zoneId, 0, Formula.FinalZone);
 			return KJSingleton<ZonePool>.Singleton.zoneList[zoneId];
 		}
 	}

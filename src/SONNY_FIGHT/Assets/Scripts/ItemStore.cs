@@ -406,7 +406,7 @@ public class ItemStore : MonoBehaviour {
 
     void SetStar(VItemStore newItem, Item item)
     {
-       newItem.star.SetActive((item.upgradeLevel == 5));
+       newItem.star.SetActive((item.upgradeLevel == Formula.ItemMaxUpgradeLevel));
     }
 
     void SetNew(VItemStore newItem, Item item)

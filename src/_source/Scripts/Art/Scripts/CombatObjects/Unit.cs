@@ -43,7 +43,7 @@ public class Unit : UnitData
         lifeCues = new List<ScriptCue>();
         turnCues = new List<ScriptCue>();
 
-        HP = new KJProgressPropertyF(Life.Final*7, -1f, true);
+        HP = new KJProgressPropertyF(Life.Final*Formula.LifePerStat, -1f, true);
         EvolvePoints = new KJProgressPropertyF(100, 0, true);
         abilityGrid = new AbilityGrid();
 		abilityGrid.Initialize(this, abilityIdList, phaseAbilityList);
@@ -226,12 +226,12 @@ public class Unit : UnitData
                 calcValue = Mathf.Min(-calcValue, HP.MaxValue - HP.Value);
                 float fraction = (orgDmg-calcValue)/orgDmg;
                 calcValue *= 1f - fraction;
-                calcValue *= 1.5f;
+                calcValue *= Formula.kAI_HealBonusFactor;
             }
 
             if(calcValue > HP.Value)
             {
-                calcValue *= 1.35f;
+                calcValue *= Formula.kAI_KillBonusFactor;
             }
         }
         else

@@ -2,7 +2,7 @@ public class Zone_1: CoreZonePool
 {
 	public Zone_1()
 	{
-		CreateNewZone($"Patient Zero", 1);
+		CreateNewZone("Patient Zero", 1);
 		zone.environment = Zone.Environment.Ship;
 		
         zone.CreateFight(chapterNumber: 0, isBoss: false);//1-1

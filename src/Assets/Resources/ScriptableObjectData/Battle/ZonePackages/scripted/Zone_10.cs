@@ -2,7 +2,7 @@ public class Zone_10:CoreZonePool
 {
 	public Zone_10()
 	{
-		CreateNewZone($"Zone 10: Zone For test", 25);
+		CreateNewZone("Zone 10: Zone For test", 25);
 		
 		zone.CreateFight(chapterNumber:0, isBoss:false);
 		zone.fight.CreateWave(0, "Z1_Sailor", "Z1_Sailor", "Z1_Sailor");

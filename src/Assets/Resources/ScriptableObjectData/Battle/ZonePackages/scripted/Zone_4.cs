@@ -2,7 +2,7 @@ public class Zone_4:CoreZonePool
 {
 	public Zone_4()
 	{
-		CreateNewZone($"Firewell Factory", 10);
+		CreateNewZone("Firewell Factory", 10);
 		zone.environment = Zone.Environment.Industry;
 		zoneId = "Z3";
 		zone.start_comic_id = "BeginZone4.1";

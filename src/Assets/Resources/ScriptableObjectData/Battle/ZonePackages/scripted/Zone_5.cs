@@ -2,7 +2,7 @@ public class Zone_5:CoreZonePool
 {
 	public Zone_5()
 	{
-		CreateNewZone($"The Hidden Forest", 13);
+		CreateNewZone("The Hidden Forest", 13);
 		zone.environment = Zone.Environment.Winter;
 		zoneId = "Z4";
 		zone.start_comic_id = "BeginZone5";

@@ -2,7 +2,7 @@ public class Zone_6:CoreZonePool
 {
 	public Zone_6()
 	{
-		CreateNewZone($"Thunder Labs", 15);
+		CreateNewZone("Thunder Labs", 15);
 		zone.environment = Zone.Environment.LightningLab;
 		zoneId = "Z5";
 		zone.start_comic_id = "BeginZone6";

@@ -27,7 +27,7 @@ public class AI
 	
 	public void Execute()
 	{
-		List<Ability> playerAbilityList = unit.abilityGrid.EligableAbilities;
+		List<Ability> abilityList = unit.abilityGrid.EligableAbilities;
 		List<AIMove> moveList = new List<AIMove>();
 		
 		willRandom = KJDice.Roll(c_RandomAbility);
@@ -49,7 +49,7 @@ public class AI
 		
 		turnsLocked++;
 		
-		foreach (Ability ability in playerAbilityList)
+		foreach (Ability ability in abilityList)
 		{
 			foreach (Unit target in Team.AllUnits)
 			{
@@ -67,20 +67,20 @@ public class AI
 				
 				if (willRandom)
 				{
-					randomness = UnityEngine.Random.value * 1;
+					randomness = UnityEngine.Random.value * Formula.kAI_RandomMaxFactor;
 				}
 				
 				
 				
 				if (target == targetLock)
 				{
-					randomness += .25f;
+					randomness += Formula.kAI_TargetLockFactor;
 				}
 				
 				if (unit.team == CombatController.Singleton.playerUnit.team)
 				if (target == CombatController.Singleton.playerUnit.abilityGrid.previousTargetEnemy)
 				{
-					randomness += .25f;
+					randomness += Formula.kAI_PlayerTargetFactor;
 				}
 				
 				AIMove move = new AIMove(unit, target, ability);

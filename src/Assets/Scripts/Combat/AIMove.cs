@@ -58,14 +58,14 @@ public class AIMove
 		score *= 1 + bonusFactor;
 		
 		//Decision based on HP -> Higher score the weaker the enemy is
-		float f1 = (1 - target.HP.Percent);
-		score *= 1 + f1 * 1;
+		float missingLife = (1 - target.HP.Percent);
+		score *= 1 + missingLife * Formula.kAI_LifeRecipFactor;
 		
 		float unitFactor = Formula.StatValue(unit.level);
 		
 		if (ability.power.Final >= 0)
 		{
-			score += unitFactor * ability.cooldownMax * .2f;
+			score += unitFactor * ability.cooldownMax * Formula.kAI_CDBonusAdd;
 		}
 		
 		score += unitFactor * ability.aiFactorFlat;

@@ -42,11 +42,11 @@ public class ShopPanel : MonoBehaviour
         
         float tempX = -spawnPointX;
         float tempY =  spawnPointX + spaceXY;
-        float tempZ = -spawnPointX;
+        float rowStartX = -spawnPointX;
 
         for (int i = 0; i < itemList.Count; i++)
         {
-            VShopPanel newItem = ((GameObject)Instantiate(itemPrefab.gameObject)).GetComponent<VShopPanel>();
+            VShopPanel newItem = Instantiate(itemPrefab.gameObject).GetComponent<VShopPanel>();
 
             newItem.index = i;
 
@@ -63,7 +63,7 @@ public class ShopPanel : MonoBehaviour
 
             if (i % row == 0)
             {
-                tempX = tempZ;
+                tempX = rowStartX;
                 tempY -= spaceXY;
 
             }

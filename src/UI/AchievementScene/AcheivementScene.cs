@@ -38,7 +38,7 @@ public class AcheivementScene : MonoBehaviour {
             Achievement achievement = Instantiate(prefab);
             achievement.Deploy(i.Value);
             achievement.transform.SetParent(holder, false);
-            achievement.transform.localPosition = new Vector2(OFFSET_X + (group * GAP_X),OFFSET_Y + (count % 5 * GAP_Y));
+            achievement.transform.localPosition = new Vector2(OFFSET_X + (group * GAP_X),OFFSET_Y + (count % MAX_PER_COLUMN * GAP_Y));
             achievementList.Add(achievement);
             count++;
 

@@ -107,7 +107,7 @@ public class PartyPlate : MonoBehaviour {
         xpSoundEffect = KJCanary.PlaySoundEffect("XpUp");
         xpGainPerStep = xpLeft / kGainTime;
         KJTime.Add(RunXPGain, 0, 0);
-        KJTime.Add(EndXPGain, 1f, 0);
+        KJTime.Add(EndXPGain, kGainTime, 0);
     }
 
     private void RunXPGain() {

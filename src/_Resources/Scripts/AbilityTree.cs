@@ -79,7 +79,7 @@ public class AbilityTree : MonoBehaviour {
     }
 
     private void CalibrateAll() {
-        if (Profile.PlayerUnitProfile.level > 5) {
+        if (Profile.PlayerUnitProfile.level > maxLevelForFreeReSpec) {
             respecPrice = Mathf.RoundToInt(Formula.GoldValue(Profile.PlayerUnitProfile.level) * 0.5f);
         } else {
             respecPrice = 1;

@@ -50,7 +50,7 @@ public class AbilityPopup: KJPopUpContent
         popup.elementField.color = Formula.ElementTextColor(ability.element, true);
         popup.elementField.text = ability.element.ToString().ToUpper();
 
-        int maxLevel = ability.canUpgrade ? 5 : 1;
+        int maxLevel = ability.canUpgrade ? Profile.Singleton.abilityManager.maxLevelAbility : 1;
         popup.level.text = "LEVEL " + ability.power.Level + " / " + maxLevel;
 
         if (isCombat)

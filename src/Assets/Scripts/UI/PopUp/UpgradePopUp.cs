@@ -52,7 +52,7 @@ public class UpgradePopUp : KJPopUpContent
 		//Texts
 		panel.elementField.text = ability.element.ToString().ToUpper();
 
-        int maxLevel = ability.canUpgrade ? 5 : 1;
+        int maxLevel = ability.canUpgrade ? Profile.Singleton.abilityManager.maxLevelAbility : 1;
 		panel.level.text = "LEVEL " + ability.power.Level + " / " + maxLevel.ToString();
         panel.hitField.text = string.Empty;
 

@@ -376,7 +376,7 @@ public class ItemPopup:KJPopUpContent
 	
 	void AddStatPlate(string label,string value,int colorId = 0, bool specialStatColor = false, float compareValue = 0, string compareMech = "", bool isPercent = false)
 	{
-		ItemStatPlate plate = ((GameObject)Instantiate(itemStatPlatePrefab)).GetComponent<ItemStatPlate>();
+		ItemStatPlate plate = Instantiate(itemStatPlatePrefab).GetComponent<ItemStatPlate>();
 		plate.transform.SetParent(statHolder.transform);
 		plate.transform.localPosition = Vector3.zero;
 		plate.transform.localScale = Vector3.one;
@@ -409,7 +409,7 @@ public class ItemPopup:KJPopUpContent
 	{
 		if (!Profile.Singleton.hasLearntUpgrade)
 		{
-			StandardPopup.Deploy("ITEM UPGRADE", "Items can be upgraded using cash. Each upgrade grants the item a small bonus to a random stat. The cost to upgrade will also increase as the item gets stronger.", "BACK", (VoidDelegate)KJPopUp.Back, string.Empty, null, StandardPopup.ButtonColor.White, StandardPopup.ButtonColor.White);
+			StandardPopup.Deploy("ITEM UPGRADE", "Items can be upgraded using cash. Each upgrade grants the item a small bonus to a random stat. The cost to upgrade will also increase as the item gets stronger.", "BACK", KJPopUp.Back, string.Empty, null, StandardPopup.ButtonColor.White, StandardPopup.ButtonColor.White);
 			Profile.Singleton.hasLearntUpgrade = true;
 			return;
 		}

@@ -140,7 +140,7 @@ public class SettingsPopup : KJPopUpContent
 
 	public void OnTapStar()
 	{
-		StandardPopup.Deploy("LEGEND STAR","Sonny is meant to be won with strategy and planning. The Legend star marks playthroughs that haven't yet used any Training.", "OK", (VoidDelegate)KJPopUp.Back, string.Empty, null, StandardPopup.ButtonColor.White, StandardPopup.ButtonColor.White);
+		StandardPopup.Deploy("LEGEND STAR","Sonny is meant to be won with strategy and planning. The Legend star marks playthroughs that haven't yet used any Training.", "OK", KJPopUp.Back, string.Empty, null, StandardPopup.ButtonColor.White, StandardPopup.ButtonColor.White);
 	}
 
 	public void OnGameCenter()

@@ -78,14 +78,12 @@ public class AbilityPopup: KJPopUpContent
         string body = ability.Description;
 
         bool showUpgrade = ability.canUpgrade && (ability.DisplayLevel != 0);
-        var upgradeType = ability.upgradeType;
-        upgradeType = ability.upgradeType;
         if (showUpgrade && !isCombat && ability.level < Profile.Singleton.abilityManager.maxLevelAbility)
         {
             Buff buff;
             float val = 0;
             string valStr = Mathf.Abs(val).ToString("F0");
-            switch (upgradeType)
+            switch (ability.upgradeType)
             {
                 case AbilityData.UpgradeType.Damage:
                     val = ability.power.Final * (ability.power.FactorLevel - 1);

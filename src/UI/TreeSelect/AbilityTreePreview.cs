@@ -47,7 +47,7 @@ public class AbilityTreePreview : MonoBehaviour
     public void CalibrateTree()
     {
                                 abilityTree = KJSingleton<AbilityTreePool>.Singleton.dicAbilityTree[TreeID];
-                                List<int> abiitiyDictionary = Profile.Singleton.abilityManager.activeTreeDic[TreeID];
+                                List<int> activeTreeList = Profile.Singleton.abilityManager.activeTreeDic[TreeID];
         treeName.text = abilityTree.name;
         for (int i = 0; i < abilityTree.abilityList.Count; i++)
         {
@@ -56,7 +56,7 @@ public class AbilityTreePreview : MonoBehaviour
             vAbilityTree.ability = ability;
             vAbilityTree.index = ability.position-1;
             treeList.Add(vAbilityTree);
-            foreach(var unlockedAbility in abiitiyDictionary)
+            foreach(var unlockedAbility in activeTreeList)
             {
                 if (unlockedAbility != ability.position)
                     continue;

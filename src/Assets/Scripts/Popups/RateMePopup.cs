@@ -23,34 +23,34 @@ public class RateMePopup : KJPopUpContent
 	
 	public static RateMePopup Deploy(Mode mode)
 	{
-		RateMePopup electPopUp = KJPopUp.GetNew<RateMePopup>("RateMePopup");
+		RateMePopup popup = KJPopUp.GetNew<RateMePopup>("RateMePopup");
 		
-		electPopUp.button1.gameObject.SetActive(false);
-		electPopUp.button2.gameObject.SetActive(false);
-		electPopUp.button3.gameObject.SetActive(false);
+		popup.button1.gameObject.SetActive(false);
+		popup.button2.gameObject.SetActive(false);
+		popup.button3.gameObject.SetActive(false);
 		
 		switch(mode)
 		{
-		case Mode.RateMe: electPopUp.SetBody("Are you enjoying the game so far?");
-			electPopUp.SetButton1("YES",electPopUp.DeployStore);
-			electPopUp.SetButton2("NO",electPopUp.DeployFeedback);
-			electPopUp.SetButton3("ASK ME LATER",electPopUp.AskLater);
+		case Mode.RateMe: popup.SetBody("Are you enjoying the game so far?");
+			popup.SetButton1("YES",popup.DeployStore);
+			popup.SetButton2("NO",popup.DeployFeedback);
+			popup.SetButton3("ASK ME LATER",popup.AskLater);
 			break;
 			
-		case Mode.RateStore: electPopUp.SetBody("Great! Do you mind rating us on the store?");
-			electPopUp.SetButton1("RATE APP",electPopUp.RateMe);
-			electPopUp.SetButton2("NO",electPopUp.AskLater);
+		case Mode.RateStore: popup.SetBody("Great! Do you mind rating us on the store?");
+			popup.SetButton1("RATE APP",popup.RateMe);
+			popup.SetButton2("NO",popup.AskLater);
 			break;
 			
-		case Mode.Feedback: electPopUp.SetBody("Please email us your feedback on what we can do to improve!");
-			electPopUp.SetButton1("EMAIL US",electPopUp.Sendfeedback);
-			electPopUp.SetButton2("CLOSE",electPopUp.NoThank);
+		case Mode.Feedback: popup.SetBody("Please email us your feedback on what we can do to improve!");
+			popup.SetButton1("EMAIL US",popup.Sendfeedback);
+			popup.SetButton2("CLOSE",popup.NoThank);
 			break;
 		}
 		
-		KJPopUp.Deploy(electPopUp);
+		KJPopUp.Deploy(popup);
 		
-		return electPopUp;
+		return popup;
 	}
 	
 	public void DeployStore()

@@ -33,9 +33,9 @@ public class SavePopUp : KJPopUpContent
 		
 		savePops.header.text = _mode.ToString();
 		
-		savePops.SetPlateToEvo(savePops.plate1,0,_mode);
-		savePops.SetPlateToEvo(savePops.plate2,1,_mode);
-		savePops.SetPlateToEvo(savePops.plate3,2,_mode);
+		savePops.SetPlate(savePops.plate1,0,_mode);
+		savePops.SetPlate(savePops.plate2,1,_mode);
+		savePops.SetPlate(savePops.plate3,2,_mode);
 		
 		KJPopUp.Deploy(savePops);
 		
@@ -55,7 +55,7 @@ public class SavePopUp : KJPopUpContent
 		}
 	}
 	
-	void SetPlateToEvo(SaveLoadPlate plate,int saveLoadIndex, Mode mode)
+	void SetPlate(SaveLoadPlate plate,int saveLoadIndex, Mode mode)
 	{
 		
 		VoidDelegate acton = Save1;

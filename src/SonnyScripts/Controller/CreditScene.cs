@@ -31,100 +31,100 @@ public class CreditScene : MonoBehaviour
         AddCreditName("by SoldaRio Studio", sonnyParty);
         creditList.Add(sonnyParty);
 
-        Credit miB = CreateCreditRole("Executive Producer");
-        AddCreditName("Harold Brisk", miB);
-        creditList.Add(miB);
+        Credit executiveProducer = CreateCreditRole("Executive Producer");
+        AddCreditName("Harold Brisk", executiveProducer);
+        creditList.Add(executiveProducer);
 
-        Credit intriguedGiraffe = CreateCreditRole("Producer and Lead Developer");
-        AddCreditName("Tomas Verlane", intriguedGiraffe);
-        creditList.Add(intriguedGiraffe);
+        Credit producer = CreateCreditRole("Producer and Lead Developer");
+        AddCreditName("Tomas Verlane", producer);
+        creditList.Add(producer);
 
-        Credit chatoLantern = CreateCreditRole("Engineering");
-        AddCreditName("Orin Pastel", chatoLantern);
-        AddCreditName("Kiet Marrow", chatoLantern);
-        creditList.Add(chatoLantern);
+        Credit engineering = CreateCreditRole("Engineering");
+        AddCreditName("Orin Pastel", engineering);
+        AddCreditName("Kiet Marrow", engineering);
+        creditList.Add(engineering);
 
-        Credit lapin = CreateCreditRole("Lead Artist");
-        AddCreditName("Lio Sandrel", lapin);
-        creditList.Add(lapin);
+        Credit leadArtist = CreateCreditRole("Lead Artist");
+        AddCreditName("Lio Sandrel", leadArtist);
+        creditList.Add(leadArtist);
 
-        Credit arteaLeaf = CreateCreditRole("Environmental Design");
-        AddCreditName("Mira Tolvane", arteaLeaf);
-        creditList.Add(arteaLeaf);
+        Credit environmentalDesign = CreateCreditRole("Environmental Design");
+        AddCreditName("Mira Tolvane", environmentalDesign);
+        creditList.Add(environmentalDesign);
 
-        Credit thornLilia = CreateCreditRole("Environmental Texture");
-        AddCreditName("Gerald Finch", thornLilia);
-        AddCreditName("Walter Holm", thornLilia);
-        creditList.Add(thornLilia);
+        Credit environmentalTexture = CreateCreditRole("Environmental Texture");
+        AddCreditName("Gerald Finch", environmentalTexture);
+        AddCreditName("Walter Holm", environmentalTexture);
+        creditList.Add(environmentalTexture);
 
-        Credit lanternDahlia = CreateCreditRole("UI Art and Design");
-        AddCreditName("Nikolai Brandt", lanternDahlia);
-        AddCreditName("Blue Kettle Works", lanternDahlia);
-        creditList.Add(lanternDahlia);
+        Credit uiArt = CreateCreditRole("UI Art and Design");
+        AddCreditName("Nikolai Brandt", uiArt);
+        AddCreditName("Blue Kettle Works", uiArt);
+        creditList.Add(uiArt);
 
-        Credit bellChrysant = CreateCreditRole("Sound and Music");
-        AddCreditName("Simon Pryce", bellChrysant);
-        creditList.Add(bellChrysant);
+        Credit soundAndMusic = CreateCreditRole("Sound and Music");
+        AddCreditName("Simon Pryce", soundAndMusic);
+        creditList.Add(soundAndMusic);
 
-        Credit karnakPanther = CreateCreditRole("Story");
-        AddCreditName("Carl Webber", karnakPanther);
-        creditList.Add(karnakPanther);
+        Credit story = CreateCreditRole("Story");
+        AddCreditName("Carl Webber", story);
+        creditList.Add(story);
 
-        Credit pitcherSalonga = CreateCreditRole("Voice Acting");
-        AddCreditName("Carl Webber", pitcherSalonga);
-        AddCreditName("Iris May Fallon", pitcherSalonga);
-        AddCreditName("Neil Oakes", pitcherSalonga);
-        creditList.Add(pitcherSalonga);
+        Credit voiceActing = CreateCreditRole("Voice Acting");
+        AddCreditName("Carl Webber", voiceActing);
+        AddCreditName("Iris May Fallon", voiceActing);
+        AddCreditName("Neil Oakes", voiceActing);
+        creditList.Add(voiceActing);
 
-        Credit pitcherNeidhardt = CreateCreditRole("Original Song");
-        AddCreditName("Rupert Lang", pitcherNeidhardt);
-        creditList.Add(pitcherNeidhardt);
+        Credit originalSong = CreateCreditRole("Original Song");
+        AddCreditName("Rupert Lang", originalSong);
+        creditList.Add(originalSong);
 
-        Credit reaperClass = CreateCreditRole("Project Manager");
-        AddCreditName("Marcus 'Badger' Quill", reaperClass);
-        creditList.Add(reaperClass);
+        Credit projectManager = CreateCreditRole("Project Manager");
+        AddCreditName("Marcus 'Badger' Quill", projectManager);
+        creditList.Add(projectManager);
 
-        Credit panCells = CreateCreditRole("Production Support");
-        AddCreditName("Mossbeard", panCells);
-        AddCreditName("Hilda Norcross", panCells);
-        AddCreditName("Owen Gallagher", panCells);
-        creditList.Add(panCells);
+        Credit productionSupport = CreateCreditRole("Production Support");
+        AddCreditName("Mossbeard", productionSupport);
+        AddCreditName("Hilda Norcross", productionSupport);
+        AddCreditName("Owen Gallagher", productionSupport);
+        creditList.Add(productionSupport);
 
-        Credit taycee = CreateCreditRole("DDF Test Team");
-        AddCreditName("Dale Whitmore", taycee);
-        AddCreditName("Brent Osgood", taycee);
-        AddCreditName("Felix Ravensdale", taycee);
-        AddCreditName("Corey Lindqvist", taycee);
-        creditList.Add(taycee);
+        Credit testTeam = CreateCreditRole("DDF Test Team");
+        AddCreditName("Dale Whitmore", testTeam);
+        AddCreditName("Brent Osgood", testTeam);
+        AddCreditName("Felix Ravensdale", testTeam);
+        AddCreditName("Corey Lindqvist", testTeam);
+        creditList.Add(testTeam);
 
-        Credit masonController = CreateCreditRole("QA & Test Engineering");
-        AddCreditName("Martin Sole", masonController);
-        creditList.Add(masonController);
+        Credit qaEngineering = CreateCreditRole("QA & Test Engineering");
+        AddCreditName("Martin Sole", qaEngineering);
+        creditList.Add(qaEngineering);
 
-        Credit tridentHost = CreateCreditRole("Gameplay Testing");
-        AddCreditName("Hugo Bellamy", tridentHost);
-        AddCreditName("Bao Lam", tridentHost);
-        AddCreditName("Stuart Arbuckle", tridentHost);
-        AddCreditName("Lars Ove Tindal", tridentHost);
-        AddCreditName("Ramon Castell", tridentHost);
-        AddCreditName("Dario Menti", tridentHost);
-        AddCreditName("Eli Ferrand", tridentHost);
-        AddCreditName("Frank Goodall", tridentHost);
-        AddCreditName("Enzo Paredes", tridentHost);
-        AddCreditName("Miles Corbin", tridentHost);
-        AddCreditName("Rico Amadeo Luna", tridentHost);
-        AddCreditName("Kyle Fenwick", tridentHost);
-        AddCreditName("Gloomforge", tridentHost);
-        AddCreditName("Boris Kalnic", tridentHost);
-        AddCreditName("Thaddeus", tridentHost);
-        AddCreditName("PingHater", tridentHost);
-        AddCreditName("LordMythic", tridentHost);
-        AddCreditName("Jun Tam", tridentHost);
-        AddCreditName("Ravi Ashby-Kerr", tridentHost);
-        AddCreditName("Taro Ishida", tridentHost);
-        AddCreditName("Brontal", tridentHost);
-        AddCreditName("MrQuayBee", tridentHost);
-        creditList.Add(tridentHost);
+        Credit gameplayTesting = CreateCreditRole("Gameplay Testing");
+        AddCreditName("Hugo Bellamy", gameplayTesting);
+        AddCreditName("Bao Lam", gameplayTesting);
+        AddCreditName("Stuart Arbuckle", gameplayTesting);
+        AddCreditName("Lars Ove Tindal", gameplayTesting);
+        AddCreditName("Ramon Castell", gameplayTesting);
+        AddCreditName("Dario Menti", gameplayTesting);
+        AddCreditName("Eli Ferrand", gameplayTesting);
+        AddCreditName("Frank Goodall", gameplayTesting);
+        AddCreditName("Enzo Paredes", gameplayTesting);
+        AddCreditName("Miles Corbin", gameplayTesting);
+        AddCreditName("Rico Amadeo Luna", gameplayTesting);
+        AddCreditName("Kyle Fenwick", gameplayTesting);
+        AddCreditName("Gloomforge", gameplayTesting);
+        AddCreditName("Boris Kalnic", gameplayTesting);
+        AddCreditName("Thaddeus", gameplayTesting);
+        AddCreditName("PingHater", gameplayTesting);
+        AddCreditName("LordMythic", gameplayTesting);
+        AddCreditName("Jun Tam", gameplayTesting);
+        AddCreditName("Ravi Ashby-Kerr", gameplayTesting);
+        AddCreditName("Taro Ishida", gameplayTesting);
+        AddCreditName("Brontal", gameplayTesting);
+        AddCreditName("MrQuayBee", gameplayTesting);
+        creditList.Add(gameplayTesting);
 
         holderPosition = beginHolderY;
 

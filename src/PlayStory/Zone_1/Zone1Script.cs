@@ -41,49 +41,49 @@ public class Zone1Script : CoreScript {
 		int ActTest = (0);
 		foreach(_StoryScriptData data in scriptContainer.storyScript){
 			CreateScript(data.name);
-			foreach (ConversationData data2 in data.conversationData) {
-				switch (data2.script_type){
+			foreach (ConversationData line in data.conversationData) {
+				switch (line.script_type){
 				case ("Dialogue"):
-					if (data2.character_id != "-1"){
-						storyCharacter = GetCharacterData(data2.character_id);
-						script.Add(storyCharacter, data2.conversation);
+					if (line.character_id != "-1"){
+						storyCharacter = GetCharacterData(line.character_id);
+						script.Add(storyCharacter, line.conversation);
 
 					}else {
-						script.Add(null, data2.conversation);	
+						script.Add(null, line.conversation);	
 					}
 					break;
 				case ("Narration"):
-						script.Add(data2.conversation);
+						script.Add(line.conversation);
 						break;
 				case ("Header"):
-						script.AddHeader(data2.conversation, (int.Parse(data2.header_number)));
+						script.AddHeader(line.conversation, (int.Parse(line.header_number)));
 						break;
 				case ("SetSpeaker"):
 						break;
 				case ("Die"):
-						storyCharacter = GetCharacterData(data2.character_id);
-						script.Die(storyCharacter, data2.conversation);
+						storyCharacter = GetCharacterData(line.character_id);
+						script.Die(storyCharacter, line.conversation);
 						break;
 				case ("JoinParty"):
-						storyCharacter = GetCharacterData(data2.character_id);
+						storyCharacter = GetCharacterData(line.character_id);
 						script.JoinParty(storyCharacter.IDS);
 						break;
 				case ("LeaveParty"):
-						storyCharacter = GetCharacterData(data2.character_id);
+						storyCharacter = GetCharacterData(line.character_id);
 						script.LeaveParty(storyCharacter.IDS);
 						break;
 				case ("EndCombat"):
 						script.EndCombat();
 						break;
 				case ("Tutorial"):
-						script.AddTutorial (data2.conversation);
+						script.AddTutorial (line.conversation);
 						break;
 				case ("SelectClass"):
 						script.AddClassSelect();
 						break;
 				case("ExitSpeaker"):
-						Debug.Log ("ExitSpeaker: " + data2.align);
-						if (data2.align == "Left"){
+						Debug.Log ("ExitSpeaker: " + line.align);
+						if (line.align == "Left"){
 							script.ExitSpeaker(StoryScript.Align.Left);	
 						}else{
 							script.ExitSpeaker (StoryScript.Align.Right);	

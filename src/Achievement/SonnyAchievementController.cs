@@ -69,14 +69,14 @@ public class SonnyAchievementController : AchievementController
         Add("Augmentation", "Augmentation", "Evolve the same skill 3 times in a single fight.", OnAchievementComplete, 1, false, AchievementType.Hit, 3, "AH_Augmentation");
         Add("StingLikeaBee", "Sting Like a Bee", "Execute a basic attack 200 times.", OnAchievementComplete, 200, false, AchievementType.Counter, 0, "AH_StingLikeABee");
 
-        var monstersEncountered = new HashSet<string>();
-        monstersEncountered.Add("T1");
-        monstersEncountered.Add("T2");
-        monstersEncountered.Add("T3");
-        monstersEncountered.Add("T4");
-        monstersEncountered.Add("T5");
-        monstersEncountered.Add("T6");
-        Add("Spectrum", "Spectrum", "Gain 5% bonus damage from 3 different strains.", monstersEncountered, OnAchievementComplete, false, AchievementType.List, 50, "AH_Spectrum");
+        var trees = new HashSet<string>();
+        trees.Add("T1");
+        trees.Add("T2");
+        trees.Add("T3");
+        trees.Add("T4");
+        trees.Add("T5");
+        trees.Add("T6");
+        Add("Spectrum", "Spectrum", "Gain 5% bonus damage from 3 different strains.", trees, OnAchievementComplete, false, AchievementType.List, 50, "AH_Spectrum");
         Add("WatchtheWorldBurn", "Watch the World Burn", "Defeat the War Lizard without using a single attack.", WatchTheWorldBurn, "SALAMANDER", OnAchievementComplete, false, AchievementType.Condition, "AH_WatchTheWorldBurn");
         Add("Spellbreaker", "Spellbreaker", "Defeat Leon the Inquistor without using any allies.", Spellbreaker, "", OnAchievementComplete, false, AchievementType.Condition, "AH_Spellbreaker");
 

@@ -228,9 +228,9 @@ public class VItemStore : KJUIObject, IPointerEnterHandler, IPointerExitHandler
     {
     }
 
-    void EquipFromShop(int index, int itemIndex)
+    void EquipFromShop(int charIndex, int itemIndex)
     {
-        ItemCollection equipment = Profile.Singleton.UnitByIndex(index).equipment;
+        ItemCollection equipment = Profile.Singleton.UnitByIndex(charIndex).equipment;
 
         int arrayIndex = 0;
         switch (item.itemType)

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The map, the world map, stories, comics, settings, cinematics, credits and the legend (issue 6).
+// The map, the world map, stories, comics, settings, cinematics, credits and the legend.
 public class MapStoryTests
 {
 	static string Map(int zoneMax, int fightMax, int zone = -1, int level = 1, Action<Profile> more = null)
